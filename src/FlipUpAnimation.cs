@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Has no members.
+/// </summary>
+public class FlipUpAnimation : MonoBehaviour {
+
+}

@@ -1,0 +1,39 @@
+using UnityEngine;
+
+public class HideIfCharacterDead : MonoBehaviour
+{
+    public int characterSkill;
+
+
+    /// <summary>
+    /// Shows this object only if a character with this skill is alive. If no character has the
+    /// skill, it is hidden.
+    /// </summary>
+    public void UpdateDeadCharacters()
+    {
+        bool isTrue = false;
+        foreach (Character c in Game.instance.characters)
+        {
+            if (c.skill == characterSkill)
+            {
+                if (c.isAlive == false)
+                {
+                    gameObject.SetActive(false);
+                }
+                else
+                {
+
+                    gameObject.SetActive(true);
+                }
+
+
+                isTrue = true;
+            }
+
+        }
+        if (isTrue == false)
+        {
+            gameObject.SetActive(false);
+        }
+    }
+}
