@@ -332,7 +332,7 @@ public class StackColorGame : MonoBehaviour
             Game.instance.currentPlayer.currentTask.score = 1;
 			
 			Debug.Log ("Win-MazeGame");
-            PlayerProgressScore.instance.SaveProgress();
+            PlayerProgressScore.instance.SaveProgress(true);
 
             SimpleTextPopup popup = getPopup();
             popup.text = "[" + Game.instance.currentPlayer.currentTask.GetPoints().ToString ("00") + "/" + Game.instance.currentPlayer.currentTask.getMaxPoints().ToString ("00") + "] points";

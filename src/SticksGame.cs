@@ -343,7 +343,7 @@ public class SticksGame : MonoBehaviour {
             Game.instance.currentPlayer.currentTask.score = 1;
 			
 			Debug.Log ("Win-MazeGame");
-            PlayerProgressScore.instance.SaveProgress();
+            PlayerProgressScore.instance.SaveProgress(true);
 
             SimpleTextPopup popup = getPopup();
             popup.text = "[" + Game.instance.currentPlayer.currentTask.GetPoints().ToString ("00") + "/" + Game.instance.currentPlayer.currentTask.getMaxPoints().ToString ("00") + "] points";

@@ -1,0 +1,107 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Small builders for the shapes the scene repeats: rect nodes, panels, labels, buttons wired as
+/// the inspector would wire them, prefab templates and blank art.
+/// </summary>
+public static class SceneKit
+{
+	/// <summary>Inactive holder of the prefab templates, outside the Canvas.</summary>
+	public static Transform Prefabs;
+
+	public static GameObject Node (string name, Transform parent, float x = 0, float y = 0, float w = 100, float h = 100)
+	{
+		GameObject go = new GameObject (name);
+		go.AddComponent<RectTransform> ();
+		go.transform.SetParent (parent, false);
+		RectTransform rt = (RectTransform)go.transform;
+		rt.anchoredPosition = new Vector2 (x, y);
+		rt.sizeDelta = new Vector2 (w, h);
+		return go;
+	}
+
+	public static T Add<T> (string name, Transform parent, float x = 0, float y = 0, float w = 100, float h = 100) where T : Component, new()
+	{
+		return Node (name, parent, x, y, w, h).AddComponent<T> ();
+	}
+
+	/// <summary>A full-screen panel with a backing image.</summary>
+	public static GameObject Panel (string name, Transform parent, bool active = true)
+	{
+		GameObject go = Node (name, parent, 0, 0, Screen.width, Screen.height);
+		go.AddComponent<Image> ();
+		go.SetActive (active);
+		return go;
+	}
+
+	/// <summary>A panel kept as a prefab template.</summary>
+	public static GameObject Template (string name)
+	{
+		return Panel (name, Prefabs);
+	}
+
+	public static Text Label (Transform parent, string name, string text, float x = 0, float y = 0, float w = 800, float h = 80)
+	{
+		Text label = Add<Text> (name, parent, x, y, w, h);
+		label.text = text;
+		return label;
+	}
+
+	/// <summary>A button whose click calls method on target, as a persistent inspector call.</summary>
+	public static Button Button (Transform parent, string name, string label, Object target, string method, object arg = null, float x = 0, float y = 0, float w = 500, float h = 120)
+	{
+		GameObject go = Node (name, parent, x, y, w, h);
+		go.AddComponent<Image> ();
+		Button button = go.AddComponent<Button> ();
+		if (target != null)
+			button.onClick.AddPersistentListener (target, method, arg);
+		if (label != null)
+			Label (go.transform, "Text", label, 0, 0, w, h);
+		return button;
+	}
+
+	/// <summary>A button inside a prefab that reaches a public method on the Game object through
+	/// a GameProxy, since a prefab cannot point at the scene.</summary>
+	public static Button ProxyButton (Transform parent, string name, string label, string message, float x = 0, float y = 0, float w = 500, float h = 120)
+	{
+		Button button = Button (parent, name, label, null, null, null, x, y, w, h);
+		GameProxy proxy = button.gameObject.AddComponent<GameProxy> ();
+		button.onClick.AddPersistentListener (proxy, "ProxyMessage", message);
+		return button;
+	}
+
+	public static Image Picture (Transform parent, string name, string art, float x = 0, float y = 0, float w = 100, float h = 100)
+	{
+		Image image = Add<Image> (name, parent, x, y, w, h);
+		image.sprite = Art (art);
+		return image;
+	}
+
+	/// <summary>Blank art: a sprite with a name.</summary>
+	public static Sprite Art (string name)
+	{
+		return new Sprite (name);
+	}
+
+	public static Sprite[] Arts (string prefix, int count)
+	{
+		Sprite[] sprites = new Sprite[count];
+		for (int i = 0; i < count; i++)
+			sprites [i] = Art (prefix + i);
+		return sprites;
+	}
+
+	/// <summary>A blank sound of the given length.</summary>
+	public static AudioClip Sound (string name, float length = 0.5f)
+	{
+		return new AudioClip (name, length);
+	}
+
+	public static AudioSource Speaker (string name, Transform parent)
+	{
+		GameObject go = new GameObject (name);
+		go.transform.SetParent (parent, false);
+		return go.AddComponent<AudioSource> ();
+	}
+}
