@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -26,6 +27,61 @@ static class TestKit
 	}
 
 	public static bool Shows(this Player player, string target) { return player.Find(target) != null; }
+
+	public static string TextOf(this Player player, string target) { return player.Find(target).GetComponent<UnityEngine.UI.Text>().text; }
+
+	/// <summary>A first launch taken through the intro to the mode choice, tutorial popup closed.</summary>
+	public static Player ToModeChoice(int seed = 1, string data = null)
+	{
+		var p = Start(data, seed);
+		p.Tap("PRESS TO START");
+		p.Tap("CONTINUE");
+		p.Wait(2.1f);
+		p.Tap("CLOSE");
+		return p;
+	}
+
+	/// <summary>Single player from the mode choice: rules page closed, NEXT, until the first
+	/// game's tutorial is in.</summary>
+	public static void StartMarathon(Player p)
+	{
+		p.Tap("SINGLE PLAYER");
+		p.Wait(1.2f);
+		if (p.Shows("BACK TO GAME")) p.Tap("BACK TO GAME");
+		p.Tap("NEXT");
+		p.Wait(1.5f);
+	}
+
+	/// <summary>Makes the next draw of the marathon pick this minigame, as if every other one had
+	/// been played.</summary>
+	public static void NextDraw(int game)
+	{
+		var played = Game.instance.singlePlayerScript.playedGames;
+		for (int i = 0; i < played.Length; i++) played[i] = i != game;
+	}
+
+	public static NumbersGame ActiveNumbers() { return UnityEngine.Object.FindObjectOfType<NumbersGame>(); }
+
+	/// <summary>Taps START on the drawn game's tutorial and waits for it to slide away.</summary>
+	public static void StartRound(Player p)
+	{
+		p.Tap("START");
+		p.Wait(0.6f);
+	}
+
+	/// <summary>The values of the round's numbers in the order that wins it.</summary>
+	public static int[] WinningOrder(NumbersGame g)
+	{
+		var values = g.numberContainer.GetComponentsInChildren<ClickableNumber>().Select(n => n.numberValue).ToList();
+		if (g.isOdd) return values.Where(v => v % 2 == 1).ToArray();
+		if (g.isEven) return values.Where(v => v % 2 == 0).ToArray();
+		return g.isDecending ? values.OrderByDescending(v => v).ToArray() : values.OrderBy(v => v).ToArray();
+	}
+
+	public static void WinNumbers(Player p)
+	{
+		foreach (var v in WinningOrder(ActiveNumbers())) p.Tap(v.ToString());
+	}
 
 	public static void NoErrors()
 	{

@@ -33,6 +33,11 @@ public static class MainScene
 
 		Game = BuildGameObject ();
 		Menus.Build (Game, Canvas.transform);
+		Popups.Build (Game);
+		Marathon.Build (Game, Canvas.transform);
+		Canvas.transform.Find ("Popups").SetAsLastSibling ();
+		Game.loadingPanel.transform.SetAsLastSibling ();
+		Canvas.transform.Find ("Splash").SetAsLastSibling ();
 	}
 
 	static Game BuildGameObject ()
@@ -77,8 +82,23 @@ public static class MainScene
 		handler.soundPlayer = SceneKit.Speaker ("Sound player", go.transform);
 		game.audioContainer = handler;
 
-		go.AddComponent<SkillResources> ();
-		go.AddComponent<PortraitResources> ();
+		int skills = game.skillNames.Length;
+		SkillResources icons = go.AddComponent<SkillResources> ();
+		icons.generalIcon = SceneKit.Picture (SceneKit.Prefabs, "GeneralIcon", "General skill").transform;
+		icons.skillIcons = new Transform[skills];
+		PortraitResources portraits = go.AddComponent<PortraitResources> ();
+		portraits.animatedPortraits = new UnityEngine.Video.VideoClip[skills];
+		portraits.portraits = new Sprite[skills];
+		portraits.bgPortraits = new Sprite[skills];
+		portraits.speclistPortraits = new Sprite[skills];
+		for (int i = 0; i < skills; i++) {
+			string skill = game.skillNames [i];
+			icons.skillIcons [i] = SceneKit.Picture (SceneKit.Prefabs, "SkillIcon " + skill, skill + " icon").transform;
+			portraits.animatedPortraits [i] = new UnityEngine.Video.VideoClip (skill + " portrait", 2);
+			portraits.portraits [i] = SceneKit.Art (skill + " portrait");
+			portraits.bgPortraits [i] = SceneKit.Art (skill + " background");
+			portraits.speclistPortraits [i] = SceneKit.Art (skill + " specialist");
+		}
 		go.AddComponent<Tutorial> ();
 		go.AddComponent<MonatizationManager> ();
 		go.AddComponent<NativeShare> ();

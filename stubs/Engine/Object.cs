@@ -146,6 +146,7 @@ namespace UnityEngine
 				return root as T;
 			}
 			var c = new T();
+			Messages.SerializedDefaults(c);
 			c.Attach(this);
 			if (c is MonoBehaviour mb && activeInHierarchy && !Runtime.loading) Runtime.Wake(mb);
 			return c;
@@ -154,6 +155,7 @@ namespace UnityEngine
 		public Component AddComponent(Type type)
 		{
 			var c = (Component)Activator.CreateInstance(type);
+			Messages.SerializedDefaults(c);
 			c.Attach(this);
 			if (c is MonoBehaviour mb && activeInHierarchy && !Runtime.loading) Runtime.Wake(mb);
 			return c;
@@ -301,6 +303,25 @@ namespace UnityEngine
 			var all = Find(type, name);
 			if (all.Length == 0) return null;
 			return value != null ? all.Last() : all.First();
+		}
+
+		/// <summary>What the engine's serializer gives a new script: no serialized field is null.
+		/// Strings are empty, arrays and lists empty, serializable events created.</summary>
+		internal static void SerializedDefaults(Component c)
+		{
+			var type = c.GetType();
+			if (type.Assembly == typeof(Object).Assembly) return;
+			for (var t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
+				{
+					if (f.IsInitOnly || f.GetValue(c) != null) continue;
+					var ft = f.FieldType;
+					if (ft == typeof(string)) f.SetValue(c, "");
+					else if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
+					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
+					else if (typeof(UnityEngine.Events.UnityEventBase).IsAssignableFrom(ft) && !ft.IsAbstract && (ft == typeof(UnityEngine.Events.UnityEvent) || ft.IsDefined(typeof(SerializableAttribute), false) || ft.Assembly == typeof(Object).Assembly))
+						f.SetValue(c, Activator.CreateInstance(ft));
+				}
 		}
 
 		internal static object Convert(object value, Type type)

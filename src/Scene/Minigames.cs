@@ -1,0 +1,129 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.Events;
+
+/// <summary>
+/// The minigame registry: the PlayerActions panel with its 16 slots in the order of
+/// GameNamesOtherLanguage, and the parts every game shares.
+/// </summary>
+public static class Minigames
+{
+	public static readonly string[] Names = { "PULSE", "STACKS", "PATTERNS", "DECS. NUMBERS", "TRAIN", "CONNECT DOTS", "GUITAR", "ODD NUMBERS", "POWER TAP", "ASC. NUMBERS", "EVEN NUMBERS", "COUPLING", "STICKS", "MAZE", "PRISONERS", "MATCH" };
+
+	/// <summary>What one slot holds: the game object the ObjectList switches, its board (the
+	/// gameContainer with Fade), the countdown marker, the end effect and the tutorial panel.</summary>
+	public class Slot
+	{
+		public int index;
+		public GameObject root;
+		public GameObject game;
+		public GameObject board;
+		public RectScaleTimer timer;
+		public Image endEffect;
+		public GameObject tutorial;
+		public Button startButton;
+		public AudioSource winSound;
+	}
+
+	static GameObject gameLights, gameLightsUp;
+
+	public static PlayerActions Build (Transform parent)
+	{
+		GameObject panel = SceneKit.Node ("PlayerActionsPanel", parent, 0, 0, Screen.width, Screen.height);
+		panel.tag = "GameParentPanel";
+		PlayerActions actions = panel.AddComponent<PlayerActions> ();
+		PlayerProgressScore progress = panel.AddComponent<PlayerProgressScore> ();
+		progress.wrongAttempts = new int[6];
+		progress.currentScore = new float[6];
+		progress.maxScore = new float[6];
+		SendMessageOnChangeCurrentScenario sender = panel.AddComponent<SendMessageOnChangeCurrentScenario> ();
+		sender.message = "OnScenarioChanged";
+		sender.triggetOnStart = true;
+
+		GameObject hover = SceneKit.Node ("MG_Hover", panel.transform, 0, 0, Screen.width, Screen.height);
+		hover.tag = "MGHover";
+		hover.AddComponent<Image> ().raycastTarget = false;
+		DisableMGHover lights = hover.AddComponent<DisableMGHover> ();
+		gameLights = SceneKit.Add<Image> ("GameLights", hover.transform, 0, 900, Screen.width, 30).gameObject;
+		gameLightsUp = SceneKit.Add<Image> ("GameLightsUp", hover.transform, 0, -900, Screen.width, 30).gameObject;
+		lights.GameLights = gameLights;
+		lights.GameLightsUp = gameLightsUp;
+		lights.mutationObject = SceneKit.Label (hover.transform, "MutationWarning", "MUTATION!", 0, 800).gameObject;
+		lights.mutationObject.SetActive (false);
+
+		actions.GameNames = (string[])Names.Clone ();
+		actions.playedGames = new bool[Names.Length];
+		actions.availableGames = new GameObject[Names.Length];
+		for (int i = 0; i < Names.Length; i++) {
+			GameObject root = SceneKit.Node ("Slot" + i, panel.transform, 0, 0, Screen.width, Screen.height);
+			root.AddComponent<ObjectList> ();
+			actions.availableGames [i] = root;
+		}
+		NumberGames.Build (CreateSlot (actions, 3, "DecsNumbers"), true, false, false);
+		NumberGames.Build (CreateSlot (actions, 7, "OddNumbers"), false, true, false);
+		NumberGames.Build (CreateSlot (actions, 9, "AscNumbers"), false, false, false);
+		NumberGames.Build (CreateSlot (actions, 10, "EvenNumbers"), false, false, true);
+		return actions;
+	}
+
+	/// <summary>
+	/// The shared parts of a game slot; the caller adds the game itself to slot.game and its
+	/// content to slot.board.
+	/// </summary>
+	public static Slot CreateSlot (PlayerActions actions, int index, string name)
+	{
+		Slot s = new Slot ();
+		s.index = index;
+		s.root = actions.availableGames [index];
+		s.game = SceneKit.Node (name + "Game", s.root.transform, 0, 0, Screen.width, Screen.height);
+		s.root.GetComponent<ObjectList> ().objects = new GameObject[] { s.game };
+		s.game.SetActive (false);
+
+		s.board = SceneKit.Node (name + "Board", s.game.transform, 0, 0, 1000, 1400);
+		s.board.AddComponent<Image> ();
+		Scale scale = s.board.AddComponent<Scale> ();
+		scale.useWithGamePanel = true;
+		scale.targetTransform = (RectTransform)s.board.transform;
+		scale.targetScaleWin = new Vector3 (1.05f, 1.05f, 1);
+		scale.targetScaleLoss = new Vector3 (0.95f, 0.95f, 1);
+		scale.animationTimeWin = 0.3f;
+		scale.animationTimeLose = 0.3f;
+		Fade fade = s.board.AddComponent<Fade> ();
+		fade.useWithGamePanel = true;
+		fade.StartOnEnable = false;
+		fade.animationTime = 0.5f;
+		fade.gamePanelScale = scale;
+
+		s.timer = SceneKit.Add<RectScaleTimer> (name + "Timer", s.game.transform, 0, 780, 1000, 30);
+		s.timer.targetTimeBar = s.timer.gameObject.AddComponent<Image> ();
+		s.timer.targetTimeBar.type = Image.Type.Filled;
+		s.timer.gameLights = gameLights.GetComponent<Image> ();
+		s.timer.gameLightsUp = gameLightsUp.GetComponent<Image> ();
+		s.timer.fullLight = Color.white;
+		s.timer.dimLight = Color.gray;
+		s.timer.timePerFlash = 0.5f;
+		s.timer.timeToStart = 0.3f;
+
+		s.endEffect = SceneKit.Add<Image> (name + "EndEffect", s.game.transform, 0, 0, Screen.width, Screen.height);
+		s.endEffect.raycastTarget = false;
+		s.endEffect.color = Color.clear;
+		s.endEffect.gameObject.SetActive (false);
+		s.winSound = SceneKit.Speaker ("WinSound", s.game.transform);
+		s.winSound.clip = SceneKit.Sound ("Minigame win");
+
+		TutorialActivation activation = s.game.AddComponent<TutorialActivation> ();
+		s.tutorial = SceneKit.Panel (name + "Tut_Panel", s.game.transform, false);
+		activation.tutorialPanel = s.tutorial;
+		PanelSlideInAnim slide = s.tutorial.AddComponent<PanelSlideInAnim> ();
+		slide.isTutorialPanel = true;
+		slide.shouldDisable = true;
+		slide.resetPointX = -Screen.width;
+		slide.targetPointX = 0;
+		slide.timeToAnimate = 0.4f;
+		slide.tweenType = LeanTweenType.easeOutQuad;
+		SceneKit.Label (s.tutorial.transform, "TutorialName", Names [index], 0, 800).gameObject.AddComponent<GameNamesOtherLanguage> ();
+		s.startButton = SceneKit.Button (s.tutorial.transform, name + "Start", "START", s.game, "BroadcastMessage", "StartGame", 0, -800);
+		s.startButton.onClick.AddPersistentListener (slide, "SlideOut");
+		return s;
+	}
+}
