@@ -127,7 +127,7 @@ public class GuitarPad : MonoBehaviour {
         transform.position = v3;
         if (isUpDirection) {
             if (transform.position.y > lastPos.y) {
-                buttonSprite.color = tapDragBadColor;
+                buttonSprite.color = tapGoodColor;
                 arrowUp.SetActive(false);
             }
             else {

@@ -211,6 +211,14 @@ public class StackColorGame : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Colour button hook: the pressed colour (0 Red, 1 Green, 2 Yellow) against the pad at the line.
+    /// </summary>
+    public void PressColour(int colour)
+    {
+        Turn(currentId == (buttonId)colour);
+    }
+
     private void nextStep()
     {
         StartCoroutine(spawnObjects(1));

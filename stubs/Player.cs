@@ -40,7 +40,10 @@ namespace UnityEngine
 		public GameObject Find(string target)
 		{
 			if (target.Contains("/")) { var byPath = GameObject.Find(target); if (byPath != null) return byPath; }
-			var all = UiObjects().Concat(Runtime.ActiveObjects()).ToList();
+			var all = UiObjects().Concat(Runtime.ActiveObjects()).Distinct().ToList();
+			int hash = target.LastIndexOf('#');
+			if (hash > 0 && int.TryParse(target.Substring(hash + 1), out int n))
+				return all.Where(o => o.name == target.Substring(0, hash)).Skip(n - 1).FirstOrDefault();
 			return all.FirstOrDefault(o => o.name == target)
 				?? all.FirstOrDefault(o => o.GetComponent<Text>() is Text t && t.text.Trim() == target)
 				?? all.FirstOrDefault(o => o.GetComponent<Text>() is Text t && string.Equals(t.text.Trim(), target, StringComparison.OrdinalIgnoreCase));
@@ -74,6 +77,9 @@ namespace UnityEngine
 			if (toggle != null) sb.Append(toggle.isOn ? " [toggle on]" : " [toggle off]");
 			var input = go.GetComponent<InputField>();
 			if (input != null) sb.Append(" [input \"").Append(input.text).Append("\"]");
+			var image = go.GetComponent<Image>();
+			if (image != null && image.enabled && image.sprite != null) sb.Append(" [sprite ").Append(image.sprite.name).Append(']');
+			if (image != null && image.enabled && image.color != Color.white) sb.Append(" [color ").Append(image.color).Append(']');
 			var slider = go.GetComponent<Slider>();
 			if (slider != null) sb.Append(" [slider ").Append(slider.value.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture)).Append(']');
 			sb.Append('\n');
@@ -152,9 +158,10 @@ namespace UnityEngine
 			hovered = now;
 		}
 
-		public void Tap(string target)
+		public void Tap(string target) { Tap(Need(target)); }
+
+		public void Tap(GameObject go)
 		{
-			var go = Need(target);
 			Press(go);
 			Release(go);
 		}
@@ -182,10 +189,10 @@ namespace UnityEngine
 
 		/// <summary>Down on the first target, moving over to the second in small steps (raising
 		/// enter and exit on what it passes, and drag on what was grabbed), up on the second.</summary>
-		public void Drag(string from, string to)
+		public void Drag(string from, string to) { Drag(Need(from), Need(to)); }
+
+		public void Drag(GameObject a, GameObject b)
 		{
-			var a = Need(from);
-			var b = Need(to);
 			Vector2 start = Center(a), end = Center(b);
 			int id = Input.PointerDown(start);
 			var down = Handler(a, EventTriggerType.PointerDown);

@@ -60,6 +60,35 @@ static class TestKit
 		for (int i = 0; i < played.Length; i++) played[i] = i != game;
 	}
 
+	/// <summary>A marathon whose first level is this minigame, started and in play.</summary>
+	public static Player Round(int game, int seed = 1)
+	{
+		var p = ToModeChoice(seed);
+		Game.instance.getUnlockedMGCount = 16;
+		NextDraw(game);
+		StartMarathon(p);
+		StartRound(p);
+		return p;
+	}
+
+	/// <summary>The level was lost: the revival is declined and the results give the reason.</summary>
+	public static void AssertLost(Player p, string reason)
+	{
+		p.Wait(0.2f);
+		Assert.True(p.Shows("RevivalPopup(Clone)"));
+		p.Tap("NO");
+		Assert.Equal(reason, p.TextOf("FailReason"));
+		NoErrors();
+	}
+
+	public static void AssertWon(Player p)
+	{
+		Assert.True(p.Shows("WELL DONE!"));
+		NoErrors();
+	}
+
+	public static T Active<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
+
 	public static NumbersGame ActiveNumbers() { return UnityEngine.Object.FindObjectOfType<NumbersGame>(); }
 
 	/// <summary>Taps START on the drawn game's tutorial and waits for it to slide away.</summary>

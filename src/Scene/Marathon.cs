@@ -219,6 +219,9 @@ public static class Marathon
 		results.dateStamp = SceneKit.Label (results.shareTextParent.transform, "DateStamp", "", 0, -40);
 		results.shareTextParent.SetActive (false);
 
+		NativeShare share = game.GetComponent<NativeShare> ();
+		share.shareTextParent = results.shareTextParent;
+		share.ShareMessage = "How far can you get? Play the marathon and beat my score!";
 		SceneKit.Button (t, "ShareButton", "SHARE", results, "ShareScreenShot", null, 0, -350);
 		SceneKit.Button (t, "PlayAgainButton", "PLAY AGAIN", results, "onPlayAgain", null, 0, -550);
 		SceneKit.Button (t, "MainMenuButton", "MAIN MENU", results, "onMainMenu", null, 0, -750);

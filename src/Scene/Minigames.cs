@@ -63,7 +63,48 @@ public static class Minigames
 		NumberGames.Build (CreateSlot (actions, 7, "OddNumbers"), false, true, false);
 		NumberGames.Build (CreateSlot (actions, 9, "AscNumbers"), false, false, false);
 		NumberGames.Build (CreateSlot (actions, 10, "EvenNumbers"), false, false, true);
+		ActionGames.Build (actions);
 		return actions;
+	}
+
+	/// <summary>A scoreboard with its indicator prefab; in CONNECT DOTS the indicators take the
+	/// colours of the plugs in the order to play.</summary>
+	public static Scoreboard Scoreboard (Transform parent, bool cable)
+	{
+		Scoreboard board = SceneKit.Add<Scoreboard> ("Scoreboard", parent, 0, 620, 900, 100);
+		board.scoreboardContainer = board.transform;
+		board.ColorArray = new int[SceneKit.Palette.Length];
+		board.colors = SceneKit.Palette;
+		GameObject go = SceneKit.Node ("ScoreIndicator", SceneKit.Prefabs, 0, 0, 80, 80);
+		ScoreIndicator indicator = go.AddComponent<ScoreIndicator> ();
+		indicator.targetImage = go.AddComponent<Image> ();
+		indicator.targetImage.raycastTarget = false;
+		indicator.empty = SceneKit.Art ("Score empty");
+		indicator.filled = SceneKit.Art ("Score filled");
+		indicator.regularColor = Color.white;
+		Image pattern = SceneKit.Add<Image> ("Pattern", go.transform, 0, 0, 60, 60);
+		pattern.enabled = false;
+		pattern.raycastTarget = false;
+		ScoreIndicatorAccessibility patterns = pattern.gameObject.AddComponent<ScoreIndicatorAccessibility> ();
+		patterns.spriteList = new System.Collections.Generic.List<Sprite> (SceneKit.Arts ("Pattern ", SceneKit.Palette.Length));
+		patterns.redValue = SceneKit.Palette [0];
+		patterns.yellowValue = SceneKit.Palette [1];
+		patterns.lightGreenValue = SceneKit.Palette [2];
+		patterns.blueValue = SceneKit.Palette [3];
+		patterns.tealValue = SceneKit.Palette [4];
+		patterns.purpleValue = SceneKit.Palette [5];
+		patterns.darkGreenValue = SceneKit.Palette [6];
+		board.indicatorTemplate = indicator;
+		return board;
+	}
+
+	/// <summary>The alien panels a tutorial line waits for; the lock screen's panels once the
+	/// multiplayer part of the scene exists.</summary>
+	public static void AlienPanelsFor (LineMaker line)
+	{
+		GameObject idle = SceneKit.Node ("NoAlienPanel", line.transform);
+		idle.SetActive (false);
+		line.alienIvite = line.alienInvitePlayer = line.alienWildCard = line.alienForcePanel = idle;
 	}
 
 	/// <summary>

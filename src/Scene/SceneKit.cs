@@ -78,6 +78,59 @@ public static class SceneKit
 		return image;
 	}
 
+	/// <summary>The game's colours, in the order the colour-blind patterns follow.</summary>
+	public static readonly Color[] Palette = {
+		Color.red, Color.yellow, new Color (0.5f, 1f, 0.5f, 1f), Color.blue,
+		new Color (0f, 0.5f, 0.5f, 1f), new Color (0.5f, 0f, 0.5f, 1f), new Color (0f, 0.4f, 0f, 1f)
+	};
+	public static readonly string[] PaletteNames = { "red", "yellow", "light green", "blue", "teal", "purple", "dark green" };
+
+	/// <summary>A colour-blind overlay that picks its pattern by colour (or by the digit in the
+	/// pattern name when directly controlled).</summary>
+	public static TrainAccessibility ColourPattern (Transform parent, int count, bool directlyControlled = false)
+	{
+		Image image = Add<Image> ("Pattern", parent, 0, 0, 60, 60);
+		image.enabled = false;
+		image.raycastTarget = false;
+		TrainAccessibility pattern = image.gameObject.AddComponent<TrainAccessibility> ();
+		pattern.isDirectlyControlled = directlyControlled;
+		for (int i = 0; i < count; i++) {
+			pattern.patterns.Add (Art ("Pattern " + (i + 1)));
+			pattern.colors.Add (Palette [i]);
+		}
+		return pattern;
+	}
+
+	/// <summary>A colour-blind overlay shown with one sprite while the player is colour-blind.</summary>
+	public static GeneralAccessibility Overlay (Transform parent, string pattern)
+	{
+		Image image = Add<Image> ("Pattern", parent, 0, 0, 60, 60);
+		image.raycastTarget = false;
+		GeneralAccessibility overlay = image.gameObject.AddComponent<GeneralAccessibility> ();
+		overlay.spriteOverlay = Art (pattern);
+		return overlay;
+	}
+
+	/// <summary>An EventTrigger entry calling method on target, as the inspector holds it.</summary>
+	public static void OnPointer (GameObject go, UnityEngine.EventSystems.EventTriggerType type, Object target, string method)
+	{
+		UnityEngine.EventSystems.EventTrigger trigger = go.GetComponent<UnityEngine.EventSystems.EventTrigger> () ?? go.AddComponent<UnityEngine.EventSystems.EventTrigger> ();
+		UnityEngine.EventSystems.EventTrigger.Entry entry = new UnityEngine.EventSystems.EventTrigger.Entry ();
+		entry.eventID = type;
+		entry.callback.AddPersistentListener (target, method);
+		trigger.triggers.Add (entry);
+	}
+
+	/// <summary>A box collider, and a kinematic body so that its contacts are reported.</summary>
+	public static BoxCollider2D Collider (GameObject go, bool trigger, bool body = false)
+	{
+		BoxCollider2D box = go.AddComponent<BoxCollider2D> ();
+		box.isTrigger = trigger;
+		if (body)
+			go.AddComponent<Rigidbody2D> ().isKinematic = true;
+		return box;
+	}
+
 	/// <summary>Blank art: a sprite with a name.</summary>
 	public static Sprite Art (string name)
 	{

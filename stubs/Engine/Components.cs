@@ -115,7 +115,7 @@ namespace UnityEngine
 	{
 		public float gravityScale;
 		public bool isKinematic;
-		internal bool resting;
+		internal float velocity;
 	}
 
 	public class Collider2D : Behaviour

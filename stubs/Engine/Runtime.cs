@@ -251,6 +251,7 @@ namespace UnityEngine
 		static void Physics()
 		{
 			var colliders = ActiveObjects().SelectMany(o => o.components.OfType<Collider2D>()).Where(c => c.enabled && !c.destroyed).ToList();
+			Gravity(colliders);
 			var now = new HashSet<(Collider2D, Collider2D)>();
 			for (int i = 0; i < colliders.Count; i++)
 				for (int j = i + 1; j < colliders.Count; j++)
@@ -265,12 +266,41 @@ namespace UnityEngine
 			touching.UnionWith(now);
 		}
 
+		/// <summary>Bodies with gravity fall until they rest on a solid collider below them, just
+		/// touching it so that the contact is reported; one that overlaps what is below it is
+		/// pushed up onto it.</summary>
+		static void Gravity(List<Collider2D> colliders)
+		{
+			const float g = 2000f;
+			foreach (var body in colliders.Select(c => c.GetComponent<Rigidbody2D>()).Where(b => b != null && b.gravityScale > 0 && !b.isKinematic).Distinct().ToList())
+			{
+				var own = body.GetComponent<Collider2D>().Bounds;
+				float floor = float.MinValue;
+				foreach (var c in colliders)
+				{
+					if (c.isTrigger || c.gameObject == body.gameObject) continue;
+					var r = c.Bounds;
+					if (r.xMax > own.xMin && r.xMin < own.xMax && r.center.y < own.center.y) floor = Mathf.Max(floor, r.yMax);
+				}
+				body.velocity += g * body.gravityScale * Time.deltaTime;
+				float drop = body.velocity * Time.deltaTime;
+				if (own.yMin - drop <= floor)
+				{
+					drop = own.yMin - (floor - 0.5f);
+					body.velocity = 0;
+				}
+				var p = body.transform.position;
+				body.transform.position = new Vector3(p.x, p.y - drop, p.z);
+			}
+		}
+
 		static void Contact(Collider2D a, Collider2D b, bool enter)
 		{
 			bool trigger = a.isTrigger || b.isTrigger;
 			if (!trigger && !enter) return;
 			if (a.attachedRigidbody == null && b.attachedRigidbody == null) return;
 			string message = trigger ? (enter ? "OnTriggerEnter2D" : "OnTriggerExit2D") : "OnCollisionEnter2D";
+
 			foreach (var (self, other) in new[] { (a, b), (b, a) })
 			{
 				if (self.destroyed) continue;

@@ -244,7 +244,8 @@ namespace UnityEngine
 		public static readonly List<string> Calls = new List<string>();
 		internal readonly string className;
 
-		public AndroidJavaObject(string className, params object[] args) { this.className = className; Record("new", args); }
+		public AndroidJavaObject(string className, params object[] args) : this(className) { Record("new", args); }
+		internal AndroidJavaObject(string className) { this.className = className; }
 		protected void Record(string method, object[] args)
 		{
 			var line = className + "." + method + "(" + string.Join(", ", args.Select(a => a is AndroidJavaObject j ? j.className : a + "")) + ")";
@@ -256,7 +257,7 @@ namespace UnityEngine
 		{
 			Record(fieldName, new object[0]);
 			if (typeof(FieldType) == typeof(string)) return (FieldType)(object)(className + "." + fieldName);
-			return (FieldType)(object)new AndroidJavaObject(fieldName);
+			return (FieldType)(object)new AndroidJavaObject(className + "." + fieldName);
 		}
 
 		public ReturnType Call<ReturnType>(string methodName, params object[] args)
@@ -270,7 +271,7 @@ namespace UnityEngine
 		public ReturnType CallStatic<ReturnType>(string methodName, params object[] args)
 		{
 			Record(methodName, args);
-			return (ReturnType)(object)new AndroidJavaObject(methodName, args);
+			return (ReturnType)(object)new AndroidJavaObject(className + "." + methodName + "()");
 		}
 
 		public void Dispose() { }
@@ -279,5 +280,6 @@ namespace UnityEngine
 	public class AndroidJavaClass : AndroidJavaObject
 	{
 		public AndroidJavaClass(string className) : base(className) { }
+
 	}
 }
