@@ -79,9 +79,9 @@ public class Maze : MonoBehaviour {
                 // Opens this cell's wall toward dir and the neighbour's wall facing back.
                 maze[x, y] &= dir;
                 maze[nx, ny] &= opposite[dir];
-                // nx is tested twice, so this fires for every cell carved into column 0. depth is
-                // the recursion depth from the centre, used as the path length.
-                if (nx == 0 && nx == 0) {
+                // Reaching the start corner [0,0]: depth is the recursion depth from the centre,
+                // used as the path length.
+                if (nx == 0 && ny == 0) {
                     switch (difficulty) {
                         case MiniGame.Difficulty.HARD:
                             if (Game.instance._difficultyManager.isExperLevel) {

@@ -78,7 +78,7 @@ public class MazeGame : MonoBehaviour {
 			// Lose events fire only after the popup is closed, not when the round ends.
 			popup.onDismissed.AddListener(TriggerLoseEvents);
 		} else if(Game.instance.isSinglePlayer){
-			Game.instance.singlePlayerScript.OnGameLost("Time's Up");
+			Game.instance.singlePlayerScript.OnGameLost(loseString);
 		}
 	}
 	public AudioSource winSound;

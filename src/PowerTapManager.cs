@@ -165,8 +165,6 @@ public class PowerTapManager : MonoBehaviour
 			return;
 		}
 		if (sliderMoverScript.hittingSpot) {
-			// When currentMoves reaches rangeDifficulty, Win runs, but MutateHitBoxDown below
-			// still fires afterwards, after the mutation reset.
 			currentMoves++;
 			sliderMoverScript.ShadeBG();
 			SendMessage("Score");
@@ -183,7 +181,7 @@ public class PowerTapManager : MonoBehaviour
 				}
 				Win();
 			}
-			if (Game.instance._difficultyManager.isMutated) {
+			else if (Game.instance._difficultyManager.isMutated) {
 				GetComponentInChildren<SliderHitBoxMutate>().MutateHitBoxDown();
 			}
 		} else {

@@ -362,7 +362,7 @@ public class PrisonerGameManager : MonoBehaviour {
         // The chosen centre point is renamed "Centre", which keeps its name free of "Jail" and
         // "Border" for the trigger checks.
         RectTransform currentTarget = CentrePoints[Random.Range(0, CentrePoints.Length)];
-        plScript.TweenMoveCentre(currentTarget.position, tweenType);
+        plScript.TweenMoveCentre(currentTarget.anchoredPosition, tweenType);
         currentTarget.gameObject.name = "Centre";
     }
 

@@ -187,28 +187,33 @@ namespace UnityEngine
 			Runtime.Frame();
 		}
 
-		/// <summary>Down on the first target, moving over to the second in small steps (raising
-		/// enter and exit on what it passes, and drag on what was grabbed), up on the second.</summary>
-		public void Drag(string from, string to) { Drag(Need(from), Need(to)); }
+		/// <summary>Down on the first target, moving over each next one in small steps (raising
+		/// enter and exit on what it passes, and drag on what was grabbed), up on the last.</summary>
+		public void Drag(params string[] path) { Drag(path.Select(Need).ToArray()); }
 
-		public void Drag(GameObject a, GameObject b)
+		public void Drag(params GameObject[] path)
 		{
-			Vector2 start = Center(a), end = Center(b);
+			Vector2 start = Center(path[0]), end = start;
 			int id = Input.PointerDown(start);
-			var down = Handler(a, EventTriggerType.PointerDown);
-			var dragged = Handler(a, EventTriggerType.Drag);
+			var down = Handler(path[0], EventTriggerType.PointerDown);
+			var dragged = Handler(path[0], EventTriggerType.Drag);
 			Raise(down, EventTriggerType.PointerDown, start);
 			Raise(dragged, EventTriggerType.BeginDrag, start);
 			Hover(start);
 			Runtime.Frame();
 			const int steps = 12;
-			for (int i = 1; i <= steps; i++)
+			foreach (var next in path.Skip(1))
 			{
-				var at = start + (end - start) * (i / (float)steps);
-				Input.PointerMove(id, at);
-				Hover(at);
-				Raise(dragged, EventTriggerType.Drag, at);
-				Runtime.Frame();
+				Vector2 from = end;
+				end = Center(next);
+				for (int i = 1; i <= steps; i++)
+				{
+					var at = from + (end - from) * (i / (float)steps);
+					Input.PointerMove(id, at);
+					Hover(at);
+					Raise(dragged, EventTriggerType.Drag, at);
+					Runtime.Frame();
+				}
 			}
 			Input.PointerUp(id);
 			Raise(down, EventTriggerType.PointerUp, end);
@@ -260,7 +265,7 @@ namespace UnityEngine
 					case "tap": Tap(Arg(args, 1)); break;
 					case "press": Press(Arg(args, 1)); break;
 					case "release": Release(Arg(args, 1)); break;
-					case "drag": Drag(Arg(args, 1), Arg(args, 2)); break;
+					case "drag": Arg(args, 2); Drag(args.Skip(1).ToArray()); break;
 					case "swipe": Swipe(Arg(args, 1)); break;
 					case "type": Type(Arg(args, 1), string.Join(" ", args.Skip(2))); break;
 					case "key": Key(Arg(args, 1)); break;

@@ -64,6 +64,7 @@ public static class Minigames
 		NumberGames.Build (CreateSlot (actions, 9, "AscNumbers"), false, false, false);
 		NumberGames.Build (CreateSlot (actions, 10, "EvenNumbers"), false, false, true);
 		ActionGames.Build (actions);
+		PuzzleGames.Build (actions);
 		return actions;
 	}
 

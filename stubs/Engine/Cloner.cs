@@ -94,6 +94,7 @@ namespace UnityEngine
 					var ev = (UnityEventBase)Activator.CreateInstance(e.GetType(), true);
 					ev.persistent = e.persistent.Select(p => ((Object)Copy(p.target, typeof(Object), map), p.method, p.arg)).ToList();
 					return ev;
+				case Array a when a.Rank > 1: return null;
 				case Array a:
 					var arr = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
 					for (int i = 0; i < a.Length; i++) arr.SetValue(Copy(a.GetValue(i), a.GetType().GetElementType(), map), i);

@@ -317,7 +317,7 @@ namespace UnityEngine
 					if (f.IsInitOnly || f.GetValue(c) != null) continue;
 					var ft = f.FieldType;
 					if (ft == typeof(string)) f.SetValue(c, "");
-					else if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
+					else if (ft.IsArray && ft.GetArrayRank() == 1) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
 					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
 					else if (typeof(UnityEngine.Events.UnityEventBase).IsAssignableFrom(ft) && !ft.IsAbstract && (ft == typeof(UnityEngine.Events.UnityEvent) || ft.IsDefined(typeof(SerializableAttribute), false) || ft.Assembly == typeof(Object).Assembly))
 						f.SetValue(c, Activator.CreateInstance(ft));

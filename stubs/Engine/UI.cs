@@ -194,11 +194,28 @@ namespace UnityEngine.UI
 
 	public class LayoutElement : UIBehaviour { public float preferredWidth = -1, preferredHeight = -1; public bool ignoreLayout; }
 	public abstract class LayoutGroup : UIBehaviour { }
+	/// <summary>Lays its active children out in rows from the upper left, each the cell size;
+	/// columns as many as fit, or constraintCount when set.</summary>
 	public class GridLayoutGroup : LayoutGroup
 	{
 		public Vector2 cellSize = new Vector2(100, 100);
 		public Vector2 spacing;
 		public int constraintCount;
+
+		void Update()
+		{
+			var rt = (RectTransform)transform;
+			int columns = constraintCount > 0 ? constraintCount : Mathf.Max(1, (int)((rt.sizeDelta.x + spacing.x) / (cellSize.x + spacing.x)));
+			int i = 0;
+			foreach (Transform child in transform)
+			{
+				if (!child.gameObject.activeSelf || !(child is RectTransform cell)) continue;
+				cell.sizeDelta = cellSize;
+				cell.anchoredPosition = new Vector2(-rt.sizeDelta.x / 2 + cellSize.x / 2 + (i % columns) * (cellSize.x + spacing.x),
+					rt.sizeDelta.y / 2 - cellSize.y / 2 - (i / columns) * (cellSize.y + spacing.y));
+				i++;
+			}
+		}
 	}
 
 	public class VertexHelper : IDisposable
