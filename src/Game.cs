@@ -162,10 +162,15 @@ public class Game : MonoBehaviour
 		List<int> skills = new List<int> ();
 		for (int i = 0; i < skillNames.Length; i++)
 			skills.Add (i);
+		// The names come from the name slots in use, which need not be the first ones.
+		List<int> seats = new List<int> ();
+		foreach (PlayerNameEntity slot in GetComponent<Rules> ()._playerNameSection.playerNameEntities)
+			if (slot.isActive)
+				seats.Add (slot.ID);
 		for (int i = 0; i < numberOfPlayers; i++) {
 			int skill = skills [Random.Range (0, skills.Count)];
 			skills.Remove (skill);
-			characters.Add (CreateCharacter (playerNames [i], skill));
+			characters.Add (CreateCharacter (playerNames [i < seats.Count ? seats [i] : i], skill));
 		}
 		currentAlien = characters [Random.Range (0, characters.Count)];
 		currentAlien.isAlien = true;

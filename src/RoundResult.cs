@@ -92,7 +92,7 @@ public class RoundResult : MonoBehaviour
 		GAManager.SendDesignEvent(GAManager.EventString);
 		UpdateKillList();
 		loseBars.fillBars();
-        SendMessage ("CheckGameOver");
+        Game.instance.SendMessage ("CheckGameOver");
 
         alienDeclineParent.gameObject.SetActive(false);
         alienWarningParent.gameObject.SetActive(false);

@@ -36,17 +36,18 @@ namespace UnityEngine
 		public void Wait(float seconds) { Frames(Math.Max(1, (int)Math.Round(seconds / Runtime.FrameTime))); }
 
 		/// <summary>A target: a path from a root, an object's name, or the text shown on it; the
-		/// first active match.</summary>
+		/// first active match, on the Canvas before elsewhere.</summary>
 		public GameObject Find(string target)
 		{
 			if (target.Contains("/")) { var byPath = GameObject.Find(target); if (byPath != null) return byPath; }
-			var all = UiObjects().Concat(Runtime.ActiveObjects()).Distinct().ToList();
+			var ui = UiObjects().ToList();
 			int hash = target.LastIndexOf('#');
 			if (hash > 0 && int.TryParse(target.Substring(hash + 1), out int n))
-				return all.Where(o => o.name == target.Substring(0, hash)).Skip(n - 1).FirstOrDefault();
-			return all.FirstOrDefault(o => o.name == target)
-				?? all.FirstOrDefault(o => o.GetComponent<Text>() is Text t && t.text.Trim() == target)
-				?? all.FirstOrDefault(o => o.GetComponent<Text>() is Text t && string.Equals(t.text.Trim(), target, StringComparison.OrdinalIgnoreCase));
+				return ui.Concat(Runtime.ActiveObjects()).Distinct().Where(o => o.name == target.Substring(0, hash)).Skip(n - 1).FirstOrDefault();
+			return ui.FirstOrDefault(o => o.name == target)
+				?? ui.FirstOrDefault(o => o.GetComponent<Text>() is Text t && t.text.Trim() == target)
+				?? ui.FirstOrDefault(o => o.GetComponent<Text>() is Text t && string.Equals(t.text.Trim(), target, StringComparison.OrdinalIgnoreCase))
+				?? Runtime.ActiveObjects().FirstOrDefault(o => o.name == target);
 		}
 
 		GameObject Need(string target) { return Find(target) ?? throw new ArgumentException("no such target: " + target); }

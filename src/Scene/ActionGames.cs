@@ -21,6 +21,7 @@ public static class ActionGames
 	static void Stacks (Minigames.Slot s)
 	{
 		StackColorGame game = s.game.AddComponent<StackColorGame> ();
+		s.Wire (game.WinEvent, game.LoseEvent);
 		game.gameContainer = s.board;
 		game.resultPopupTemplate = Popups.ResultPopup;
 		game.countdownMarker = s.timer.transform;
@@ -102,6 +103,7 @@ public static class ActionGames
 	static void Train (Minigames.Slot s)
 	{
 		TrainGame game = s.game.AddComponent<TrainGame> ();
+		s.Wire (game.WinEvent, game.LoseEvent);
 		game.gameContainer = s.board;
 		game.spaceTimer = s.timer.transform;
 		game.maxTime = 15;
@@ -178,6 +180,7 @@ public static class ActionGames
 	static void ConnectDots (Minigames.Slot s)
 	{
 		CablePlugGame game = s.game.AddComponent<CablePlugGame> ();
+		s.Wire (game.WinEvent, game.LoseEvent);
 		game.gameContainer = s.board;
 		game.resultPopupTemplate = Popups.ResultPopup;
 		game.turnTime = 10;
@@ -254,6 +257,7 @@ public static class ActionGames
 	static void Guitar (Minigames.Slot s)
 	{
 		GuitarGame game = s.game.AddComponent<GuitarGame> ();
+		s.Wire (game.WinEvent, game.LoseEvent);
 		game.gameContainer = s.board;
 		game.resultPopupTemplate = Popups.ResultPopup;
 		game.turnTime = 8;
@@ -329,6 +333,7 @@ public static class ActionGames
 	static void Sticks (Minigames.Slot s)
 	{
 		SticksGame game = s.game.AddComponent<SticksGame> ();
+		s.Wire (game.WinEvent, game.LoseEvent);
 		s.game.AddComponent<AudioSource> ();
 		game.gameContainer = s.board;
 		game.spaceTimer = s.timer.transform;

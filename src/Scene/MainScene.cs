@@ -35,6 +35,8 @@ public static class MainScene
 		Menus.Build (Game, Canvas.transform);
 		Popups.Build (Game);
 		Marathon.Build (Game, Canvas.transform);
+		Match.Build (Game, Canvas.transform, Game.singlePlayerScript.playerAction);
+		Scenarios.Build ();
 		Canvas.transform.Find ("Popups").SetAsLastSibling ();
 		Game.loadingPanel.transform.SetAsLastSibling ();
 		Canvas.transform.Find ("Splash").SetAsLastSibling ();

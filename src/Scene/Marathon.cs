@@ -14,7 +14,7 @@ public static class Marathon
 		marathon.enabled = false;
 		game.singlePlayerScript = marathon;
 
-		PlayerActions actions = Minigames.Build (scenarioPanel.transform);
+		PlayerActions actions = Minigames.Build (scenarioPanel);
 		marathon.playerAction = actions;
 		marathon.currentScenrioMessageSender = actions.GetComponent<SendMessageOnChangeCurrentScenario> ();
 		marathon.availableGames = actions.availableGames;

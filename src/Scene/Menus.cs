@@ -32,12 +32,30 @@ public static class Menus
 		game.GetComponent<PopupManager> ().popupContainer = popups;
 		game.lifeManager.popupContainer = popups;
 
+		game.redFlash = Flash (canvas, "RedFlash", Color.red);
+		game.GreenFlash = Flash (canvas, "GreenFlash", Color.green);
+
 		game.loadingPanel = SceneKit.Panel ("Loading", canvas, false);
 		SceneKit.Label (game.loadingPanel.transform, "LoadingText", "LOADING...");
 
 		GameObject splash = SceneKit.Panel ("Splash", canvas);
 		SceneKit.Label (splash.transform, "SplashTitle", "A PARTY GAME");
 		splash.AddComponent<SplashScript> ();
+	}
+
+	/// <summary>A full-screen tint that fades out and switches itself off.</summary>
+	static GameObject Flash (Transform canvas, string name, Color colour)
+	{
+		GameObject flash = SceneKit.Panel (name, canvas, false);
+		Image image = flash.GetComponent<Image> ();
+		image.raycastTarget = false;
+		Fade fade = flash.AddComponent<Fade> ();
+		fade.targetImage = image;
+		fade.isFading = fade.shouldRest = fade.shouldDisable = true;
+		fade.orignalColor = new Color (colour.r, colour.g, colour.b, 0.5f);
+		fade.targetColor = new Color (colour.r, colour.g, colour.b, 0f);
+		fade.animationTime = 0.5f;
+		return flash;
 	}
 
 	static PlayTutorialVideo TutorialVideoPopup ()

@@ -23,13 +23,21 @@ public static class Minigames
 		public GameObject tutorial;
 		public Button startButton;
 		public AudioSource winSound;
+		public PlayerActions actions;
+
+		/// <summary>A round's end in multiplayer: a win completes the task, a loss sabotages it.</summary>
+		public void Wire (UnityEngine.Events.UnityEvent win, UnityEngine.Events.UnityEvent lose)
+		{
+			win.AddPersistentListener (actions, "CompleteTask");
+			lose.AddPersistentListener (actions, "Sabotage");
+		}
 	}
 
 	static GameObject gameLights, gameLightsUp;
 
-	public static PlayerActions Build (Transform parent)
+	/// <summary>The registry lives on the panel that holds the games, which both modes show.</summary>
+	public static PlayerActions Build (GameObject panel)
 	{
-		GameObject panel = SceneKit.Node ("PlayerActionsPanel", parent, 0, 0, Screen.width, Screen.height);
 		panel.tag = "GameParentPanel";
 		PlayerActions actions = panel.AddComponent<PlayerActions> ();
 		PlayerProgressScore progress = panel.AddComponent<PlayerProgressScore> ();
@@ -116,6 +124,7 @@ public static class Minigames
 	{
 		Slot s = new Slot ();
 		s.index = index;
+		s.actions = actions;
 		s.root = actions.availableGames [index];
 		s.game = SceneKit.Node (name + "Game", s.root.transform, 0, 0, Screen.width, Screen.height);
 		s.root.GetComponent<ObjectList> ().objects = new GameObject[] { s.game };

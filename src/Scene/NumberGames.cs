@@ -12,6 +12,7 @@ public static class NumberGames
 	public static void Build (Minigames.Slot s, bool descending, bool odd, bool even)
 	{
 		NumbersGame game = s.game.AddComponent<NumbersGame> ();
+		s.Wire (game.onWinEvent, game.onLoseEvent);
 		game.isDecending = descending;
 		game.isOdd = odd;
 		game.isEven = even;

@@ -30,6 +30,7 @@ public static class PuzzleGames
 	static void Pulse (Minigames.Slot s)
 	{
 		SonarGame game = s.game.AddComponent<SonarGame> ();
+		s.Wire (game.WinEvent, game.LoseEvent);
 		game.gameContainer = s.board;
 		game.countdownMarker = s.timer.transform;
 		game.resultPopupTemplate = Popups.ResultPopup;
@@ -58,6 +59,7 @@ public static class PuzzleGames
 	static void Patterns (Minigames.Slot s)
 	{
 		SimonGame game = s.game.AddComponent<SimonGame> ();
+		s.Wire (game.WinEvent, game.LoseEvent);
 		game.gameContainer = s.board;
 		game.countdownMarker = s.timer.transform;
 		game.resultPopupTemplate = Popups.ResultPopup;
@@ -138,6 +140,7 @@ public static class PuzzleGames
 	static void PowerTap (Minigames.Slot s)
 	{
 		PowerTapManager game = s.game.AddComponent<PowerTapManager> ();
+		s.Wire (game.WinEvent, game.LoseEvent);
 		game.gameContainer = s.board;
 		game.resultPopupTemplate = Popups.ResultPopup;
 		game.startButton = s.startButton.gameObject;
@@ -171,6 +174,7 @@ public static class PuzzleGames
 	static void Coupling (Minigames.Slot s)
 	{
 		CouplingGame game = s.game.AddComponent<CouplingGame> ();
+		s.Wire (game.WinEvent, game.LoseEvent);
 		game.gameContainer = s.board;
 		game.resultPopupTemplate = Popups.ResultPopup;
 		game.turnTime = 15;
@@ -245,6 +249,7 @@ public static class PuzzleGames
 	{
 		s.game.name = "MazePanelParent";
 		MazeGame game = s.game.AddComponent<MazeGame> ();
+		s.Wire (game.winEvent, game.loseEvent);
 		game.gameContainer = s.board;
 		game.countdownMarker = s.timer.transform;
 		game.resultPopupTemplate = Popups.ResultPopup;
@@ -337,6 +342,7 @@ public static class PuzzleGames
 	static void Prisoners (Minigames.Slot s)
 	{
 		PrisonerGameManager game = s.game.AddComponent<PrisonerGameManager> ();
+		s.Wire (game.WinEvent, game.LoseEvent);
 		game.gameContainer = s.board;
 		game.countdownMarker = s.timer.gameObject;
 		game.resultPopupTemplate = Popups.ResultPopup;
@@ -455,6 +461,7 @@ public static class PuzzleGames
 	static void Match (Minigames.Slot s)
 	{
 		OnOffGame game = s.game.AddComponent<OnOffGame> ();
+		s.Wire (game.WinEvent, game.LoseEvent);
 		game.gameContainer = s.board;
 		game.resultPopupTemplate = Popups.ResultPopup;
 		game.turnTime = 10;

@@ -62,6 +62,8 @@ namespace UnityEngine
 	{
 		internal readonly List<Component> components = new List<Component>();
 		internal bool selfActive = true;
+		/// <summary>An asset outlives scene loads, as the engine's Resources do.</summary>
+		internal bool asset;
 		Transform root;
 
 		public string tag = "Untagged";

@@ -64,9 +64,11 @@ namespace UnityEngine
 		public static void LoadScene()
 		{
 			foreach (var mb in scripts.ToList())
-				if (!mb.destroyed && mb.awoken && mb.isActiveAndEnabled) Safe(() => Call(mb, "OnDisable"));
-			foreach (var go in objects) { go.destroyed = true; foreach (var c in go.components) c.destroyed = true; }
-			objects.Clear(); scripts.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear(); touching.Clear();
+				if (!mb.destroyed && mb.awoken && mb.isActiveAndEnabled && !mb.gameObject.asset) Safe(() => Call(mb, "OnDisable"));
+			foreach (var go in objects.Where(o => !o.asset)) { go.destroyed = true; foreach (var c in go.components) c.destroyed = true; }
+			objects.RemoveAll(o => o.destroyed);
+			scripts.RemoveAll(m => m.destroyed);
+			coroutines.Clear(); invokes.Clear(); destroyQueue.Clear(); touching.Clear();
 			LeanTween.cancelAll();
 			reloadPending = false;
 			loading = true;

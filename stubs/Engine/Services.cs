@@ -222,8 +222,11 @@ namespace UnityEngine
 	{
 		static readonly Dictionary<string, List<Object>> folders = new Dictionary<string, List<Object>>();
 
+		/// <summary>Registers an asset under a folder; an object tree registered here is kept
+		/// across scene loads.</summary>
 		public static void Register(string path, Object asset)
 		{
+			if (asset is GameObject go) foreach (var o in go.Subtree(true)) o.asset = true;
 			if (!folders.TryGetValue(path, out var list)) folders[path] = list = new List<Object>();
 			if (!list.Contains(asset)) list.Add(asset);
 		}
