@@ -35,12 +35,12 @@ public class PlayerProgressScore : MonoBehaviour {
             currentScore[currentPlayer] = Game.instance.currentPlayer.currentTask.score;
 			
              // The sign of bonusSkill tells apart a general fail (negative) and a special fail
-             // (positive); 0 sets neither flag.
+             // (a skill, 0 included).
              if(Game.instance.currentPlayer.currentTask.bonusSkill < 0) {
 			 		Game.instance.didGeneralFailed = true;
 				 	Debug.Log("General Fail");
 			 }
-             else if (Game.instance.currentPlayer.currentTask.bonusSkill > 0) {
+             else if (Game.instance.currentPlayer.currentTask.bonusSkill >= 0) {
 			 		Game.instance.didSpecialFailed = true;
 					Game.instance.specialSkill = Game.instance.currentPlayer.skill;
 				 	Debug.Log("Special Fail");

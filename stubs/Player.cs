@@ -177,7 +177,15 @@ namespace UnityEngine
 			Runtime.Frame();
 		}
 
-		public void Release(string target) { Release(Need(target)); }
+		/// <summary>A finger on something that has gone since is still lifted.</summary>
+		public void Release(string target)
+		{
+			var gone = Find(target) == null ? pressed.Keys.FirstOrDefault(g => g.name == target && (g == null || !g.activeInHierarchy)) : null;
+			if ((object)gone == null) { Release(Need(target)); return; }
+			Input.PointerUp(pressed[gone]);
+			pressed.Remove(gone);
+			Runtime.Frame();
+		}
 
 		void Release(GameObject go)
 		{

@@ -29,11 +29,12 @@ public class MatchTests
 		return p;
 	}
 
-	/// <summary>Picks the specialist and plays the round with the given minigame drawn.</summary>
-	public static void Round(Player p, System.Func<int, bool> wins, int game = 3)
+	/// <summary>Picks the specialist and plays the round with the given minigame drawn; returns who played, in turn.</summary>
+	public static System.Collections.Generic.List<int> Round(Player p, System.Func<int, bool> wins, int game = 3, System.Action<int> atLock = null)
 	{
+		var order = new System.Collections.Generic.List<int>();
 		p.Tap("CHOOSE SPECIALIST");
-		p.Tap(p.Find("Choices").transform.GetChild(0).gameObject);
+		p.Tap(p.Find("Choices").GetComponentsInChildren<PlayerChoice>().First(c => c.player.isAlive).gameObject);
 		var played = G.singlePlayerScript.playerAction.playedGames;
 		for (int i = 0; i < played.Length; i++) played[i] = i != game;
 		p.Tap("PLAY");
@@ -41,8 +42,10 @@ public class MatchTests
 		int turn = 0;
 		while (G.GetComponent<PlayerAction>().enabled)
 		{
+			order.Add(G.currentPlayerIndex);
 			p.Swipe("up");
 			p.Wait(1f);
+			if (atLock != null) atLock(G.currentPlayerIndex);
 			TestKit.StartRound(p);
 			if (wins(turn++)) TestKit.WinNumbers(p);
 			else p.Wait(7.5f);
@@ -52,7 +55,25 @@ public class MatchTests
 		}
 		p.Wait(1.5f);
 		if (p.Shows("GOT IT")) { p.Tap("GOT IT"); p.Wait(1f); }
+		return order;
 	}
+
+	/// <summary>ELIMINATE, the player's YES, then each vote reader held until it latches.</summary>
+	public static void Eliminate(Player p, int player)
+	{
+		p.Tap("ELIMINATE");
+		p.Tap("EliminateYes" + player);
+		p.Wait(0.5f);
+		for (int i = 0; i < 6 && p.Shows("Reader" + i); i++)
+		{
+			p.Press("Reader" + i);
+			p.Wait(3.2f);
+			p.Release("Reader" + i);
+		}
+		p.Wait(3.5f);
+	}
+
+	static int Human() { return G.characters.FindIndex(c => !c.isAlien && c.isAlive); }
 
 	[Fact]
 	public void ThreePlayersPlayRoundsUntilTheShipIsDestroyedAndTheAliensWin()
@@ -64,6 +85,7 @@ public class MatchTests
 		{
 			Assert.Equal(round, G.currentTurn);
 			Round(p, turn => false);
+			Assert.Equal(System.Math.Max(0, 15 - 4 * round), G.currentHealth);
 			if (!p.Shows("NEXT ROUND")) break;
 			p.Tap("NEXT ROUND");
 			p.Wait(1f);
@@ -75,6 +97,110 @@ public class MatchTests
 		p.Tap("PLAY AGAIN");
 		p.Wait(0.5f);
 		Assert.True(p.Shows("MULTIPLAYER"));
+		TestKit.NoErrors();
+	}
+
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void VotingOutThePlayerEndsTheMatchByWhoTheyWere(bool alien)
+	{
+		var p = ToFirstRound();
+		Round(p, turn => true);
+		Assert.Equal(15, G.currentHealth);
+		var target = alien ? G.currentAlien : G.characters[Human()];
+		Eliminate(p, G.characters.IndexOf(target));
+		Assert.True(p.Shows(alien ? "MASTER ALIEN" : "INNOCENT"));
+		p.Tap("Dismiss");
+		p.Wait(1f);
+		Assert.False(target.isAlive);
+		Assert.True(p.Shows(alien ? "THE HUMANS WIN!" : "THE ALIENS WIN!"));
+		TestKit.NoErrors();
+	}
+
+	[Fact]
+	public void ScoresSetTheDamageAndTheLastRoundWonSavesTheShip()
+	{
+		var p = ToFirstRound();
+		int[] damage = { 3, 2, 0, 0, 0 };
+		for (int round = 0; round < G.turns; round++)
+		{
+			bool generalLost = round != 1;
+			Round(p, turn => round != 0 ? generalLost || G.currentPlayer.currentTask.bonusSkill >= 0 || !(generalLost = true) : G.currentPlayer.currentTask.bonusSkill < 0);
+			Assert.Equal(damage[round], G.currentScenario.damage);
+			if (round == 0) Assert.True(p.Shows("FailedSpecial"));
+			if (round < G.turns - 1) { p.Tap("NEXT ROUND"); p.Wait(1f); if (p.Shows("GOT IT")) { p.Tap("GOT IT"); p.Wait(1f); } }
+		}
+		Assert.Equal(10, G.currentHealth);
+		Assert.True(p.Shows("THE HUMANS WIN!"));
+		TestKit.NoErrors();
+	}
+
+	[Fact]
+	public void NameSlotsHoldThreeToSixPlayersWithUpperCaseNames()
+	{
+		var p = TestKit.ToModeChoice();
+		p.Tap("MULTIPLAYER");
+		p.Wait(0.2f);
+		if (p.Shows("BACK TO GAME")) p.Tap("BACK TO GAME");
+		Assert.False(p.Shows("RemovePlayer2"));
+		for (int i = 0; i < 3; i++) p.Tap("ADD PLAYER");
+		Assert.False(p.Shows("ADD PLAYER"));
+		p.Tap("RemovePlayer4");
+		Assert.False(p.Shows("PlayerName4"));
+		p.Type("PlayerName0", "ana");
+		p.Type("PlayerName1", "");
+		p.Type("PlayerName5", "Bo");
+		p.Tap("NEXT");
+		p.Wait(0.5f);
+		Assert.Equal(new[] { "ANA", "PLAYER 2", "PLAYER 3", "PLAYER 4", "BO" }, G.characters.Select(c => c.playerName));
+		TestKit.NoErrors();
+	}
+
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void TheAlienInvitesAPlayerWhoJoinsOrRefuses(bool accept)
+	{
+		var p = ToFirstRound(5);
+		Round(p, turn => true);
+		int eliminated = Human();
+		Eliminate(p, eliminated);
+		p.Tap("Dismiss");
+		p.Wait(1f);
+		Character invited = null;
+		bool answered = false;
+		while (!answered)
+		{
+			p.Tap("NEXT ROUND");
+			p.Wait(1f);
+			if (p.Shows("GOT IT")) { p.Tap("GOT IT"); p.Wait(1f); }
+			var order = Round(p, turn => true, 3, player =>
+			{
+				if (invited == null && p.Shows("InviteButton"))
+				{
+					p.Tap("InviteButton");
+					var choices = p.Find("Choices").GetComponentsInChildren<PlayerChoice>();
+					var choice = choices.FirstOrDefault(c => G.characters.IndexOf(c.player) > player && c.player.isAlive) ?? choices.First(c => c.player.isAlive);
+					invited = choice.player;
+					p.Tap(choice.gameObject);
+				}
+				else if (p.Shows("AcceptInvite"))
+				{
+					p.Tap(accept ? "JOIN" : "REFUSE");
+					answered = true;
+				}
+				p.Wait(0.5f);
+			});
+			Assert.Equal(Enumerable.Range(0, 5).Where(i => i != eliminated), order);
+		}
+		Assert.True(p.Shows(accept ? "A PLAYER HAS JOINED THE ALIENS" : "A PLAYER REFUSED TO JOIN THE ALIENS"));
+		Assert.Equal(accept, invited.isAlien);
+		Eliminate(p, G.characters.FindIndex(c => !c.isAlien && c.isAlive && c != invited));
+		p.Tap("Dismiss");
+		p.Wait(1f);
+		Assert.Equal(accept, p.Shows("THE ALIENS WIN!"));
+		Assert.Equal(!accept, p.Shows("NEXT ROUND"));
 		TestKit.NoErrors();
 	}
 }

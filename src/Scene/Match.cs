@@ -46,7 +46,8 @@ public static class Match
 			PlayerNameEntity slot = Marathon.NameField (names.transform, "PlayerName" + i, i);
 			slot.transform.localPosition = new Vector3 (-60, 450 - 150 * i, 0);
 			slot._inputField.onEndEdit.AddPersistentListener (names, "AddName", i);
-			SceneKit.Button (slot.transform, "RemovePlayer" + i, "X", names, "RemovePlayers", i, 500, 0, 100, 100);
+			if (i >= 3)
+				SceneKit.Button (slot.transform, "RemovePlayer" + i, "X", names, "RemovePlayers", i, 500, 0, 100, 100);
 			slot.isActive = i < 3;
 			slot.gameObject.SetActive (i < 3);
 			names.playerNameEntities [i] = slot;
@@ -220,6 +221,10 @@ public static class Match
 		popup.animScript = go.AddComponent<PanelsAnimations> ();
 		popup.animScript.targetTransform = (RectTransform)t;
 		popup.animScript.shouldPlayOnPause = true;
+		Fade fade = go.AddComponent<Fade> ();
+		fade.targetImage = go.GetComponent<Image> ();
+		fade.isFading = true;
+		fade.StartOnEnable = false;
 		string[,] panels = {
 			{ "CharacterInfo", "Reveal your character in secret: are you human, or the alien?" },
 			{ "ObjectiveInfo", "Pick the specialist for the task, then everybody plays to repair the ship." },
@@ -297,7 +302,9 @@ public static class Match
 		ui.colorBlindToggle.onValueChanged.AddPersistentListener (ui, "setColorBlind");
 
 		WildCard wild = game._wildCard;
-		AlienInvite invite = go.AddComponent<AlienInvite> ();
+		// The invite and wild-card panels stay up once the lock screen has slid away.
+		t = actions.transform;
+		AlienInvite invite = actions.gameObject.AddComponent<AlienInvite> ();
 		swipe.alienInvite = invite;
 		invite.wildCard = wild;
 		wild.alienInvite = invite;
