@@ -17,8 +17,9 @@ namespace UnityEngine
 		List<GameObject> hovered = new List<GameObject>();
 
 		/// <summary>Sets the data folder and the seed, builds the scene and runs its first frame.</summary>
-		public Player(Action buildScene, int seed = 1, string dataDir = null)
+		public Player(Action buildScene, int seed = 1, string dataDir = null, bool online = true)
 		{
+			Internet.Start(online);
 			Application.persistentDataPath = dataDir ?? Path.Combine(Path.GetTempPath(), "game-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(Application.persistentDataPath);
 			Random.InitState(seed);
@@ -323,17 +324,19 @@ namespace UnityEngine
 			if (!Application.QuitRequested) Quit();
 		}
 
-		/// <summary>The command line: [--seed N] [--data DIR].</summary>
+		/// <summary>The command line: [--seed N] [--data DIR] [--offline].</summary>
 		public static int Main(Action buildScene, string[] args)
 		{
 			int seed = 1;
 			string data = null;
-			for (int i = 0; i + 1 < args.Length; i++)
+			bool online = true;
+			for (int i = 0; i < args.Length; i++)
 			{
-				if (args[i] == "--seed") seed = int.Parse(args[++i]);
-				else if (args[i] == "--data") data = args[++i];
+				if (args[i] == "--seed" && i + 1 < args.Length) seed = int.Parse(args[++i]);
+				else if (args[i] == "--data" && i + 1 < args.Length) data = args[++i];
+				else if (args[i] == "--offline") online = false;
 			}
-			new Player(buildScene, seed, data).Run(Console.In, Console.Out);
+			new Player(buildScene, seed, data, online).Run(Console.In, Console.Out);
 			return 0;
 		}
 	}

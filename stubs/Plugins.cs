@@ -1,5 +1,5 @@
 // Stand-ins for the plug-ins and services the game calls: the store (UnityEngine.Purchasing),
-// Kochava's tracker, the native popup, one Google Play Games type, and one placeholder type in
+// Kochava's tracker, the native popup, the ad network, one Google Play Games type, and one placeholder type in
 // each namespace that the game imports without using.
 using System;
 using System.Collections;
@@ -205,7 +205,52 @@ namespace Facebook.Unity { public static class FB { } }
 namespace UnityEngine.SceneManagement { public static class SceneManager { } }
 namespace UnityEngine.Rendering { public enum ShadowCastingMode { Off, On } }
 namespace UnityEngine.Serialization { public class FormerlySerializedAsAttribute : Attribute { public FormerlySerializedAsAttribute(string oldName) { } } }
-namespace UnityEngine.Advertisements { public static class Advertisement { } }
+/// <summary>The ad network: a rewarded video "plays" as a full-screen panel on the Canvas for a few
+/// seconds of game time and then reports it finished. No ad is ready while offline.</summary>
+namespace UnityEngine.Advertisements
+{
+	public enum ShowResult { Failed, Skipped, Finished }
+
+	public class ShowOptions { public Action<ShowResult> resultCallback; }
+
+	public static class Advertisement
+	{
+		public static float videoLength = 5f;
+		static GameObject playing;
+
+		public static bool IsReady(string placementId) { return Internet.Online && playing == null; }
+
+		public static void Show(string placementId, ShowOptions options)
+		{
+			var canvas = GameObject.Find("Canvas");
+			playing = new GameObject("Advertisement", true);
+			playing.transform.SetParent(canvas != null ? canvas.transform : null, false);
+			playing.AddComponent<Image>();
+			((RectTransform)playing.transform).sizeDelta = new Vector2(Screen.width, Screen.height);
+			var label = new GameObject("AdText", true);
+			label.transform.SetParent(playing.transform, false);
+			label.AddComponent<Text>().text = "REWARDED VIDEO (" + placementId + ")";
+			playing.AddComponent<AdPlayback>().Play(options);
+		}
+
+		class AdPlayback : MonoBehaviour
+		{
+			ShowOptions options;
+			float left;
+
+			public void Play(ShowOptions options) { this.options = options; left = videoLength; }
+
+			void Update()
+			{
+				left -= Time.unscaledDeltaTime;
+				if (left > 0) return;
+				playing = null;
+				Destroy(gameObject);
+				if (options != null && options.resultCallback != null) options.resultCallback(ShowResult.Finished);
+			}
+		}
+	}
+}
 
 /// <summary>Base of the native-popup plug-in's feature scripts.</summary>
 public class MNFeaturePreview : MonoBehaviour { }

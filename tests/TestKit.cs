@@ -14,9 +14,9 @@ static class TestKit
 		return Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 	}
 
-	public static Player Start(string data = null, int seed = 1)
+	public static Player Start(string data = null, int seed = 1, bool online = true)
 	{
-		return new Player(MainScene.Build, seed, data ?? NewDataFolder());
+		return new Player(MainScene.Build, seed, data ?? NewDataFolder(), online);
 	}
 
 	/// <summary>A later launch of the same install: the app quits, then starts on the same data.</summary>
@@ -31,9 +31,9 @@ static class TestKit
 	public static string TextOf(this Player player, string target) { return player.Find(target).GetComponent<UnityEngine.UI.Text>().text; }
 
 	/// <summary>A first launch taken through the intro to the mode choice, tutorial popup closed.</summary>
-	public static Player ToModeChoice(int seed = 1, string data = null)
+	public static Player ToModeChoice(int seed = 1, string data = null, bool online = true)
 	{
-		var p = Start(data, seed);
+		var p = Start(data, seed, online);
 		p.Tap("PRESS TO START");
 		p.Tap("CONTINUE");
 		p.Wait(2.1f);

@@ -37,6 +37,7 @@ public static class MainScene
 		Marathon.Build (Game, Canvas.transform);
 		Match.Build (Game, Canvas.transform, Game.singlePlayerScript.playerAction);
 		Scenarios.Build ();
+		Shop.Build (Game, Canvas.transform.Find ("PlayerModePanel"), Game.singlePlayerScript.results);
 		Canvas.transform.Find ("Popups").SetAsLastSibling ();
 		Game.loadingPanel.transform.SetAsLastSibling ();
 		Canvas.transform.Find ("Splash").SetAsLastSibling ();

@@ -70,6 +70,9 @@ public static class Marathon
 		EnergyTween energy = SceneKit.Node ("SinglePlayerEnergy", avatar, 0, -200, 600, 80).AddComponent<EnergyTween> ();
 		energy.isLocalPartyMode = false;
 		energy.bars = EnergyBars (energy.transform);
+		EnergyBarUpdater lives = energy.gameObject.AddComponent<EnergyBarUpdater> ();
+		lives.bars = energy.bars;
+		lives.isSinglePlayer = true;
 		energy._soundEffcet = SceneKit.Speaker ("EnergySound", energy.transform);
 
 		SceneKit.Button (avatar, "RulesButton", "RULES", rules, "onRulesPressed", null, 0, -400);

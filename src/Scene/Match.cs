@@ -59,6 +59,7 @@ public static class Match
 		EnergyTween energy = SceneKit.Node ("LocalPartyEnergy", players, 0, -680, 600, 80).AddComponent<EnergyTween> ();
 		energy.isLocalPartyMode = true;
 		energy.bars = Marathon.EnergyBars (energy.transform);
+		energy.gameObject.AddComponent<EnergyBarUpdater> ().bars = energy.bars;
 		energy._soundEffcet = SceneKit.Speaker ("EnergySound", energy.transform);
 		SceneKit.Button (players, "RulesButton", "RULES", rules, "onRulesPressed", null, 0, -800, 300, 100);
 		SceneKit.Button (players, "NextButton", "NEXT", rules, "OnNextPressed", null, 300, -900, 400, 100);

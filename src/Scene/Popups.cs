@@ -69,6 +69,7 @@ public static class Popups
 		ShowAdManager popup = go.AddComponent<ShowAdManager> ();
 		Transform t = go.transform;
 		popup.timeString = SceneKit.Label (t, "TimeLeft", "", 0, 800);
+		popup.isTimer = popup.isPopup = true;
 
 		popup.RefillPanelMp = RefillPanel (popup, t, "RefillPanelMp", "NO LOCAL PARTY ENERGY LEFT", 0, false);
 		popup.RefillPanelSp = RefillPanel (popup, t, "RefillPanelSp", "NO SINGLE PLAYER ENERGY LEFT", 1, true);
@@ -100,7 +101,8 @@ public static class Popups
 		popup.IapUnlockPanel = Panel (popup, t, "IapUnlockPanel", "UNLOCKED");
 		popup.ComeBackReward = Panel (popup, t, "ComeBackReward", "WELCOME BACK! +1 ENERGY TUBE FOR EACH MODE");
 		popup.BuyRemoveAdsPanel = Panel (popup, t, "BuyRemoveAdsPanel", "REMOVE ADS FOR UNLIMITED ENERGY");
-		SceneKit.Button (popup.BuyRemoveAdsPanel.transform, "ShopButton", "SHOP", popup, "BuyRemoveAds", null, 0, -300);
+		MonatizationUI removeAds = popup.BuyRemoveAdsPanel.AddComponent<MonatizationUI> ();
+		SceneKit.Button (popup.BuyRemoveAdsPanel.transform, "BuyRemoveAds", "REMOVE ADS", removeAds, "BuyRemoveAdsUI", null, 0, -300);
 		popup.FreeRemoveAds = Panel (popup, t, "FreeRemoveAds", "ADS REMOVED FOR FREE");
 		popup.WatchAdChoice = Panel (popup, t, "WatchAdChoice", "WATCH AN AD FOR");
 		WatchAdChoiceButton (popup.WatchAdChoice.transform, "WatchAdForMp", "LOCAL PARTY ENERGY", 0, 100);
@@ -132,7 +134,7 @@ public static class Popups
 	{
 		GameObject panel = Panel (popup, parent, name, title);
 		WatchAdChoiceButton (panel.transform, "WatchAd", "WATCH AD", adType, 200);
-		SceneKit.Button (panel.transform, "WaitForRefill", "WAIT", popup, "waitForRefill", null, 0, 0);
+		SceneKit.Button (panel.transform, "WaitForRefill", "WAIT", popup, "waitForRefill", null, 0, 0).onClick.AddPersistentListener (popup, "onClose");
 		SceneKit.Button (panel.transform, "TradeCoins", "USE COINS", popup, "tradeWithCoins", isSP, 0, -200);
 		return panel;
 	}
@@ -142,5 +144,6 @@ public static class Popups
 		Button button = SceneKit.Button (parent, name, label, null, null, null, 0, y);
 		WatchAdButton watch = button.gameObject.AddComponent<WatchAdButton> ();
 		button.onClick.AddPersistentListener (watch, "watchAd", type);
+		Shop.Offline (button);
 	}
 }
