@@ -23,6 +23,7 @@ public class Pause : MonoBehaviour {
      public void OnMusicToggleChanged()
     {
         Game.instance.SendMessage("SetMusic",musicToggle.isOn);
+        Game.instance.SendMessage("SavePreferences");
         Game.instance.SendMessage("PlayToggleSound");
        
     }
@@ -34,6 +35,7 @@ public class Pause : MonoBehaviour {
     public void OnSFXToggleChanged()
     {
         Game.instance.SendMessage("SetSFX",sfxToggle.isOn);
+        Game.instance.SendMessage("SavePreferences");
         Game.instance.SendMessage("PlayToggleSound");
     }
     public void OnEliminationStyleChanged()

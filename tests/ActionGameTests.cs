@@ -8,7 +8,7 @@ public class ActionGameTests
 	static readonly string[] stackButtons = { "RedButton", "GreenButton", "YellowButton" };
 
 	/// <summary>Waits for a pad to land on the line and presses its colour, or another one.</summary>
-	static void PressStack(Player p, StackColorGame g, bool right)
+	internal static void PressStack(Player p, StackColorGame g, bool right)
 	{
 		for (int i = 0; i < 50 && g.currentId == StackColorGame.buttonId.blank; i++) p.Frames(5);
 		p.Wait(0.1f);

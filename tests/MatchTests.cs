@@ -59,7 +59,7 @@ public class MatchTests
 	}
 
 	/// <summary>ELIMINATE, the player's YES, then each vote reader held until it latches.</summary>
-	public static void Eliminate(Player p, int player)
+	static void Eliminate(Player p, int player)
 	{
 		p.Tap("ELIMINATE");
 		p.Tap("EliminateYes" + player);
@@ -201,6 +201,37 @@ public class MatchTests
 		p.Wait(1f);
 		Assert.Equal(accept, p.Shows("THE ALIENS WIN!"));
 		Assert.Equal(!accept, p.Shows("NEXT ROUND"));
+		TestKit.NoErrors();
+	}
+
+	[Fact]
+	public void ColourBlindPatternsShowOnlyInTheTurnOfAPlayerWhoTurnedThemOn()
+	{
+		var p = ToFirstRound();
+		p.Tap("CHOOSE SPECIALIST");
+		p.Tap(p.Find("Choices").GetComponentsInChildren<PlayerChoice>().First().gameObject);
+		var played = G.singlePlayerScript.playerAction.playedGames;
+		for (int i = 0; i < played.Length; i++) played[i] = i != 1;
+		p.Tap("PLAY");
+		p.Wait(0.5f);
+		p.Tap("ColorBlindToggle");
+		p.Swipe("up");
+		p.Wait(1f);
+		TestKit.StartRound(p);
+		var patterns = Object.FindObjectsOfType(typeof(GeneralAccessibility)).Cast<GeneralAccessibility>();
+		Assert.NotEmpty(patterns);
+		Assert.All(patterns, a => Assert.True(a.GetComponent<Image>().enabled));
+		ActionGameTests.PressStack(p, TestKit.Active<StackColorGame>(), false);
+		p.Wait(1f);
+		p.Tap("Dismiss");
+		p.Wait(0.5f);
+		Assert.Equal(1, G.currentPlayerIndex);
+		Assert.False(G.currentPlayer.isColorBlind);
+		played[1] = false;
+		p.Swipe("up");
+		p.Wait(1f);
+		TestKit.StartRound(p);
+		Assert.All(Object.FindObjectsOfType(typeof(GeneralAccessibility)).Cast<GeneralAccessibility>(), a => Assert.False(a.GetComponent<Image>().enabled));
 		TestKit.NoErrors();
 	}
 }

@@ -34,6 +34,7 @@ static class TestKit
 	public static Player ToModeChoice(int seed = 1, string data = null, bool online = true)
 	{
 		var p = Start(data, seed, online);
+		p.Tap("OK");
 		p.Tap("PRESS TO START");
 		p.Tap("CONTINUE");
 		p.Wait(2.1f);

@@ -38,6 +38,7 @@ public static class MainScene
 		Match.Build (Game, Canvas.transform, Game.singlePlayerScript.playerAction);
 		Scenarios.Build ();
 		Shop.Build (Game, Canvas.transform.Find ("PlayerModePanel"), Game.singlePlayerScript.results);
+		Settings.Build (Game, Canvas.transform, Game.singlePlayerScript.playerAction);
 		Canvas.transform.Find ("Popups").SetAsLastSibling ();
 		Game.loadingPanel.transform.SetAsLastSibling ();
 		Canvas.transform.Find ("Splash").SetAsLastSibling ();

@@ -118,6 +118,18 @@ public static class Marathon
 		s.orignalPos = (RectTransform)t;
 		s.targetPosition = (RectTransform)t;
 		s.MgWinSound = SceneKit.Speaker ("LevelWinSound", t);
+		ColorBlindToggleManager colours = SceneKit.Node ("ColourBlind", t, 0, -850, 600, 100).AddComponent<ColorBlindToggleManager> ();
+		colours.isSPMode = true;
+		colours.colorBlindToggle = colours.gameObject.AddComponent<Toggle> ();
+		colours.cbImageOff = SceneKit.Picture (colours.transform, "ColourBlindOff", "Colour-blind off", -250, 0, 80, 80);
+		colours.cbImageOn = SceneKit.Picture (colours.transform, "ColourBlindOn", "Colour-blind on", -250, 0, 80, 80);
+		colours.staticText = SceneKit.Label (colours.transform, "ColourBlindText", "COLOUR-BLIND", 0, 0, 300, 80);
+		colours.detailText = SceneKit.Label (colours.transform, "ColourBlindState", "", 200, 0, 100, 80);
+		colours.fullAlpha = Color.white;
+		colours.noAlpha = new Color (1, 1, 1, 0.3f);
+		colours.fadeTime = 0.5f;
+		colours.waitTime = 1;
+		colours.colorBlindToggle.onValueChanged.AddPersistentListener (colours, "setGameColorMode");
 
 		s.launchManager = go.AddComponent<GameLaunchManager> ();
 		s.launchManager.parentTextsPanel = SceneKit.Node ("LaunchTexts", t);
@@ -201,6 +213,7 @@ public static class Marathon
 		results.gameScenarioPanel = scenarioPanel;
 		SceneKit.Label (t, "ResultsTitle", "RESULTS", 0, 850);
 		results.failString = SceneKit.Label (t, "FailReason", "", 0, 750);
+		results.failString.gameObject.AddComponent<SP_RoundResultLanguage> ();
 		SceneKit.Label (t, "ScoreTitle", "SCORE", -250, 600, 400, 80);
 		results.gamePlayed = SceneKit.Label (t, "Score", "", 250, 600, 400, 80);
 		SceneKit.Label (t, "TimeTitle", "TIME", -250, 500, 400, 80);

@@ -180,6 +180,14 @@ public static class Match
 		panel.specialTaskContainer = SceneKit.Node ("SpecialTasks", t, 0, 200, 900, 200).transform;
 		SceneKit.Label (t, "GeneralTitle", "GENERAL TASK", 0, 30);
 		panel.generalTaskDescription = SceneKit.Label (t, "GeneralTask", "", 0, -40);
+		ChangeDescription [] descriptions = {
+			panel.scenarioDescription.gameObject.AddComponent<ChangeDescription> (),
+			panel.specialTaskDescription.gameObject.AddComponent<ChangeDescription> (),
+			panel.generalTaskDescription.gameObject.AddComponent<ChangeDescription> ()
+		};
+		descriptions [0].Description = descriptions [1].Special_Description = descriptions [2].General_Description = true;
+		foreach (ChangeDescription description in descriptions)
+			description.scenarios = panel;
 		panel.generalTaskCount = SceneKit.Label (t, "GeneralTaskCount", "", 0, -110);
 		panel.generalTaskContainer = SceneKit.Node ("GeneralTasks", t, 0, -200, 900, 100).transform;
 		panel.playButton = SceneKit.Button (t, "PlayButton", null, panel, "OnPlayPressed", null, 200, -700, 400, 120);
@@ -248,6 +256,13 @@ public static class Match
 		popup.alienAlertSound = SceneKit.Speaker ("AlertSound", t);
 		popup.AppearingSound = SceneKit.Speaker ("AppearSound", t);
 		popup.buttonsContainer = SceneKit.Node ("TopicButtons", t, 0, -300, 900, 300);
+		string[,] topics = {
+			{ "GAME SETUP", "showGameSetup" }, { "MISSION", "showMissionPanel" }, { "CHARACTERS", "showCharactersPanel" },
+			{ "ROUND RESULTS", "showResultsPanel" }, { "MUTATIONS", "showMutationPanel" }, { "DISRUPTION", "showDisruptionPanel" },
+			{ "ALIEN ABILITIES", "showAlienAbilitiesPanel" }
+		};
+		for (int i = 0; i < topics.GetLength (0); i++)
+			SceneKit.Button (popup.buttonsContainer.transform, "Topic" + i, topics [i, 0], popup, topics [i, 1], null, i % 2 == 0 ? -230 : 230, 150 - 110 * (i / 2), 440, 100);
 		popup.backButton = Hidden (SceneKit.Button (t, "TopicBack", "BACK", popup, "goBack", null, -300, -700, 400, 120).gameObject);
 		SceneKit.Button (t, "GotIt", "GOT IT", popup, "gotIt", null, 300, -700, 400, 120);
 		return popup;
@@ -301,6 +316,9 @@ public static class Match
 		ui.colorBlindToggle = SceneKit.Add<Toggle> ("ColorBlindToggle", t, 0, -450, 500, 100);
 		SceneKit.Label (ui.colorBlindToggle.transform, "Text", "COLOUR-BLIND MODE", 0, 0, 500, 100);
 		ui.colorBlindToggle.onValueChanged.AddPersistentListener (ui, "setColorBlind");
+		ColorBlindManager colours = ui.colorBlindToggle.gameObject.AddComponent<ColorBlindManager> ();
+		colours.colorBlindToggle = ui.colorBlindToggle;
+		ui.colorBlindToggle.onValueChanged.AddPersistentListener (colours, "OnColorBlindToggleChanged");
 
 		WildCard wild = game._wildCard;
 		// The invite and wild-card panels stay up once the lock screen has slid away.

@@ -53,6 +53,8 @@ public static class Popups
 		popup.eliminatedPanel.SetActive (false);
 
 		popup.clickable = SceneKit.Button (t, "Dismiss", "OK", popup, "Dismiss", null, 0, -700);
+		SceneKit.Button (t, "PopupRules", "RULES", popup, "Get_Rules", null, -300, -850, 400, 100);
+		SceneKit.Button (t, "PopupSettings", "SETTINGS", popup, "Get_Settings", null, 300, -850, 400, 100);
 		popup.button = popup.clickable.GetComponent<Image> ();
 		popup.loseColor = Color.red;
 		popup.alienTitleColor = Color.red;
@@ -96,7 +98,8 @@ public static class Popups
 			popup.MgArray [i].SetActive (false);
 		}
 
-		popup.UnlockMGMaxLimit = Panel (popup, t, "UnlockMGMaxLimit", "ALL MINIGAMES ARE UNLOCKED");
+		popup.UnlockMGMaxLimit = Panel (popup, t, "UnlockMGMaxLimit", "100% Unlocked");
+		popup.UnlockMGMaxLimit.transform.Find ("UnlockMGMaxLimitTitle").gameObject.AddComponent<AllMGunlockedTranslation> ();
 		popup.TubesFullPanel = Panel (popup, t, "TubesFullPanel", "YOUR ENERGY TUBES ARE FULL");
 		popup.IapUnlockPanel = Panel (popup, t, "IapUnlockPanel", "UNLOCKED");
 		popup.ComeBackReward = Panel (popup, t, "ComeBackReward", "WELCOME BACK! +1 ENERGY TUBE FOR EACH MODE");
