@@ -175,6 +175,7 @@ namespace UnityEngine
 			var at = Center(go);
 			pressed[go] = Input.PointerDown(at);
 			Raise(Handler(go, EventTriggerType.PointerDown), EventTriggerType.PointerDown, at);
+			if (go.GetComponent<Collider2D>() != null) go.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
 			Runtime.Frame();
 		}
 
@@ -194,6 +195,7 @@ namespace UnityEngine
 			if (pressed.TryGetValue(go, out var id)) { Input.PointerUp(id); pressed.Remove(go); }
 			Raise(Handler(go, EventTriggerType.PointerUp), EventTriggerType.PointerUp, at);
 			Raise(Handler(go, EventTriggerType.PointerClick), EventTriggerType.PointerClick, at);
+			if (go.GetComponent<Collider2D>() != null) go.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
 			Runtime.Frame();
 		}
 

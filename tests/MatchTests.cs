@@ -16,6 +16,13 @@ public class MatchTests
 		if (p.Shows("BACK TO GAME")) p.Tap("BACK TO GAME");
 		for (int i = 3; i < players; i++) p.Tap("ADD PLAYER");
 		p.Tap("NEXT");
+		RevealSheets(p, players);
+		return p;
+	}
+
+	/// <summary>Each player in turn holds their sheet open, then NEXT; the objective tutorial is closed.</summary>
+	public static void RevealSheets(Player p, int players)
+	{
 		p.Wait(0.5f);
 		for (int i = 0; i < players; i++)
 		{
@@ -26,7 +33,6 @@ public class MatchTests
 		}
 		p.Wait(1.5f);
 		if (p.Shows("GOT IT")) { p.Tap("GOT IT"); p.Wait(1f); }
-		return p;
 	}
 
 	/// <summary>Picks the specialist and plays the round with the given minigame drawn; returns who played, in turn.</summary>

@@ -124,4 +124,47 @@ public class SettingsTests
 		Assert.Equal("HARD", p.TextOf("Difficulty"));
 		TestKit.NoErrors();
 	}
+
+	[Fact]
+	public void TutorialStepsShowOnceAndTheRulesTopicsReopenThem()
+	{
+		var p = MatchTests.ToFirstRound();
+		Assert.Equal(1, G.getTutorialObjectiveState);
+		p = TestKit.Relaunch(p);
+		p.Tap("MULTIPLAYER");
+		p.Wait(0.2f);
+		Assert.False(p.Shows("BACK TO GAME"));
+		p.Tap("RULES");
+		p.Press("HoldForHint");
+		Assert.True(p.Shows("RulesHint"));
+		p.Release("HoldForHint");
+		Assert.False(p.Shows("RulesHint"));
+		p.Tap("MISSION");
+		Assert.True(p.Shows("ObjectiveInfo"));
+		p.Tap("GOT IT");
+		p.Wait(1f);
+		p.Tap("BACK TO GAME");
+		p.Tap("NEXT");
+		MatchTests.RevealSheets(p, 3);
+		Assert.True(p.Shows("CHOOSE SPECIALIST"));
+		Assert.False(p.Shows("ObjectiveInfo"));
+		TestKit.NoErrors();
+	}
+
+	[Fact]
+	public void TheTutorialVideoPreparesPlaysAndEnds()
+	{
+		var p = TestKit.Start();
+		p.Tap("OK");
+		p.Tap("PRESS TO START");
+		p.Tap("CONTINUE");
+		p.Wait(2.1f);
+		var preview = p.Find("TutorialPreview");
+		var video = preview.GetComponent<UnityEngine.Video.VideoPlayer>();
+		Assert.True(video.isPlaying);
+		Assert.Equal("How to play", preview.GetComponent<UnityEngine.UI.RawImage>().texture.name);
+		p.Wait(3.5f);
+		Assert.False(video.isPlaying);
+		TestKit.NoErrors();
+	}
 }

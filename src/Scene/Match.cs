@@ -67,6 +67,19 @@ public static class Match
 		rules.RulesSection = SceneKit.Node ("RulesSection", t, 0, 0, Screen.width, Screen.height);
 		SceneKit.Label (rules.RulesSection.transform, "RulesText", "Each round one player is the specialist. Everybody plays a minigame to repair the ship; failures damage it. One of you is an alien who wants the ship destroyed: find and eliminate the alien before the ship falls apart.", 0, 200, 900, 800);
 		SceneKit.Button (rules.RulesSection.transform, "RulesBack", "BACK TO GAME", rules, "onBackFromRules", null, 0, -700);
+		RulesPanel topics = rules.RulesSection.AddComponent<RulesPanel> ();
+		topics.rulesPanelMain = topics.rulesPanelSub = rules.RulesSection;
+		string[,] buttons = {
+			{ "SETUP", "onGeneral" }, { "CHARACTERS", "onCharacter" }, { "MISSION", "onMission" }, { "SCORE", "onScore" },
+			{ "ALIEN INVITE", "onAlienInvite" }, { "DISRUPTION", "onAlienWild" }, { "MUTATION", "onMutation" }
+		};
+		for (int i = 0; i < buttons.GetLength (0); i++)
+			SceneKit.Button (rules.RulesSection.transform, "RulesTopic" + i, buttons [i, 0], topics, buttons [i, 1], null, i % 2 == 0 ? -230 : 230, -150 - 110 * (i / 2), 440, 100);
+		GameObject hint = SceneKit.Label (rules.RulesSection.transform, "RulesHint", "THE ALIEN WINS IF THE SHIP IS DESTROYED", 0, -600).gameObject;
+		hint.SetActive (false);
+		GameObject hold = SceneKit.Button (rules.RulesSection.transform, "HoldForHint", "HOLD FOR A HINT", null, null, null, 0, 500, 500, 100).gameObject;
+		SceneKit.Collider (hold, true);
+		hold.AddComponent<ShowOnMouseHold> ().targetObejct = hint;
 		rules.RulesSection.SetActive (false);
 	}
 
@@ -299,6 +312,7 @@ public static class Match
 		sender.triggetOnStart = true;
 		go.AddComponent<SetActiveOnChangeCurrentPlayer> ();
 		Text name = SceneKit.Label (t, "TurnOf", "", 0, 700);
+		name.gameObject.AddComponent<TextUppperCase> ();
 		name.gameObject.AddComponent<PlayerNameText> ().playerNameLabel = name;
 
 		LockScreenUI ui = go.AddComponent<LockScreenUI> ();

@@ -67,6 +67,11 @@ public static class Menus
 		SceneKit.Label (popup.transform, "TutorialTitle", "HOW TO PLAY", 0, 300);
 		video.message = SceneKit.Label (popup.transform, "TutorialMessage", "", 0, 100);
 		video.coin = SceneKit.Picture (popup.transform, "Coin", "Coin", 250, 100).gameObject;
+		RawImage preview = SceneKit.Add<RawImage> ("TutorialPreview", popup.transform, 0, 550, 600, 340);
+		PlayMovie movie = preview.gameObject.AddComponent<PlayMovie> ();
+		movie.video = preview;
+		movie.videoToPlay = new UnityEngine.Video.VideoClip ("How to play", 3);
+		movie.shouldPlayOnStart = true;
 		SceneKit.Button (popup.transform, "WatchTutorial", "WATCH", video, "onWatchTutorial", null, 0, -150);
 		SceneKit.Button (popup.transform, "CloseTutorial", "CLOSE", video, "onClose", null, 0, -350);
 		return video;
