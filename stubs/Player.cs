@@ -182,7 +182,7 @@ namespace UnityEngine
 		/// <summary>A finger on something that has gone since is still lifted.</summary>
 		public void Release(string target)
 		{
-			var gone = Find(target) == null ? pressed.Keys.FirstOrDefault(g => g.name == target && (g == null || !g.activeInHierarchy)) : null;
+			var gone = Find(target) == null ? pressed.Keys.FirstOrDefault(g => g.name == target) : null;
 			if ((object)gone == null) { Release(Need(target)); return; }
 			Input.PointerUp(pressed[gone]);
 			pressed.Remove(gone);

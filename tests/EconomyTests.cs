@@ -26,9 +26,7 @@ public class EconomyTests
 		var p = TestKit.ToModeChoice();
 		for (int lives = 3; lives > 0; lives--)
 		{
-			p.Tap("MULTIPLAYER");
-			p.Wait(0.2f);
-			if (p.Shows("BACK TO GAME")) p.Tap("BACK TO GAME");
+			MatchTests.ToNames(p);
 			Assert.Equal(lives, BarsShown(p));
 			p.Tap("NEXT");
 			p.Wait(0.5f);
@@ -229,9 +227,7 @@ public class EconomyTests
 		p = TestKit.Relaunch(p);
 		Assert.Equal(1, AdsManager.isAdUnlock);
 		Assert.False(p.Shows("MORE GAMES"));
-		p.Tap("MULTIPLAYER");
-		p.Wait(0.2f);
-		if (p.Shows("BACK TO GAME")) p.Tap("BACK TO GAME");
+		MatchTests.ToNames(p);
 		Assert.False(p.Shows("LocalPartyEnergy"));
 		p.Tap("NEXT");
 		Assert.Equal(3, G.lifeManager.getMPLives);

@@ -7,13 +7,19 @@ public class MatchTests
 {
 	static Game G { get { return Game.instance; } }
 
+	/// <summary>From the mode choice to the name slots, the first visit's rules page closed.</summary>
+	public static void ToNames(Player p)
+	{
+		p.Tap("MULTIPLAYER");
+		p.Wait(0.2f);
+		if (p.Shows("BACK TO GAME")) p.Tap("BACK TO GAME");
+	}
+
 	/// <summary>From the mode choice to the first scenario: names, every character sheet seen.</summary>
 	public static Player ToFirstRound(int players = 3, int seed = 1)
 	{
 		var p = TestKit.ToModeChoice(seed);
-		p.Tap("MULTIPLAYER");
-		p.Wait(0.2f);
-		if (p.Shows("BACK TO GAME")) p.Tap("BACK TO GAME");
+		ToNames(p);
 		for (int i = 3; i < players; i++) p.Tap("ADD PLAYER");
 		p.Tap("NEXT");
 		RevealSheets(p, players);
@@ -146,9 +152,7 @@ public class MatchTests
 	public void NameSlotsHoldThreeToSixPlayersWithUpperCaseNames()
 	{
 		var p = TestKit.ToModeChoice();
-		p.Tap("MULTIPLAYER");
-		p.Wait(0.2f);
-		if (p.Shows("BACK TO GAME")) p.Tap("BACK TO GAME");
+		ToNames(p);
 		Assert.False(p.Shows("RemovePlayer2"));
 		for (int i = 0; i < 3; i++) p.Tap("ADD PLAYER");
 		Assert.False(p.Shows("ADD PLAYER"));

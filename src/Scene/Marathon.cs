@@ -183,9 +183,7 @@ public static class Marathon
 		SceneKit.Label (t, "RevivalTitle", "REVIVE?", 0, 700);
 		RawImage portrait = SceneKit.Add<RawImage> ("RevivePortrait", t, 0, 400, 300, 300);
 		avatar.playerPortrait = portrait;
-		avatar.playerPortraitAnimated = portrait.gameObject.AddComponent<PlayMovie> ();
-		avatar.playerPortraitAnimated.video = portrait;
-		avatar.playerPortraitAnimated.shouldLoop = true;
+		avatar.playerPortraitAnimated = SceneKit.Movie (portrait, true);
 		avatar._heartAnim = SceneKit.Picture (t, "Heart", "Heart", 0, 150).gameObject.AddComponent<Animator> ();
 		RectScaleTimer countdown = SceneKit.Add<RectScaleTimer> ("ReviveCountdown", t, 0, 0, 600, 30);
 		countdown.isEliminationScreen = true;

@@ -68,8 +68,7 @@ public static class Menus
 		video.message = SceneKit.Label (popup.transform, "TutorialMessage", "", 0, 100);
 		video.coin = SceneKit.Picture (popup.transform, "Coin", "Coin", 250, 100).gameObject;
 		RawImage preview = SceneKit.Add<RawImage> ("TutorialPreview", popup.transform, 0, 550, 600, 340);
-		PlayMovie movie = preview.gameObject.AddComponent<PlayMovie> ();
-		movie.video = preview;
+		PlayMovie movie = SceneKit.Movie (preview);
 		movie.videoToPlay = new UnityEngine.Video.VideoClip ("How to play", 3);
 		movie.shouldPlayOnStart = true;
 		SceneKit.Button (popup.transform, "WatchTutorial", "WATCH", video, "onWatchTutorial", null, 0, -150);

@@ -71,6 +71,15 @@ public static class SceneKit
 		return button;
 	}
 
+	/// <summary>A video player that shows its clip in the given raw image.</summary>
+	public static PlayMovie Movie (RawImage image, bool loop = false)
+	{
+		PlayMovie movie = image.gameObject.AddComponent<PlayMovie> ();
+		movie.video = image;
+		movie.shouldLoop = loop;
+		return movie;
+	}
+
 	public static Image Picture (Transform parent, string name, string art, float x = 0, float y = 0, float w = 100, float h = 100)
 	{
 		Image image = Add<Image> (name, parent, x, y, w, h);

@@ -8,8 +8,11 @@ using UnityEngine.UI;
 /// </summary>
 public static class Shop
 {
+	static GameObject poppingCoin;
+
 	public static void Build (Game game, Transform modePanel, MarathonResults results)
 	{
+		poppingCoin = SceneKit.Picture (SceneKit.Prefabs, "PoppingCoin", "Coin", 0, 0, 40, 40).gameObject;
 		MonatizationManager shop = ShopPopup ();
 		MoreGamesPopUp moreGames = MoreGamesPopup ();
 
@@ -33,7 +36,7 @@ public static class Shop
 	}
 
 	/// <summary>The coin counter, with a coin that pops when the balance changes.</summary>
-	public static CurrencyText Coins (Transform parent, float x, float y)
+	static void Coins (Transform parent, float x, float y)
 	{
 		CurrencyText coins = SceneKit.Node ("Coins", parent, x, y, 400, 80).AddComponent<CurrencyText> ();
 		coins.embededMessage = "COINS ";
@@ -41,7 +44,7 @@ public static class Shop
 		Image icon = SceneKit.Picture (coins.transform, "CoinIcon", "Coin", -250, 0, 60, 60);
 		CoinRotation rotation = icon.gameObject.AddComponent<CoinRotation> ();
 		icon.gameObject.AddComponent<AudioSource> ();
-		rotation.coin = SceneKit.Picture (SceneKit.Prefabs, "PoppingCoin", "Coin", 0, 0, 40, 40).gameObject;
+		rotation.coin = poppingCoin;
 		rotation.PopCoin = icon.gameObject;
 		rotation.popSound = SceneKit.Sound ("Coin");
 		rotation.currency = coins;
@@ -51,7 +54,6 @@ public static class Shop
 		rotation.delayInSound = 0.3f;
 		rotation.ShouldRepeat = true;
 		rotation.stop = true;
-		return coins;
 	}
 
 	/// <summary>Greys a watch-ad button while there is no connection.</summary>
@@ -73,29 +75,30 @@ public static class Shop
 		MonatizationPanels panels = go.AddComponent<MonatizationPanels> ();
 		SceneKit.Label (t, "ShopTitle", "SHOP", 0, 850);
 		Coins (t, 0, 750);
-		panels.Ads_Panels = Offer (t, ui, 0, "REMOVE ADS: UNLIMITED ENERGY", "BuyRemoveAdsUI", 550);
-		panels.Ads_Panels.GetComponentsInChildren<SetLockOrUnlock> (true) [0].isAdsRemove = true;
+		SetLockOrUnlock lockIcon;
+		panels.Ads_Panels = Offer (t, ui, 0, "REMOVE ADS: UNLIMITED ENERGY", "BuyRemoveAdsUI", 550, out lockIcon);
+		lockIcon.isAdsRemove = true;
 		panels.Ads_Panels.AddComponent<InteractiveFalse> ().target = panels.Ads_Panels.transform.Find ("Buy").GetComponent<Button> ();
-		panels.MG_UnlockPanels = Offer (t, ui, 1, "UNLOCK A MINIGAME", "BuyUnlockMGUI", 300);
+		panels.MG_UnlockPanels = Offer (t, ui, 1, "UNLOCK A MINIGAME", "BuyUnlockMGUI", 300, out lockIcon);
 		CheckUnlockGames ticks = panels.MG_UnlockPanels.AddComponent<CheckUnlockGames> ();
 		ticks.tickArray = new GameObject[16];
 		for (int i = 0; i < 16; i++)
 			ticks.tickArray [i] = SceneKit.Picture (panels.MG_UnlockPanels.transform, "Tick" + i, "Tick", -375 + 50 * i, -70, 40, 40).gameObject;
-		panels.Hack_Panels = Offer (t, ui, 2, "SELECT ANY MINIGAME", "BuyHackUI", 50);
-		panels.Hack_Panels.GetComponentsInChildren<SetLockOrUnlock> (true) [0].isSelectMg = true;
-		panels.FullGame_Panels = Offer (t, ui, 3, "FULL GAME: ALL OF THE ABOVE", "BuyFullUI", -200);
-		panels.FullGame_Panels.GetComponentsInChildren<SetLockOrUnlock> (true) [0].isFullGame = true;
+		panels.Hack_Panels = Offer (t, ui, 2, "SELECT ANY MINIGAME", "BuyHackUI", 50, out lockIcon);
+		lockIcon.isSelectMg = true;
+		panels.FullGame_Panels = Offer (t, ui, 3, "FULL GAME: ALL OF THE ABOVE", "BuyFullUI", -200, out lockIcon);
+		lockIcon.isFullGame = true;
 		FullGamePurchaseButton full = panels.FullGame_Panels.AddComponent<FullGamePurchaseButton> ();
 		full.ShouldStayOnScreen = false;
 		full.target = panels.FullGame_Panels.transform.Find ("Buy").gameObject;
-		panels.MoreCoins_Panel = Offer (t, ui, 4, "MORE COINS", "BuyMoreCoinsUI", -450);
-		panels.MoreCoins_Panel.GetComponentsInChildren<SetLockOrUnlock> (true) [0].isMore = true;
+		panels.MoreCoins_Panel = Offer (t, ui, 4, "MORE COINS", "BuyMoreCoinsUI", -450, out lockIcon);
+		lockIcon.isMore = true;
 		SceneKit.Button (t, "Restore", "RESTORE", ui, "Restore", null, -250, -700, 400, 120);
 		SceneKit.Button (t, "CloseShop", "CLOSE", popup, "onClose", null, 250, -700, 400, 120);
 		return popup;
 	}
 
-	static GameObject Offer (Transform parent, MonatizationUI ui, int index, string title, string buy, float y)
+	static GameObject Offer (Transform parent, MonatizationUI ui, int index, string title, string buy, float y, out SetLockOrUnlock lockIcon)
 	{
 		GameObject panel = SceneKit.Node ("Offer" + index, parent, 0, y, 1000, 220);
 		SceneKit.Label (panel.transform, "OfferTitle", title, -150, 40, 650, 80);
@@ -106,7 +109,8 @@ public static class Shop
 		pulse.scaleVectorDown = Vector3.one;
 		pulse.enabled = false;
 		Image icon = SceneKit.Picture (panel.transform, "Lock", "Locked", -450, 0, 60, 60);
-		icon.gameObject.AddComponent<SetLockOrUnlock> ().unlock = SceneKit.Art ("Unlocked");
+		lockIcon = icon.gameObject.AddComponent<SetLockOrUnlock> ();
+		lockIcon.unlock = SceneKit.Art ("Unlocked");
 		return panel;
 	}
 
