@@ -83,11 +83,18 @@ namespace UnityEngine
 			if (image != null && image.enabled && image.sprite != null) sb.Append(" [sprite ").Append(image.sprite.name).Append(']');
 			if (image != null && image.enabled && image.color != Color.white) sb.Append(" [color ").Append(image.color).Append(']');
 			var slider = go.GetComponent<Slider>();
-			if (slider != null) sb.Append(" [slider ").Append(slider.value.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture)).Append(']');
+			if (slider != null) sb.Append(" [slider ").Append(Number(slider.value)).Append(']');
+			if (image != null && image.enabled && image.fillAmount < 1) sb.Append(" [fill ").Append(Number(image.fillAmount)).Append(']');
+			var scale = go.transform.localScale;
+			if (scale.x != 1 || scale.y != 1) sb.Append(" [scale ").Append(Number(scale.x)).Append(scale.y != scale.x ? "," + Number(scale.y) : "").Append(']');
+			var at = go.transform.position;
+			sb.Append(" @").Append(Mathf.RoundToInt(at.x)).Append(',').Append(Mathf.RoundToInt(at.y));
 			sb.Append('\n');
 			foreach (Transform child in go.transform)
 				if (child.gameObject.activeSelf) Describe(child.gameObject, depth + 1, sb);
 		}
+
+		static string Number(float value) { return value.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture); }
 
 		static Vector2 Center(GameObject go) { return go.transform.position; }
 
@@ -308,11 +315,7 @@ namespace UnityEngine
 			return list;
 		}
 
-		public void Quit()
-		{
-			Runtime.BroadcastAll("OnApplicationQuit");
-			Application.QuitRequested = true;
-		}
+		public void Quit() { Application.Quit(); }
 
 		/// <summary>Reads commands one a line until quit or the end of the input.</summary>
 		public void Run(TextReader input, TextWriter output)
@@ -323,7 +326,7 @@ namespace UnityEngine
 				output.Write(Do(line));
 				output.Flush();
 			}
-			if (!Application.QuitRequested) Quit();
+			Quit();
 		}
 
 		/// <summary>The command line: [--seed N] [--data DIR] [--offline].</summary>

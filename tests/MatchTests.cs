@@ -131,6 +131,21 @@ public class MatchTests
 	}
 
 	[Fact]
+	public void EveryPlayerUnlocksAConnectDotsTaskWithOneSwipe()
+	{
+		var p = ToFirstRound();
+		Assert.Equal(new[] { 0, 1, 2 }, Round(p, turn =>
+		{
+			var g = TestKit.Active<CablePlugGame>();
+			var wrong = Object.FindObjectsOfType(typeof(PlugsPad)).Cast<PlugsPad>().First(x => x.MyID == g.TargetNumber[1]);
+			p.Drag(wrong.gameObject, wrong.gameObject);
+			return false;
+		}, 5));
+		Assert.True(p.Shows("NEXT ROUND"));
+		TestKit.NoErrors();
+	}
+
+	[Fact]
 	public void ScoresSetTheDamageAndTheLastRoundWonSavesTheShip()
 	{
 		var p = ToFirstRound();

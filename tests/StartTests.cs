@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 public class StartTests
@@ -35,6 +36,22 @@ public class StartTests
 		Assert.True(p.Shows("SINGLE PLAYER"));
 		p.Wait(2.5f);
 		Assert.False(p.Shows("TutorialVideoPopup(Clone)"));
+		TestKit.NoErrors();
+	}
+
+	[Fact]
+	public void QuitFromTheBackPopupMakesTheNextLaunchSkipTheIntro()
+	{
+		var p = TestKit.Start();
+		p.Tap("OK");
+		p.Tap("PRESS TO START");
+		p.Tap("CONTINUE");
+		p.Key("escape");
+		p.Tap("QUIT");
+		Assert.True(Application.QuitRequested);
+		p = TestKit.Start(Application.persistentDataPath);
+		Assert.False(p.Shows("PRESS TO START"));
+		Assert.True(p.Shows("SINGLE PLAYER"));
 		TestKit.NoErrors();
 	}
 }

@@ -178,14 +178,14 @@ namespace UnityEngine
 		{
 			Reports.Add("achievement " + achievementID + " " + progress);
 			Console.WriteLine("Social achievement " + achievementID + " " + progress);
-			if (callback != null) callback(true);
+			if (callback != null) callback(localUser.authenticated);
 		}
 
 		public static void ReportScore(long score, string board, Action<bool> callback)
 		{
 			Reports.Add("score " + board + " " + score);
 			Console.WriteLine("Social score " + board + " " + score);
-			if (callback != null) callback(true);
+			if (callback != null) callback(localUser.authenticated);
 		}
 
 		class LocalUser : ILocalUser

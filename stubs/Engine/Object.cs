@@ -334,14 +334,19 @@ namespace UnityEngine
 			return value;
 		}
 
+		/// <summary>Calls the message on each script of the object while it is still active; a
+		/// receiver's exception is logged and the sender goes on, as in the engine.</summary>
 		internal static int Deliver(GameObject go, string name, object value)
 		{
 			int n = 0;
 			foreach (var c in go.components.ToList())
 			{
-				if (!(c is MonoBehaviour mb) || c.destroyed) continue;
+				if (!(c is MonoBehaviour mb) || c.destroyed || !go.activeInHierarchy) continue;
 				var m = Pick(c.GetType(), name, value);
-				if (m != null) { n++; Invoke(mb, m, value); }
+				if (m == null) continue;
+				n++;
+				try { Invoke(mb, m, value); }
+				catch (Exception e) { Runtime.Exceptions.Add(e); Debug.LogError(e.ToString()); }
 			}
 			return n;
 		}

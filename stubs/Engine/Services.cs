@@ -93,7 +93,14 @@ namespace UnityEngine
 		public static bool QuitRequested;
 
 		public static void LoadLevel(int index) { Runtime.RequestReload(); }
-		public static void Quit() { QuitRequested = true; Debug.Log("Application.Quit"); }
+		/// <summary>Ends the app once: every live script gets OnApplicationQuit, as in the engine.</summary>
+		public static void Quit()
+		{
+			if (QuitRequested) return;
+			QuitRequested = true;
+			Debug.Log("Application.Quit");
+			Runtime.BroadcastAll("OnApplicationQuit");
+		}
 
 		public static void OpenURL(string url)
 		{
