@@ -189,7 +189,7 @@ public class Game : MonoBehaviour
 	{
 		ClearCharacters ();
 		Character c = CreateCharacter (playerNames [0], Random.Range (0, skillNames.Length));
-		c.isColorBlind = getSPCBMode == 1;
+		c.isColorBlind = getSPCBMode == 1 || isColorBlindMode;
 		characters.Add (c);
 		currentPlayerIndex = 0;
 		currentPlayer = c;

@@ -13,7 +13,6 @@ public class SimonGame : MonoBehaviour
 	public GameObject gameContainer;
 	public Transform countdownMarker;
 	public SimpleTextPopup resultPopupTemplate;
-	public GameObject startButton;
 	public Image endImageEffect;
 	public AudioSource winSound;
 	public UnityEvent WinEvent;

@@ -11,7 +11,6 @@ public class SonarGame : MonoBehaviour
 	public GameObject gameContainer;
 	public Transform countdownMarker;
 	public SimpleTextPopup resultPopupTemplate;
-	public GameObject startButton;
 	public Image endImageEffect;
 	public AudioSource winSound;
 	public UnityEvent WinEvent;
@@ -95,12 +94,12 @@ public class SonarGame : MonoBehaviour
 	{
 		if (running) {
 			countdownMarker.SendMessage ("UpdateTime", outerRing.localScale.x / outerStartSize);
-			if (Input.GetMouseButtonDown (0)) {
-				OnTap ();
-			}
 		}
 	}
 
+	/// <summary>
+	/// A pointer-down on the board.
+	/// </summary>
 	public void OnTap ()
 	{
 		if (!running) {

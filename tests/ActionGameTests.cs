@@ -22,6 +22,8 @@ public class ActionGameTests
 	{
 		var p = TestKit.Round(1);
 		var g = TestKit.Active<StackColorGame>();
+		p.Tap("RedButton");
+		Assert.Equal(0, g.currentMoves);
 		for (int i = 0; i < g.targetMoves; i++) PressStack(p, g, true);
 		TestKit.AssertWon(p);
 	}

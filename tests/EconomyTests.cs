@@ -107,9 +107,8 @@ public class EconomyTests
 		p.Tap("WAIT");
 		Assert.False(p.Shows("LivesPopup(Clone)"));
 		Assert.Equal(notifications ? 1 : 0, AndroidNotificationCenter.Scheduled.Count - scheduled);
-		p.Tap("MULTIPLAYER");
-		p.Wait(0.1f);
-		Assert.Equal("TIME LEFT 00:23:60", p.TextOf("TimeLeft"));
+		p = TestKit.Relaunch(p);
+		Assert.StartsWith("TIME LEFT 00:23:", p.TextOf("TimeLeft"));
 		G.lifeTimer.getTime = DateTime.Now.AddMinutes(-10).ToBinary().ToString();
 		p.Wait(0.1f);
 		Assert.StartsWith("TIME LEFT 00:13:", p.TextOf("TimeLeft"));
@@ -120,6 +119,7 @@ public class EconomyTests
 		Assert.Equal(2, G.lifeManager.getSPLives);
 		Assert.Equal("1 ENERGY TUBE(s)", p.TextOf("RewardText"));
 		Assert.Equal(0, G.lifeTimer.shouldAddLife);
+		Assert.Equal("", p.TextOf("TimeLeft"));
 		TestKit.NoErrors();
 	}
 

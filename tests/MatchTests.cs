@@ -7,12 +7,17 @@ public class MatchTests
 {
 	static Game G { get { return Game.instance; } }
 
-	/// <summary>From the mode choice to the name slots, the first visit's rules page closed.</summary>
+	/// <summary>From the mode choice to the name slots, the first visit's rules page and setup tutorial closed.</summary>
 	public static void ToNames(Player p)
 	{
 		p.Tap("MULTIPLAYER");
 		p.Wait(0.2f);
-		if (p.Shows("BACK TO GAME")) p.Tap("BACK TO GAME");
+		if (!p.Shows("BACK TO GAME")) return;
+		p.Tap("BACK TO GAME");
+		p.Wait(1.1f);
+		Assert.True(p.Shows("SetupInfo"));
+		p.Tap("GOT IT");
+		p.Wait(1f);
 	}
 
 	/// <summary>From the mode choice to the first scenario: names, every character sheet seen.</summary>
@@ -46,7 +51,9 @@ public class MatchTests
 	{
 		var order = new System.Collections.Generic.List<int>();
 		p.Tap("CHOOSE SPECIALIST");
-		p.Tap(p.Find("Choices").GetComponentsInChildren<PlayerChoice>().First(c => c.player.isAlive).gameObject);
+		var choices = p.Find("Choices").GetComponentsInChildren<PlayerChoice>();
+		Assert.All(choices, c => Assert.True(c.player.isAlive));
+		p.Tap(choices.First().gameObject);
 		var played = G.singlePlayerScript.playerAction.playedGames;
 		for (int i = 0; i < played.Length; i++) played[i] = i != game;
 		p.Tap("PLAY");

@@ -19,10 +19,13 @@ public class PuzzleGameTests
 	}
 
 	[Fact]
-	public void PulseIsWonByTappingAsTheRingsMeetThreeTimes()
+	public void PulseIsWonByTappingAsTheRingsMeetThreeTimesAndAPauseIsNoTap()
 	{
 		var p = TestKit.Round(0);
 		var g = TestKit.Active<SonarGame>();
+		p.Tap("PauseButton");
+		p.Tap("RESUME");
+		Assert.True(g.running);
 		for (int i = 0; i < 3; i++) TapPulse(p, g);
 		Assert.True(g.scoreRings.All(r => r.activeSelf));
 		TestKit.AssertWon(p);

@@ -30,6 +30,19 @@ public class SettingsTests
 	}
 
 	[Fact]
+	public void ColourBlindFromTheSettingsShowsThePatternsInTheMarathon()
+	{
+		var p = TestKit.ToModeChoice();
+		p.Tap("SETTINGS");
+		p.Tap("ColourBlindToggle");
+		p.Tap("RESUME");
+		TestKit.NextDraw(0);
+		TestKit.StartMarathon(p);
+		Assert.True(p.Find("PulseTut_Panel").transform.Find("Pattern").GetComponent<UnityEngine.UI.Image>().enabled);
+		TestKit.NoErrors();
+	}
+
+	[Fact]
 	public void PauseStopsTheMinigameCountdownUntilResumed()
 	{
 		var p = TestKit.Round(3);

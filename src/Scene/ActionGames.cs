@@ -37,12 +37,14 @@ public static class ActionGames
 		for (int i = 0; i < 3; i++) {
 			Button button = SceneKit.Button (s.board.transform, stackColours [i] + "Button", stackColours [i].ToUpper (), game, "PressColour", i, -320 + 320 * i, -550, 280, 150);
 			button.GetComponent<Image> ().color = SceneKit.Palette [new int[] { 0, 2, 1 } [i]];
+			button.interactable = false;
 			SceneKit.Overlay (button.transform, stackColours [i] + " pattern");
 			buttons [i] = (RectTransform)button.transform;
 		}
 		game.RedButton = buttons [0];
 		game.GreenButton = buttons [1];
 		game.YellowButton = buttons [2];
+		game.currentId = StackColorGame.buttonId.blank;
 
 		StackGameTutorial tutorial = s.tutorial.AddComponent<StackGameTutorial> ();
 		tutorial.StackParent = SceneKit.Node ("TutorialStackParent", s.tutorial.transform, 0, 500, 300, 150).transform;
@@ -313,11 +315,13 @@ public static class ActionGames
 		RectTransform[] cords = new RectTransform[3];
 		RectTransform[] ends = new RectTransform[3];
 		for (int i = 0; i < 3; i++) {
-			Image cord = SceneKit.Add<Image> ("DemoCord" + i, s.tutorial.transform, 0, 0, 120, 120);
+			// Each cord sits at the origin of its own column, where the demo resets it.
+			Transform column = SceneKit.Node ("DemoColumn" + i, s.tutorial.transform, -200 + 200 * i, 0).transform;
+			Image cord = SceneKit.Add<Image> ("DemoCord" + i, column, 0, 0, 120, 120);
 			for (int c = 0; c < 5; c++)
 				SceneKit.Picture (cord.transform, "Part" + c, c == 2 ? "Arrow" : c == 4 ? "Hand" : "Cord", 0, 0, 60, 60).raycastTarget = false;
 			cords [i] = cord.rectTransform;
-			ends [i] = (RectTransform)SceneKit.Node ("DemoCordEnd" + i, s.tutorial.transform, 0, i == 1 ? -300 : 300).transform;
+			ends [i] = (RectTransform)SceneKit.Node ("DemoCordEnd" + i, column, 0, i == 1 ? -300 : 300).transform;
 		}
 		tutorial.cord1 = cords [0];
 		tutorial.cord2 = cords [1];
@@ -353,7 +357,7 @@ public static class ActionGames
 		tutorial.stickPrefabs = new GameObject[3];
 		tutorial.stickPrefabsCb = new GameObject[3];
 		tutorial.stickPatterns = new GameObject[3];
-		for (int i = 0; i < 3; i++) {
+		for (int i = 2; i >= 0; i--) {
 			Image stick = SceneKit.Add<Image> ("DemoStick" + i, s.tutorial.transform, -100 + 100 * i, 100 - 100 * i, 500, 60);
 			stick.color = SceneKit.Palette [i];
 			stick.transform.localEulerAngles = new Vector3 (0, 0, i % 2 == 0 ? 0 : 90);

@@ -38,6 +38,11 @@ public static class Match
 		rules.showRulesPanel = rules.showRulesPanelTemplate = t;
 		rules.avatarSection = SceneKit.Node ("PlayersSection", t, 0, 0, Screen.width, Screen.height);
 		Transform players = rules.avatarSection.transform;
+		SendMessageOnEvent setupTutorial = rules.avatarSection.AddComponent<SendMessageOnEvent> ();
+		setupTutorial.target = game.gameObject;
+		setupTutorial.message = "checkIfSetupTextShown";
+		setupTutorial.onEnable = false;
+		setupTutorial.start = true;
 		SceneKit.Label (players, "PlayersTitle", "WHO IS PLAYING?", 0, 800);
 		PlayerNameSetup names = SceneKit.Node ("PlayerNames", players, 0, 200, 900, 1000).AddComponent<PlayerNameSetup> ();
 		rules._playerNameSection = names;
@@ -167,6 +172,7 @@ public static class Match
 		GameObject choice = SceneKit.Node (name + "Choice", SceneKit.Prefabs, 0, 0, 400, 250);
 		choice.AddComponent<Image> ();
 		PlayerChoice pc = choice.AddComponent<PlayerChoice> ();
+		choice.AddComponent<InactiveIfDead> ();
 		pc.isAlienChoice = alien;
 		choice.AddComponent<Button> ().onClick.AddPersistentListener (pc, "ChooseThisPlayer");
 		choice.AddComponent<PlayerNameText> ().playerNameLabel = SceneKit.Label (choice.transform, "Name", "", 0, 50, 400, 80);
@@ -391,6 +397,7 @@ public static class Match
 		SceneKit.Label (r, "RoundsTitle", "ROUND", 0, 850, 300, 80);
 		result.workDone = SceneKit.Label (r, "Rounds", "", 0, 770, 300, 80);
 		result.roundShipIndicator = SceneKit.Node ("RoundIndicator", r, 0, 680, 900, 60).AddComponent<RoundsShipIndicator> ();
+		result.roundShipIndicator.gameObject.AddComponent<SendMessageOnEvent> ().message = "traverseRounds";
 		result.roundShipIndicator.Rounds = new Image[10];
 		for (int i = 0; i < 10; i++) {
 			Image round = SceneKit.Add<Image> ("Round" + i, result.roundShipIndicator.transform, -405 + 90 * i, 0, 60, 60);
@@ -533,7 +540,7 @@ public static class Match
 		result.losePanel = SceneKit.Label (t, "AliensWin", "THE ALIENS WIN!", 0, 800).gameObject;
 		SceneKit.Label (t, "AlienTitle", "THE ALIEN WAS", 0, 650);
 		result.alienIdentity = SceneKit.Label (t, "AlienName", "", 0, 570);
-		result.secondaryAlienTitle = SceneKit.Label (t, "SecondAlienTitle", "THE CORRUPTED ALIEN WAS", 0, 470).gameObject;
+		result.secondaryAlienTitle = Hidden (SceneKit.Label (t, "SecondAlienTitle", "THE CORRUPTED ALIEN WAS", 0, 470).gameObject);
 		result.secondaryAlienIdentity = SceneKit.Label (t, "SecondAlienName", "", 0, 390);
 		result.SoundSource = SceneKit.Speaker ("ResultSound", t);
 		result.alienWinsSound = SceneKit.Sound ("Aliens win", 3);

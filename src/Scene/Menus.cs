@@ -25,6 +25,10 @@ public static class Menus
 		SceneKit.Button (modePanel.transform, "SinglePlayerButton", "SINGLE PLAYER", mode, "onSinglePlayer", null, 0, 200);
 		SceneKit.Button (modePanel.transform, "MultiPlayerButton", "MULTIPLAYER", mode, "onMultiPlayer", null, 0, -200);
 		mode.playerModePanel = modePanel.transform;
+		// The refill countdown: a timer that is not a popup.
+		ShowAdManager refill = modePanel.AddComponent<ShowAdManager> ();
+		refill.isTimer = true;
+		refill.timeString = SceneKit.Label (modePanel.transform, "TimeLeft", "", 0, 600);
 		mode.textShowTime = 2;
 		mode.tutorialPrefab = TutorialVideoPopup ();
 

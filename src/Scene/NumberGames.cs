@@ -42,14 +42,24 @@ public static class NumberGames
 		int[] shown = descending ? new int[] { 47, 25, 12 } : odd ? new int[] { 13, 27, 41 } : even ? new int[] { 14, 28, 42 } : new int[] { 12, 25, 47 };
 		tutorial.target = new RectTransform[3];
 		for (int i = 0; i < 3; i++) {
-			ClickableNumber number = Object.Instantiate (template);
-			number.name = "DemoNumber" + i;
+			// The demo's numbers are driven by NumberTutorial alone and take no tap.
+			ClickableNumber number = Number (s.tutorial.transform, "DemoNumber" + i);
 			number.numberValue = shown [i];
 			number.transform.GetChild (0).GetComponent<Text> ().text = shown [i].ToString ();
-			number.transform.SetParent (s.tutorial.transform, false);
 			number.transform.localPosition = new Vector3 (-300 + 300 * i, 100, 0);
 			tutorial.target [i] = (RectTransform)number.transform;
 		}
+	}
+
+	static ClickableNumber Number (Transform parent, string name)
+	{
+		GameObject go = SceneKit.Node (name, parent, 0, 0, 180, 180);
+		go.AddComponent<Image> ();
+		ClickableNumber number = go.AddComponent<ClickableNumber> ();
+		SceneKit.Label (go.transform, "Value", "", 0, 0, 180, 180);
+		number.splashEffect = SceneKit.Picture (go.transform, "Splash", "Splash", 0, 0, 200, 200).gameObject;
+		number.splashEffect.SetActive (false);
+		return number;
 	}
 
 	/// <summary>
@@ -59,13 +69,8 @@ public static class NumberGames
 	{
 		if (template != null)
 			return template;
-		GameObject go = SceneKit.Node ("ClickableNumber", SceneKit.Prefabs, 0, 0, 180, 180);
-		go.AddComponent<Image> ();
-		template = go.AddComponent<ClickableNumber> ();
-		go.AddComponent<Button> ().onClick.AddPersistentListener (template, "OnClicked");
-		SceneKit.Label (go.transform, "Value", "", 0, 0, 180, 180);
-		template.splashEffect = SceneKit.Picture (go.transform, "Splash", "Splash", 0, 0, 200, 200).gameObject;
-		template.splashEffect.SetActive (false);
+		template = Number (SceneKit.Prefabs, "ClickableNumber");
+		template.gameObject.AddComponent<Button> ().onClick.AddPersistentListener (template, "OnClicked");
 		return template;
 	}
 }

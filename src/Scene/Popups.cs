@@ -44,6 +44,7 @@ public static class Popups
 		popup.eliminated2ndTitle = SceneKit.Label (elim, "SecondAlienName", "", 0, 200);
 		popup.eliminated2ndText = SceneKit.Label (elim, "SecondAlienWas", "", 0, 100);
 		popup.corruptAlienWasText = SceneKit.Label (elim, "CorruptAlienWas", "THE CORRUPTED ALIEN WAS", 0, 150).gameObject;
+		popup.corruptAlienWasText.SetActive (false);
 		popup.Avatar = SceneKit.Add<Image> ("Avatar", elim, 0, -200, 300, 300);
 		PanelsAnimations avatarAnimation = popup.Avatar.gameObject.AddComponent<PanelsAnimations> ();
 		avatarAnimation.targetTransform = popup.Avatar.rectTransform;
@@ -70,8 +71,7 @@ public static class Popups
 		GameObject go = SceneKit.Template ("LivesPopup");
 		ShowAdManager popup = go.AddComponent<ShowAdManager> ();
 		Transform t = go.transform;
-		popup.timeString = SceneKit.Label (t, "TimeLeft", "", 0, 800);
-		popup.isTimer = popup.isPopup = true;
+		popup.isPopup = true;
 
 		popup.RefillPanelMp = RefillPanel (popup, t, "RefillPanelMp", "NO LOCAL PARTY ENERGY LEFT", 0, false);
 		popup.RefillPanelSp = RefillPanel (popup, t, "RefillPanelSp", "NO SINGLE PLAYER ENERGY LEFT", 1, true);

@@ -34,9 +34,9 @@ public static class PuzzleGames
 		game.gameContainer = s.board;
 		game.countdownMarker = s.timer.transform;
 		game.resultPopupTemplate = Popups.ResultPopup;
-		game.startButton = s.startButton.gameObject;
 		game.endImageEffect = s.endEffect;
 		game.winSound = s.winSound;
+		SceneKit.OnPointer (s.board, EventTriggerType.PointerDown, game, "OnTap");
 		game.innerRing = Ring (s.board.transform, "InnerRing", 0.5f).rectTransform;
 		game.outerRing = Ring (s.board.transform, "OuterRing", 1f).rectTransform;
 		game.scoreRings = new GameObject[3];
@@ -63,7 +63,6 @@ public static class PuzzleGames
 		game.gameContainer = s.board;
 		game.countdownMarker = s.timer.transform;
 		game.resultPopupTemplate = Popups.ResultPopup;
-		game.startButton = s.startButton.gameObject;
 		game.endImageEffect = s.endEffect;
 		game.winSound = s.winSound;
 		game.ListenText = SceneKit.Label (s.board.transform, "ListenText", "LISTEN", 0, 550).gameObject;

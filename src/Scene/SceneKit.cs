@@ -92,7 +92,6 @@ public static class SceneKit
 		Color.red, Color.yellow, new Color (0.5f, 1f, 0.5f, 1f), Color.blue,
 		new Color (0f, 0.5f, 0.5f, 1f), new Color (0.5f, 0f, 0.5f, 1f), new Color (0f, 0.4f, 0f, 1f)
 	};
-	public static readonly string[] PaletteNames = { "red", "yellow", "light green", "blue", "teal", "purple", "dark green" };
 
 	/// <summary>A colour-blind overlay that picks its pattern by colour (or by the digit in the
 	/// pattern name when directly controlled).</summary>

@@ -132,8 +132,6 @@ public static class Settings
 		SceneKit.Button (options.transform, "Easy", "EASY", menu, "ClickEasy", null, -300, -280, 280, 110);
 		SceneKit.Button (options.transform, "Medium", "MEDIUM", menu, "ClickMed", null, 0, -280, 280, 110);
 		SceneKit.Button (options.transform, "Hard", "HARD", menu, "ClickHard", null, 300, -280, 280, 110);
-		SceneKit.Button (options.transform, "PowerTapTest", "POWER TAP", menu, "ClickPowertap", null, -220, -420, 400, 110);
-		SceneKit.Button (options.transform, "PrisonersTest", "PRISONERS", menu, "ClickPrisoner", null, 220, -420, 400, 110);
 		return pause;
 	}
 
