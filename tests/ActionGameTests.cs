@@ -112,11 +112,8 @@ public class ActionGameTests
 		{
 			if (pad.isUpDirection)
 			{
-				p.Press(pad.name);
-				Input.mousePosition = pad.transform.position + new Vector3(0, 30, 0);
-				pad.onDrag();
+				p.Drag(pad.gameObject, pad.arrowUp);
 				Assert.Equal(pad.tapGoodColor, pad.buttonSprite.color);
-				p.Release(pad.name);
 			}
 			p.Drag(pad.name, pad.isUpDirection ? "UpZone" : "DownZone");
 			Assert.True(pad.isReached);

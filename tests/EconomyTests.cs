@@ -173,7 +173,9 @@ public class EconomyTests
 		Assert.True(p.Shows("NOT ENOUGH COINS"));
 		Assert.Equal(8, G.getUnlockedMGCount);
 		p.Tap("CLOSE");
-		G._currencyManager.addToCurrency(250);
+		p.Tap("BACK");
+		TestKit.EarnCoins(p, 250);
+		p.Tap("MORE GAMES");
 		p.Tap("UnlockGame8");
 		Assert.Equal(9, G.getUnlockedMGCount);
 		Assert.Equal(150, G._currencyManager.getCurrentCurrency);

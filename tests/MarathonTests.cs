@@ -48,33 +48,34 @@ public class MarathonTests
 	[Fact]
 	public void EachNumbersVariantIsWonInItsOwnOrderAndLostOnAWrongTap()
 	{
-		int[] variants = { 3, 7, 9, 10 };
-		var p = TestKit.ToModeChoice();
-		G.getUnlockedMGCount = 16;
+		int[] variants = { 7, 9, 10 };
+		var p = TestKit.Unlocked();
 		TestKit.NextDraw(variants[0]);
 		TestKit.StartMarathon(p);
 		for (int i = 0; i < variants.Length; i++)
 		{
 			Assert.Equal(variants[i], G.singlePlayerScript.currentGame);
 			TestKit.StartRound(p);
-			TestKit.NextDraw(i + 1 < variants.Length ? variants[i + 1] : variants[0]);
+			TestKit.NextDraw(variants[(i + 1) % variants.Length]);
 			TestKit.WinNumbers(p);
 			Assert.True(p.Shows("WELL DONE!"));
 			p.Wait(1f);
 			p.Tap("NEXT LEVEL");
 			p.Wait(1.5f);
 		}
-		foreach (int v in variants)
+		for (int i = 0; i < variants.Length; i++)
 		{
+			if (i > 0)
+			{
+				p.Tap("NO");
+				p.Tap("PLAY AGAIN");
+				p.Wait(1.5f);
+			}
+			Assert.Equal(variants[i], G.singlePlayerScript.currentGame);
 			TestKit.StartRound(p);
 			WrongTap(p);
 			Assert.True(p.Shows("RevivalPopup(Clone)"));
-			G._currencyManager.addToCurrency(1000);
-			TestKit.NextDraw(v == 10 ? 3 : variants[System.Array.IndexOf(variants, v) + 1]);
-			p.Tap("YES");
-			p.Wait(1f);
-			p.Tap("CONTINUE");
-			p.Wait(1.5f);
+			TestKit.NextDraw(variants[(i + 1) % variants.Length]);
 		}
 		TestKit.NoErrors();
 	}

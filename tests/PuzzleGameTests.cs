@@ -157,8 +157,7 @@ public class PuzzleGameTests
 		p.Wait(10.5f);
 		TestKit.AssertLost(p, "TIME'S UP");
 
-		p = TestKit.ToModeChoice();
-		Game.instance.getUnlockedMGCount = 16;
+		p = TestKit.Unlocked();
 		TestKit.NextDraw(13);
 		TestKit.StartMarathon(p);
 		Game.instance._difficultyManager.isMutated = true;

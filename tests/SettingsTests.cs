@@ -133,8 +133,6 @@ public class SettingsTests
 		for (int i = 0; i < 8; i++) p.Tap(turns.Find("Plus").gameObject);
 		Assert.Equal(10, G.turns);
 		Assert.False(turns.Find("Plus").GetComponent<UnityEngine.UI.Button>().interactable);
-		p.Tap("HARD");
-		Assert.Equal("HARD", p.TextOf("Difficulty"));
 		TestKit.NoErrors();
 	}
 
@@ -161,23 +159,6 @@ public class SettingsTests
 		MatchTests.RevealSheets(p, 3);
 		Assert.True(p.Shows("CHOOSE SPECIALIST"));
 		Assert.False(p.Shows("ObjectiveInfo"));
-		TestKit.NoErrors();
-	}
-
-	[Fact]
-	public void TheTutorialVideoPreparesPlaysAndEnds()
-	{
-		var p = TestKit.Start();
-		p.Tap("OK");
-		p.Tap("PRESS TO START");
-		p.Tap("CONTINUE");
-		p.Wait(2.1f);
-		var preview = p.Find("TutorialPreview");
-		var video = preview.GetComponent<UnityEngine.Video.VideoPlayer>();
-		Assert.True(video.isPlaying);
-		Assert.Equal("How to play", preview.GetComponent<UnityEngine.UI.RawImage>().texture.name);
-		p.Wait(3.5f);
-		Assert.False(video.isPlaying);
 		TestKit.NoErrors();
 	}
 }

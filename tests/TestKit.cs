@@ -61,11 +61,54 @@ static class TestKit
 		for (int i = 0; i < played.Length; i++) played[i] = i != game;
 	}
 
-	/// <summary>A marathon whose first level is this minigame, started and in play.</summary>
+	static string unlockedInstall;
+
+	/// <summary>A later launch of an install on which every minigame was unlocked as a player
+	/// unlocks them: coins from rewarded ads, spent in MORE GAMES one game after another. The
+	/// install is made once; each call starts on a copy of it.</summary>
+	public static Player Unlocked(int seed = 1)
+	{
+		if (unlockedInstall == null)
+		{
+			var p = ToModeChoice();
+			for (int game = 8; game < 16; game++)
+			{
+				p.Tap("MORE GAMES");
+				int price = int.Parse(p.TextOf("UnlockPrice").Split('=')[1]);
+				p.Tap("BACK");
+				EarnCoins(p, price);
+				p.Tap("MORE GAMES");
+				p.Tap("UnlockGame" + game);
+				p.Tap("CLOSE");
+				p.Tap("BACK");
+			}
+			Assert.Equal(16, Game.instance.getUnlockedMGCount);
+			p.Quit();
+			unlockedInstall = Application.persistentDataPath;
+		}
+		var data = NewDataFolder();
+		Directory.CreateDirectory(data);
+		File.Copy(Path.Combine(unlockedInstall, "PlayerPrefs.json"), Path.Combine(data, "PlayerPrefs.json"));
+		return Start(data, seed);
+	}
+
+	/// <summary>Watches rewarded ads for coins at the mode choice until the player has this many.</summary>
+	public static void EarnCoins(Player p, int coins)
+	{
+		while (Game.instance._currencyManager.getCurrentCurrency < coins)
+		{
+			p.Tap("WATCH AD");
+			p.Tap("COINS");
+			p.Wait(5.5f);
+			p.Tap("CLOSE");
+		}
+	}
+
+	/// <summary>A marathon whose first level is this minigame, started and in play; games 8 to 15
+	/// are played on the unlocked install.</summary>
 	public static Player Round(int game, int seed = 1)
 	{
-		var p = ToModeChoice(seed);
-		Game.instance.getUnlockedMGCount = 16;
+		var p = game < 8 ? ToModeChoice(seed) : Unlocked(seed);
 		NextDraw(game);
 		StartMarathon(p);
 		StartRound(p);
