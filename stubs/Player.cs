@@ -129,7 +129,7 @@ namespace UnityEngine
 			var data = new PointerEventData { position = at };
 			foreach (var c in go.GetComponents<MonoBehaviour>().ToList())
 			{
-				try
+				Runtime.Safe(() =>
 				{
 					if (c is EventTrigger et && et.isActiveAndEnabled) et.Raise(type, data);
 					else if (type == EventTriggerType.PointerClick && c is Button b && b.isActiveAndEnabled && b.interactable) b.onClick.Invoke();
@@ -140,8 +140,7 @@ namespace UnityEngine
 					else if (type == EventTriggerType.PointerEnter && c is IPointerEnterHandler eh) eh.OnPointerEnter(data);
 					else if (type == EventTriggerType.PointerExit && c is IPointerExitHandler xh) xh.OnPointerExit(data);
 					else if (type == EventTriggerType.Drag && c is IDragHandler gh) gh.OnDrag(data);
-				}
-				catch (Exception e) { Runtime.Exceptions.Add(e); Debug.LogError(e.ToString()); }
+				});
 			}
 		}
 

@@ -74,7 +74,7 @@ public class ActionGameTests
 		TestKit.AssertLost(p, "FAILURE");
 	}
 
-	static PlugsPad Plug(int id) { return Object.FindObjectsOfType(typeof(PlugsPad)).Cast<PlugsPad>().First(x => x.MyID == id); }
+	internal static PlugsPad Plug(int id) { return Object.FindObjectsOfType(typeof(PlugsPad)).Cast<PlugsPad>().First(x => x.MyID == id); }
 
 	[Fact]
 	public void ConnectDotsIsWonInTheScoreboardsOrder()

@@ -144,7 +144,7 @@ public class MatchTests
 		Assert.Equal(new[] { 0, 1, 2 }, Round(p, turn =>
 		{
 			var g = TestKit.Active<CablePlugGame>();
-			var wrong = Object.FindObjectsOfType(typeof(PlugsPad)).Cast<PlugsPad>().First(x => x.MyID == g.TargetNumber[1]);
+			var wrong = ActionGameTests.Plug(g.TargetNumber[1]);
 			p.Drag(wrong.gameObject, wrong.gameObject);
 			return false;
 		}, 5));

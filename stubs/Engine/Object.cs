@@ -345,8 +345,7 @@ namespace UnityEngine
 				var m = Pick(c.GetType(), name, value);
 				if (m == null) continue;
 				n++;
-				try { Invoke(mb, m, value); }
-				catch (Exception e) { Runtime.Exceptions.Add(e); Debug.LogError(e.ToString()); }
+				Runtime.Safe(() => Invoke(mb, m, value));
 			}
 			return n;
 		}

@@ -113,7 +113,8 @@ namespace UnityEngine
 			if (m != null) Messages.Invoke(mb, m, arg);
 		}
 
-		static void Safe(Action a)
+		/// <summary>Runs game code; an exception is logged and kept, and the caller goes on.</summary>
+		internal static void Safe(Action a)
 		{
 			try { a(); }
 			catch (Exception e) { Exceptions.Add(e); Debug.LogError(e.ToString()); }
