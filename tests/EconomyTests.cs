@@ -107,6 +107,9 @@ public class EconomyTests
 		p.Tap("WAIT");
 		Assert.False(p.Shows("LivesPopup(Clone)"));
 		Assert.Equal(notifications ? 1 : 0, AndroidNotificationCenter.Scheduled.Count - scheduled);
+		p.Tap("MULTIPLAYER");
+		p.Wait(0.1f);
+		Assert.Matches("^TIME LEFT 00:2[34]:", p.TextOf("TimeLeft"));
 		p = TestKit.Relaunch(p);
 		Assert.StartsWith("TIME LEFT 00:23:", p.TextOf("TimeLeft"));
 		G.lifeTimer.getTime = DateTime.Now.AddMinutes(-10).ToBinary().ToString();

@@ -71,7 +71,8 @@ public static class Popups
 		GameObject go = SceneKit.Template ("LivesPopup");
 		ShowAdManager popup = go.AddComponent<ShowAdManager> ();
 		Transform t = go.transform;
-		popup.isPopup = true;
+		popup.timeString = SceneKit.Label (t, "TimeLeft", "", 0, 800);
+		popup.isTimer = popup.isPopup = true;
 
 		popup.RefillPanelMp = RefillPanel (popup, t, "RefillPanelMp", "NO LOCAL PARTY ENERGY LEFT", 0, false);
 		popup.RefillPanelSp = RefillPanel (popup, t, "RefillPanelSp", "NO SINGLE PLAYER ENERGY LEFT", 1, true);
