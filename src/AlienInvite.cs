@@ -215,11 +215,12 @@ public class AlienInvite : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Does nothing once the invite has been accepted.
+	/// Does nothing once the invite has been accepted; a decline stops the accept timer.
 	/// </summary>
 	public void onInviteNo()
 	{if(isCancelTimer)
 	{	return;}else{
+	isTimming = false;
 	invitePanelPlayer.SetActive(false);
 	Game.instance.currentPlayer.isInvited = false;
 	Game.instance.alienDeclined = true;

@@ -9,11 +9,11 @@ public class AnimationHandler : MonoBehaviour
 	Vector3 orignalPosition;
 	public bool shouldDisableOnReach;
 	// Use this for initialization
-	void Start ()
+	void Awake ()
 	{
 	
-		// The position is captured in Start. OnEnable runs before Start on the first enable, so
-		// that first reset uses a zero vector.
+		// The position is captured in Awake, which runs before the first OnEnable, so every reset
+		// uses the position the object started at.
 		orignalPosition = transform.position;
 	}
 

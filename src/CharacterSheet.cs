@@ -57,10 +57,11 @@ public class CharacterSheet : MonoBehaviour
     public void LinkCurrentCharacter()
     {
         // Setting isOn below may raise the change callback; this flag mutes the toggle sound for
-        // that programmatic change.
+        // that programmatic change, and is set again after it for the player's own changes.
         shouldPlayToggle = false;
 
         colorBlindToggle.isOn = Game.instance.currentPlayer.isColorBlind;
+        shouldPlayToggle = true;
 
         character = Game.instance.currentPlayer;
         // Next stays disabled until the reveal animation finishes and calls setButtonActive.
@@ -68,13 +69,18 @@ public class CharacterSheet : MonoBehaviour
         NextText.color = inactiveColor;
         NextButton.GetComponent<Image>().color = inactiveColor;
 
-        // The last player gets START with a round background instead of Next.
+        // The last player gets START with a round background; the others get NEXT without it.
         if (Game.instance.currentPlayerIndex == Game.instance.numberOfPlayers - 1)
         {
             NextText.text = "START";
             roundBg.gameObject.SetActive(true);
             roundBg.color = inactiveColor;
             NextText.color = textInactiveColor;
+        }
+        else
+        {
+            NextText.text = "NEXT";
+            roundBg.gameObject.SetActive(false);
         }
     }
 

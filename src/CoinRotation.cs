@@ -79,12 +79,9 @@ public class CoinRotation : MonoBehaviour {
             StartCoroutine(LayCoins());
 
             Destroy(gg, DestroyTime);
-            if (Game.instance.GetComponent<AudioResources>().sfx)
-            {
-                // Each coin schedules a delayed pulse on PopCoin and a text update, so the counter
-                // appears to rise as coins land.
-                Invoke("PlaySound", delayInSound);
-            }
+            // Each coin schedules a delayed pulse on PopCoin and a text update, so the counter
+            // appears to rise as coins land; PlaySound checks the sfx setting for its sound.
+            Invoke("PlaySound", delayInSound);
 
             yield return new WaitForSeconds(delay);
             // Incremented after the wait, so the coins are spaced by delay seconds and exactly

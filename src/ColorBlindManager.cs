@@ -9,10 +9,10 @@ public class ColorBlindManager : MonoBehaviour
 
 	void OnEnable()
 	{
-		// The first change handled after enabling plays no sound, so syncing the toggle below
-		// stays silent.
+		// Syncing the toggle below plays no sound; the player's own changes after it do.
 		shouldPlayToggle = false;
 		colorBlindToggle.isOn = Game.instance.currentPlayer.isColorBlind;
+		shouldPlayToggle = true;
 	}
 
 	public void OnColorBlindToggleChanged () 

@@ -114,9 +114,9 @@ public class CouplePad : MonoBehaviour {
 
     void getPartnet() {
 
-        // Random.Range with int bounds excludes the upper bound, so the last point is never
-        // chosen. If every other point is taken, this loop never ends.
-        do { _pointData = Game.Points[Random.Range(0,Game.Points.Length - 1)];
+        // Random.Range with int bounds excludes the upper bound, so every point can be chosen.
+        // There must be more points than pads, or this loop never ends.
+        do { _pointData = Game.Points[Random.Range(0,Game.Points.Length)];
         } while (_pointData.isTaken);
 
         _pointData.isTaken = true;

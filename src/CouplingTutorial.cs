@@ -79,12 +79,19 @@ public class CouplingTutorial : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Move tweens are not cancelled here, so one still running can finish and call Drop, which
-	/// then returns early because canPlay is false.
+	/// Cancels the pending first Drop and the running moves, so none of them can move a circle
+	/// after the restore or start a second chain on a quick restart.
 	/// </summary>
 	void stopMyTween ()
 	{
 		canPlay = false;
+		CancelInvoke ("Drop");
+		LeanTween.cancel (RedCircle.gameObject);
+		LeanTween.cancel (RedCircle1.gameObject);
+		LeanTween.cancel (yellowCircle.gameObject);
+		LeanTween.cancel (yellowCircle1.gameObject);
+		LeanTween.cancel (greenCircle.gameObject);
+		LeanTween.cancel (greenCircle1.gameObject);
 		setOrignalPosition ();
 	}
 

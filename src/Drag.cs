@@ -44,8 +44,9 @@ public class Drag : MonoBehaviour {
 
     void Update()
     {
-        // Any touch enables dragging again, even after the pad has left the image area.
-        if (Input.touchCount > 0) 
+        // A new touch enables dragging again, even after the pad has left the image area; a
+        // finger still held after leaving the frame does not.
+        if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began) 
         {
             isIn = true;
         }

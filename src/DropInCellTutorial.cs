@@ -103,7 +103,8 @@ public class DropInCellTutorial : MonoBehaviour
 		canPlay = false;
 		// Sets hasReset so the next first step restores colours and positions.
 		hasReset = true;
-		// Cancels running moves so their completion can no longer call Drop.
+		// Cancels the pending first Drop and running moves so they can no longer call Drop.
+		CancelInvoke ("Drop");
 		LeanTween.cancel (RedCircle.gameObject);
 		LeanTween.cancel (yellowCircle.gameObject);
 		LeanTween.cancel (greenCircle.gameObject);

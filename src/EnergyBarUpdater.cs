@@ -10,10 +10,10 @@ public class EnergyBarUpdater : MonoBehaviour
 
     private void OnEnable()
     {
-        updateEnergyUI();
-        // Subscribed after the first refresh and removed in OnDisable, so a disabled bar gets no
-        // updates.
+        // Subscribed before the first refresh, which may switch this object off, and removed in
+        // OnDisable, so a disabled bar gets no updates.
         LifeManager.OnAdded += updateEnergyUI;
+        updateEnergyUI();
 
 
     }

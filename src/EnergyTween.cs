@@ -35,8 +35,9 @@ public class EnergyTween : MonoBehaviour {
            {
                 // The bar at index lives minus one is used: with 3 lives left, bars[2] shrinks.
                 index = Game.instance.lifeManager.getMPLives - 1;
-                // A listener is added on each consumption, so it is invoked once more each time
-                // and should be expected to pile up.
+                // Removed before it is added, so the listener is there once however many lives are
+                // consumed.
+                energyConsumedEvent.RemoveListener(Game.instance.GetComponent<Rules>().EnergyConsumed);
                 energyConsumedEvent.AddListener(Game.instance.GetComponent<Rules>().EnergyConsumed);
                 playTween();
            }
@@ -45,6 +46,7 @@ public class EnergyTween : MonoBehaviour {
             if (Game.instance.lifeManager.getSPLives > 0)
             {
                 index = Game.instance.lifeManager.getSPLives - 1;
+                energyConsumedEvent.RemoveListener(Game.instance.GetComponent<RulesSinglePlayer>().EnergyConsumed);
                 energyConsumedEvent.AddListener(Game.instance.GetComponent<RulesSinglePlayer>().EnergyConsumed);
                 playTween();
             }

@@ -68,13 +68,13 @@ public class Fade : MonoBehaviour
 
     void playTween()
     {
+        if (targetImage == null)
+            targetImage = GetComponent<Image>();
         if (shouldRest)
         {
             targetImage.color = orignalColor;
             Debug.Log("Enable");
         }
-        if (targetImage == null)
-            targetImage = GetComponent<Image>();
         if (isFading)
         {
             StartCoroutine(StartEffect());
@@ -95,10 +95,11 @@ public class Fade : MonoBehaviour
         }
         // Snaps to the exact target, since the loop stops before time / animationTime reaches 1.
         targetImage.color = targetColor;
+        // The pause is given back once, so a later fade while playing leaves time running.
         if (wasPause)
         {
             Time.timeScale = 0;
-           
+            wasPause = false;
         }
         if (shouldDisable)
             gameObject.SetActive(false);
@@ -236,10 +237,10 @@ public class Fade : MonoBehaviour
             }
             if (gatheredImages[i].gameObject.tag.Contains("StackPad"))
             {
-                // StackPad drops this image and the next one, then steps back two; it needs at
-                // least two items from i onward.
-                gatheredImages.RemoveRange(i, 2);
-                i -= 2;
+                // StackPad drops this image and the next one, or only itself when it is the last,
+                // then steps back one to recheck the shifted slot.
+                gatheredImages.RemoveRange(i, Mathf.Min(2, gatheredImages.Count - i));
+                i--;
                 continue;
             }
 
@@ -255,8 +256,8 @@ public class Fade : MonoBehaviour
             }
             if (gatheredImages[i].gameObject.name.Contains("Prisoner"))
             {
-                // Prisoner also drops two images but steps back only one, so the item shifted into
-                // slot i is skipped.
+                // Prisoner also drops two images and steps back one, so the item shifted into slot
+                // i is checked next.
                 gatheredImages.RemoveRange(i, 2);
                 i--;
                 continue;

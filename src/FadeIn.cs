@@ -24,14 +24,13 @@ public class FadeIn : MonoBehaviour {
 		//Access Image or text component of the object
 		if (isImage)
 		{
-			// With isAttached false, ColorFrom and ColorTo keep whatever they last held, which is
-			// clear on first use.
+			// With isAttached false, the assigned targetImage is faded instead of this object's.
 			if (isAttached)
 			{
 				targetImage = GetComponent<Image>();
-				ColorTo = targetImage.color;
-				ColorFrom = new Color(ColorTo.r,ColorTo.g,ColorTo.b,0f);
 			}	
+			ColorTo = targetImage.color;
+			ColorFrom = new Color(ColorTo.r,ColorTo.g,ColorTo.b,0f);
 			targetImage.color = ColorFrom;
 		}
 		else
@@ -39,9 +38,9 @@ public class FadeIn : MonoBehaviour {
 			if (isAttached)
 			{
 				targetText = GetComponent<Text>();
-				ColorTo = targetText.color;
-				ColorFrom = new Color(ColorTo.r,ColorTo.g,ColorTo.b,0f);
 			}
+			ColorTo = targetText.color;
+			ColorFrom = new Color(ColorTo.r,ColorTo.g,ColorTo.b,0f);
 			targetText.color = ColorFrom;
 		}
 		

@@ -76,9 +76,9 @@ public class FlipAnimation : MonoBehaviour {
 		}
 		if (shouldRepeat)
 		{
-			// The repeat tween calls playTween when it ends, so the flip keeps running back to
-			// back.
-			LeanTween.rotateLocal(gameObject, angleToRotate,timeToScale).setOnComplete(playTween).setUseEstimatedTime(playOnPause);
+			// The repeat tween turns back to resetAngle and calls playTween when it ends, so the
+			// flip keeps running back to back.
+			LeanTween.rotateLocal(gameObject, resetAngle,timeToScale).setOnComplete(playTween).setUseEstimatedTime(playOnPause);
 		}
 		if (shouldDisable)
 		{

@@ -120,6 +120,7 @@ public class GuitarTutorial : MonoBehaviour
 		case 3:
 			cord2.GetComponent<Image>().color = green;
 			LeanTween.move (cord3, cord3End.anchoredPosition, TweenTime).setEase (tweenType).setOnComplete (Drop);
+			cord3.transform.GetChild (2).gameObject.SetActive (false);
 			cord3.transform.GetChild (4).gameObject.SetActive (true);
 			break;
 		}

@@ -7,8 +7,14 @@ public class InactiveIfDead : MonoBehaviour
 	// Use this for initialization
 	void OnEnable ()
     {
-      // The listener is added on enable and is never removed.
+      // The listener is added once, and removed when the object is destroyed.
+      Game.instance.onPlayerKilled.RemoveListener (CheckIfKilled);
       Game.instance.onPlayerKilled.AddListener (CheckIfKilled);
+    }
+
+    void OnDestroy ()
+    {
+      Game.instance.onPlayerKilled.RemoveListener (CheckIfKilled);
     }
 
   private  void SetPlayer(Character character)

@@ -143,9 +143,9 @@ public class MarathonResults : MonoBehaviour {
 	}
 
 	public void doubleTheCoins(){
-		// Adds twice the base reward on top of the base already granted, so the shown total is not
-		// the sum received.
-		Game.instance._currencyManager.addToCurrency (coinsEarnedValue * 2);
+		// Adds the base reward once more on top of the base already granted, so the player gets the
+		// base twice over, as the label shows.
+		Game.instance._currencyManager.addToCurrency (coinsEarnedValue);
 		coinsEarnedText.text = (coinsEarnedValue * 2).ToString ();
 	}
 }

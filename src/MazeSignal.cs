@@ -17,7 +17,7 @@ public class MazeSignal : MonoBehaviour {
 			// Only in mutated difficulty does a cell have a signal, with about a one-in-four
 			// chance, never on the start or target cell, and within the game's mineCount limit.
 			if ((Random.Range (0, 100) > 75) && 
-				(_game.mineCount >= _game.currentCount) &&
+				(_game.mineCount > _game.currentCount) &&
 				(_cell.state != MazeCell.State.STARTING &&
 				 _cell.state != MazeCell.State.TARGET)) {
 					_game.currentCount++;

@@ -57,9 +57,9 @@ public class NumberTutorial : MonoBehaviour {
 			justFinished = false;
 		}
 
-		// Checks only this object's own active flag, so pending Invoke calls stop the chain once
-		// it is switched off.
-		if (!gameObject.activeSelf) {
+		// Checks whether the object is active in the scene, so pending Invoke calls stop the chain
+		// once it or its panel is switched off.
+		if (!gameObject.activeInHierarchy) {
 			return;
 		}
 
@@ -70,7 +70,7 @@ public class NumberTutorial : MonoBehaviour {
 
 	void onHandReached ()
 	{
-		if (!gameObject.activeSelf) {
+		if (!gameObject.activeInHierarchy) {
 			return;
 		}
 		LeanTween.scale (hand, handTarget, 0.5f).setEase (handTweenType).setOnComplete (onHandZoomed);
@@ -80,7 +80,7 @@ public class NumberTutorial : MonoBehaviour {
 
 	void onHandZoomed ()
 	{
-		if (!gameObject.activeSelf) {
+		if (!gameObject.activeInHierarchy) {
 			return;
 		}
 

@@ -293,14 +293,14 @@ public class NumbersGame : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Returns a random free holder and marks it used. Range(0, Length - 1) with ints excludes the
-	/// last holder, so it is never chosen.
+	/// Returns a random free holder and marks it used. Range(0, Length) with ints excludes Length,
+	/// so every holder can be chosen.
 	/// </summary>
 	RectTransform getUniquePosition(){
-		PositionGroup _tempHolder = _positionHolders [UnityEngine.Random.Range (0, _positionHolders.Length - 1)];
+		PositionGroup _tempHolder = _positionHolders [UnityEngine.Random.Range (0, _positionHolders.Length)];
 		if (!_tempHolder.isAvailable) {
 			while (!_tempHolder.isAvailable) {
-				_tempHolder = _positionHolders [UnityEngine.Random.Range (0, _positionHolders.Length - 1)];
+				_tempHolder = _positionHolders [UnityEngine.Random.Range (0, _positionHolders.Length)];
 			}
 		}
 		

@@ -15,6 +15,14 @@ public class ParrallaxAnimation : MonoBehaviour
         PlayTween();
 	}
 
+	void OnDisable()
+	{
+		// Stops the endless tween and puts the object back, so the next enable starts one tween
+		// from the true start position.
+		LeanTween.cancel(targetObject.gameObject);
+		targetObject.localPosition = orignalPosition;
+	}
+
     public void PlayTween()
     {
 

@@ -70,6 +70,9 @@ public class PluginTutorial : MonoBehaviour {
 		// Drawing is switched off and lines removed so a stopped demo leaves no partial path
 		// behind.
 		canPlay = false;
+		// The pending first Drop and the hand's move are cancelled, so a restart runs one chain.
+		CancelInvoke ("Drop");
+		LeanTween.cancel (hand.gameObject);
 		lineMaker.canDraw = false;
 		lineMaker.removeLines ();
 		hand.transform.position = DummyHand.position;

@@ -22,8 +22,8 @@ public class PlugsPad : MonoBehaviour
     }
 
     /// <summary>
-    /// Adds a new PointerEnter entry to the parent EventTrigger each time it runs; only the newest
-    /// entry's listeners are removed on a visit.
+    /// Replaces its PointerEnter entry on the parent EventTrigger each time it runs; the entry's
+    /// listeners are removed on a visit.
     /// </summary>
     void Reinitialize()
     {
@@ -36,6 +36,8 @@ public class PlugsPad : MonoBehaviour
 
         trigger = GetComponentInParent<EventTrigger>();
 
+        // The last round's entry is taken out before this round's is added.
+        trigger.triggers.Remove(entry);
         entry = new EventTrigger.Entry();
         entry.eventID = EventTriggerType.PointerEnter;
         entry.callback.AddListener((eventData) =>

@@ -213,7 +213,7 @@ public class PrisonerGameManager : MonoBehaviour {
         {
             Destroy(prisoners[i]);
         }
-        System.Array.Clear(prisoners, 0, (int)difficulty);
+        System.Array.Clear(prisoners, 0, prisoners.Length);
     }
 
     void InstantiatePrisoners(int area, int goId)
@@ -514,14 +514,14 @@ public class PrisonerGameManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Values above 4 wrap with modulo 4, so 5 maps to 1 and 8 to 0; 4 itself stays and selects the
-    /// centre group. Each group needs at least seven points for Random.Range(0, 7).
+    /// Values above 4 wrap with modulo 5, so 5 maps to 0 and 9 to 4; 4 selects the centre group in
+    /// every cycle. Each group needs at least seven points for Random.Range(0, 7).
     /// </summary>
     public RectTransform getArrayPoints(int n)
     {
         if(n > 4)
         {
-            n %= 4;
+            n %= 5;
         }
 
         switch(n)

@@ -35,7 +35,8 @@ public class RoundsShipIndicator : MonoBehaviour {
             }else if(i == currentRound){
                 Rounds[i].sprite=unPlayed;
                 Rounds[i].transform.GetChild(0).gameObject.SetActive(true);
-                // Reads the previous slot, so this branch needs currentRound of at least 1.
+                // Marks the previous slot; a round wrapped to 0 has none before it.
+                if(i > 0)
                 Rounds[i-1].transform.GetChild(1).gameObject.SetActive(true);
                 Rounds[i].transform.GetChild(1).gameObject.SetActive(false);
             }

@@ -71,18 +71,17 @@ public class ScaleSizeAnim : MonoBehaviour
 		{
 			LeanTween.scale (targetTransform, scaleVectorDown, timeToScale).setOnComplete (playTween).setUseEstimatedTime (playOnPause);
 		}
+		// Only shouldDisable deactivates the object, so a repeat keeps running on it.
 		if (shouldDisable)
 		{
 			sprite.color = gameIntroColor;
+			gameObject.SetActive(false);
 		}
-        // The object is deactivated after every completion, so a repeat keeps running only while
-        // tweens continue on the inactive object.
-        gameObject.SetActive(false);
 		if(shoulDestroy)
         {
             Destroy(gameObject);
         }
-		// This runs after SetActive(false) and resets the scale for the next time the object is
+		// This runs after any SetActive(false) and resets the scale for the next time the object is
 		// enabled.
 		if (ResetScaleOnDone)
 		{
@@ -106,13 +105,13 @@ public class ScaleSizeAnim : MonoBehaviour
     }
 
     /// <summary>
-    /// Cancels all tweens on this object and snaps it to the down scale.
+    /// Cancels all tweens on the target and snaps it to the down scale.
     /// </summary>
     public void stopTween()
     {
         isRunning = false;
-        LeanTween.cancel(gameObject);
-		transform.localScale = scaleVectorDown;
+        LeanTween.cancel(targetTransform.gameObject);
+		targetTransform.localScale = scaleVectorDown;
 
 	}
 

@@ -78,7 +78,9 @@ public class Scenario : MonoBehaviour
         damage =  Game.instance.regularDamage * 4;
       }
       else if(scorePercentage >0.2f){
-		  if(Game.instance._wildCard._isCardActive)
+		  // setRoundResultWarning has already switched the card off; its warning flag tells
+		  // that the card was active this round.
+		  if(Game.instance._wildCard.showWildCardWarning)
 		  {
 			  Game.instance._wildCard._isCardActive = false;
               damage =  Game.instance._wildCard.wildCardDamage;
@@ -90,7 +92,7 @@ public class Scenario : MonoBehaviour
       }
       else if(scorePercentage <= 0.2f)
       {
-		  if(Game.instance._wildCard._isCardActive)
+		  if(Game.instance._wildCard.showWildCardWarning)
 		  {
 	      Game.instance._wildCard._isCardActive = false;
 		  damage =  Game.instance._wildCard.wildCardDamage + Game.instance.regularDamage;

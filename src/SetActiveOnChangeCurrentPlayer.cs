@@ -12,9 +12,14 @@ public class SetActiveOnChangeCurrentPlayer : MonoBehaviour
     {
         if (triggerOnStart)
             Execute(Game.instance.currentPlayer);
-        // Subscribes in Start only and never removes the listener, so it keeps firing while this
-        // object lives.
+        // Subscribes in Start only and removes the listener when destroyed, so it keeps firing
+        // while this object lives.
         Game.instance.onCurrentPlayerChanged.AddListener(Execute);
+    }
+
+    void OnDestroy()
+    {
+        Game.instance.onCurrentPlayerChanged.RemoveListener(Execute);
     }
     /// <summary>
     /// Either re-enables the hover through DisableMGHover, which must then be on this object, or

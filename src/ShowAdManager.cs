@@ -208,10 +208,8 @@ public class ShowAdManager : MonoBehaviour
         long temp = Convert.ToInt64(Game.instance.lifeTimer.getTime);
         DateTime sinceLastTime = DateTime.FromBinary(temp);
         TimeSpan difference = currentDate - sinceLastTime;
-        // Only the Minutes and Hours components of the TimeSpan are checked, not the total; a gap
-        // of a day or more with 0 hours and under 24 minutes left over does not trigger the
-        // refill.
-        if (difference.Minutes >= Game.instance.lifeTimer.refillHoursPerOneLife || (difference.Hours >= 1 && Game.instance.lifeTimer.shouldAddLife == 1))
+        // The whole time passed is checked, so a gap of a day or more always triggers the refill.
+        if (difference.TotalMinutes >= Game.instance.lifeTimer.refillHoursPerOneLife || (difference.TotalHours >= 1 && Game.instance.lifeTimer.shouldAddLife == 1))
         {
             Game.instance.lifeTimer.shouldAddLife = 0;
             Game.instance.lifeManager.AddToMPLife(1);

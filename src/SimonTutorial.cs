@@ -66,6 +66,9 @@ public class SimonTutorial : MonoBehaviour {
 		// Stopped by name because it was started by name; a coroutine started by name cannot be
 		// stopped by the IEnumerator.
 		StopCoroutine ("DemoSequence");
+		// The delayed start, the next hand move and the hand's tween are cancelled too.
+		CancelInvoke ();
+		LeanTween.cancel (hand.gameObject);
 		isStarted = false;
 	}
 

@@ -284,15 +284,15 @@ public class SinglePlayerMarathon : MonoBehaviour {
         return gamesPlayed;
     }
     /// <summary>
-    /// Formats seconds as mm:ss:fff, e.g. 125.5 gives "02:05:500"; seconds carry their fraction and
-    /// round under {1:00}.
+    /// Formats seconds as mm:ss:fff, e.g. 125.5 gives "02:05:500"; the seconds drop their fraction,
+    /// which the last field shows.
     /// </summary>
     public string FormatTime(float time)
     {
      
         float minutes = time;
 		int minutesInt =(int) minutes /60;
-		float seconds = minutes % 60;
+		float seconds = Mathf.Floor(minutes % 60);
 		float fraction = time * 1000;
 		fraction = (fraction % 1000);
 		string timeText = string.Format("{0:00}:{1:00}:{2:000}", minutesInt, seconds, fraction);

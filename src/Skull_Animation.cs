@@ -13,7 +13,7 @@ public class Skull_Animation : MonoBehaviour, IPointerDownHandler, IPointerUpHan
 	private bool IsScaled;
 	private bool IsDown;
 	public bool ToggleFingure;
-	public float confirmationTime=3f,countdownTime=3f;
+	public float confirmationTime=3f,countdownTime=0f;
 	private float speedHandler;
 	void Start(){
 		skull.fillAmount=0;
@@ -57,17 +57,16 @@ public class Skull_Animation : MonoBehaviour, IPointerDownHandler, IPointerUpHan
 	}
 	void OnSkull_Fill_Up()
 	{
-			StartCoroutine(Button_Down1());
+			StartCoroutine("Button_Down1");
 
 	}
 	void OnSkull_Fill_Down()
 	{
-		StartCoroutine (Button_Up1 ());
+		StartCoroutine ("Button_Up1");
 	}
 	IEnumerator Button_Down1()
 	{
-		// countdownTime starts at 3 and so does speedHandler by default, so the first hold ends at
-		// once and toggles; after a toggle it restarts from 0 and needs the full hold.
+		// countdownTime starts at 0, so every hold, the first included, needs the full time.
 		while(countdownTime<speedHandler && IsDown)
 		{
 			yield return null;
@@ -145,8 +144,9 @@ public class Skull_Animation : MonoBehaviour, IPointerDownHandler, IPointerUpHan
 		{
 			skull.fillAmount=0f;
 		}
-		StopCoroutine(Button_Up1());
-		StopCoroutine(Button_Down1());
+		// Started by name, so they can be stopped by name.
+		StopCoroutine("Button_Up1");
+		StopCoroutine("Button_Down1");
 	}
 	public void Reset()
 	{

@@ -161,7 +161,7 @@ public class StackGameTutorial : MonoBehaviour {
 			// Only one pending pad is remembered; a new tap before the 0.2 s slide ends replaces
 			// it.
 			_destroyableObject = currentTweenObject;
-			LeanTween.moveLocalX (currentTweenObject, currentTweenObject.transform.position.x+200f*multiply, 0.2f)
+			LeanTween.moveLocalX (currentTweenObject, currentTweenObject.transform.localPosition.x+200f*multiply, 0.2f)
 				.setOnComplete (destroyonDone);
 		}
 

@@ -188,7 +188,7 @@ public class StackColorGame : MonoBehaviour
             {
                 DisableButtons();
                 LeanTween.moveLocalX(currentTweenObject, 
-                                    currentTweenObject.transform.position.x + (200 * multiply), 
+                                    currentTweenObject.transform.localPosition.x + (200 * multiply), 
                                     0.2f).setOnComplete(destroyonDone);
             }
             if (Game.instance.GetComponent<AudioResources>().sfx)

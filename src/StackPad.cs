@@ -37,8 +37,8 @@ public class StackPad : MonoBehaviour
     }
 	 /// <summary>
 	 /// Roughly 30% Red, 35% Green and 35% Yellow. When the roll repeats lastID, the pad gets a
-	 /// different colour, so two pads in a row never match. Values between the ranges, such as
-	 /// 30.5, fall through to Red.
+	 /// different colour, so two pads in a row never match. The ranges meet, so a value such as
+	 /// 30.5 gives Green.
 	 /// </summary>
 	 public void setIdentity()
 	{
@@ -65,7 +65,7 @@ public class StackPad : MonoBehaviour
 
 		}
 			
-		else if(spawnrate >= 31 && spawnrate <= 65)
+		else if(spawnrate > 30 && spawnrate <= 65)
 		{
 			if(game.lastID == StackColorGame.buttonId.Green)
 			{
@@ -84,7 +84,7 @@ public class StackPad : MonoBehaviour
 			}
 		}
 
-		else if(spawnrate >= 66 && spawnrate <= 100)
+		else if(spawnrate > 65 && spawnrate <= 100)
 		{
 			if(game.lastID == StackColorGame.buttonId.Yellow)
 			{

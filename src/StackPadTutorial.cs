@@ -27,7 +27,7 @@ public class StackPadTutorial : MonoBehaviour
 	}
 	 /// <summary>
 	 /// Uses the same colour rule as StackPad: a new pad never repeats the last pad's colour, and
-	 /// rolls between the ranges give Red.
+	 /// the ranges meet.
 	 /// </summary>
 	 public void setIdentity()
 	{
@@ -54,7 +54,7 @@ public class StackPadTutorial : MonoBehaviour
 
 		}
 			
-		else if(spawnrate >= 31 && spawnrate <= 65)
+		else if(spawnrate > 30 && spawnrate <= 65)
 		{
 			if(game.lastID == StackGameTutorial.buttonId.Green)
 			{
@@ -73,7 +73,7 @@ public class StackPadTutorial : MonoBehaviour
 			}
 		}
 
-		else if(spawnrate >= 66 && spawnrate <= 100)
+		else if(spawnrate > 65 && spawnrate <= 100)
 		{
 			if(game.lastID == StackGameTutorial.buttonId.Yellow)
 			{

@@ -296,7 +296,8 @@ public class SticksGame : MonoBehaviour {
         if (Game.instance.isMutiPlayer)
         {
             Game.instance.currentPlayer.currentTask.maxScore = maxScore;
-            Game.instance.currentPlayer.currentTask.score = currentMoves;
+            // The taps made: setup's SendTarget counted as a move.
+            Game.instance.currentPlayer.currentTask.score = currentMoves - 1;
             PlayerProgressScore.instance.SaveProgress(false);
 
 			SimpleTextPopup popup = getPopup();

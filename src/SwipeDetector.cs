@@ -55,7 +55,8 @@ public class SwipeDetector : MonoBehaviour{
     }
     
     /// <summary>
-    /// The lock screen disables UI until the swipe completes; elsewhere the next button stays off.
+    /// The lock screen disables UI until the swipe completes; elsewhere the next button stays off
+    /// until then.
     /// isSet prevents GoBack before Start has cached the original position.
     /// </summary>
     void OnEnable(){
@@ -130,14 +131,14 @@ public class SwipeDetector : MonoBehaviour{
         LeanTween.move(_transform,targetPositionTween.anchoredPosition,.4f).setEase(Tweentype).setOnComplete(onDisappear);
     }
     /// <summary>
-    /// Runs when the slide-out finishes; on the lock screen this marks the turn played and fires
-    /// onUnlock for subscribers.
+    /// Runs when the slide-out finishes; elsewhere it enables the next button, and on the lock
+    /// screen it marks the turn played and fires onUnlock for subscribers.
     /// </summary>
     void onDisappear(){
         
         
         if(!isRoundLockScreen){
-        nextButton.interactable=false;
+        nextButton.interactable=true;
         }else
         {
             Game.instance.isUIUnlocked=true;

@@ -118,9 +118,9 @@ public class TimeManager : MonoBehaviour
         long temp = Convert.ToInt64(getTime);
         DateTime sinceLastTime = DateTime.FromBinary(temp);
         TimeSpan difference = currentDate - sinceLastTime;
-        // Uses the TimeSpan's Minutes and Hours components, like ShowAdManager: one hour or more
-        // gives the life, as does a remainder of refillHoursPerOneLife minutes.
-        if (difference.Minutes >= refillHoursPerOneLife || difference.Hours >= 1)
+        // Uses the whole time passed, like ShowAdManager: one hour or more gives the life, as do
+        // refillHoursPerOneLife minutes.
+        if (difference.TotalMinutes >= refillHoursPerOneLife || difference.TotalHours >= 1)
         {
             if (shouldAddLife == 1)
             {
@@ -155,9 +155,9 @@ public class TimeManager : MonoBehaviour
         DateTime sinceLastTime = DateTime.FromBinary(temp);
         TimeSpan difference = currentDate.Subtract(sinceLastTime);
 
-        // The Hours component can be 0 to 23, so a gap of 12 hours or more within a day counts,
-        // but exactly one day (Hours = 0) does not.
-        if (difference.Minutes >= refillMinutesPerReward || difference.Hours >= 12)
+        // The whole time passed counts, so any gap of refillMinutesPerReward minutes or more,
+        // days included, gives the reward.
+        if (difference.TotalMinutes >= refillMinutesPerReward || difference.TotalHours >= 12)
         {
              Game.instance.lifeManager.AddToMPLife(1);
             Game.instance.lifeManager.AddToSPLife(1);

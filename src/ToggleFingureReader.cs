@@ -16,7 +16,7 @@ using UnityEngine.UI;
         private bool green = false;
         private float speedHandler;
         public float confirmationTime = 3f;
-        public float countdownTime = 3f;
+        public float countdownTime = 0f;
 
         void Start()
         {

@@ -34,7 +34,8 @@ public class TrainAccessibility : MonoBehaviour
         {
             GetComponent<Image>().enabled = true;
 
-            Color stringColor = GetComponentInParent<Image>().color;
+            // The box's colour: this overlay's own Image is skipped.
+            Color stringColor = transform.parent.GetComponentInParent<Image>().color;
 
             for (int i = 0; i < patterns.Count; i++)
             {

@@ -249,11 +249,12 @@ public class TrainTutorial : MonoBehaviour
 
     }
     /// <summary>
-    /// Received via BroadcastMessage from PanelSlideInAnim.SlideOut. Resets squares and hands and
-    /// hides the masks.
+    /// Received via BroadcastMessage from PanelSlideInAnim.SlideOut. Cancels the pending hand
+    /// steps, resets squares and hands and hides the masks.
     /// </summary>
     void stopMyTween()
     {
+        CancelInvoke();
 
         for (int i = 0; i < trainImages.Length; i++)
         {
@@ -331,9 +332,10 @@ public class TrainTutorial : MonoBehaviour
 
     void ResetAllHands()
     {
-        // Cancels tweens only on the square at the current colorIndex, so it runs before InitTut
-        // or SetTarget changes the index.
-        LeanTween.cancel(trainImages[colorIndex]);
+        // Cancels the tweens of every square, since Start may already have changed colorIndex
+        // while an old square's death tween runs.
+        for (int i = 0; i < trainImages.Length; i++)
+            LeanTween.cancel(trainImages[i]);
         for (int i = 0; i < trainHands.Length; i++)
         {
             trainHands[i].rectTransform.localPosition = new Vector3(0, 220, 0);

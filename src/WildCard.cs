@@ -37,6 +37,7 @@ public class WildCard : MonoBehaviour {
     /// </summary>
     public void useWildCard(){
         alienInvite.isTimming = false;
+        isTimming = false;
         isWaitingActivation = true;
         roundToEffect = Game.instance.currentTurn+1;
         _hasUsedWildCard = true;

@@ -17,8 +17,10 @@ public class shakeScript : MonoBehaviour {
 	}
 
 	public void ShakeIt(){
-		// Rest position that StopShaking restores. Calling again mid-shake saves the already
-		// displaced position.
+		// A shake already running keeps its own rest position and repeat.
+		if (IsInvoking ("StartShake"))
+			return;
+		// Rest position that StopShaking restores.
 		originalCameraPosition = ItemToShake.transform.localPosition;
 		shakeAmt = 5.5f;
 		// Jitters every 0.01 s for 0.3 s. Each step adds a random Y offset between -5.5 and 5.5,

@@ -75,7 +75,7 @@ public class EconomyTests
 		Assert.Equal(35, G._currencyManager.getCurrentCurrency);
 		p.Tap("DOUBLE COINS");
 		p.Wait(5.5f);
-		Assert.Equal(55, G._currencyManager.getCurrentCurrency);
+		Assert.Equal(45, G._currencyManager.getCurrentCurrency);
 		TestKit.NoErrors();
 	}
 

@@ -77,7 +77,8 @@ public class MatchTests
 		return order;
 	}
 
-	/// <summary>ELIMINATE, the player's YES, then each vote reader held until it latches.</summary>
+	/// <summary>ELIMINATE, the player's YES, then each vote reader held until it latches: a
+	/// second of holding is not enough.</summary>
 	static void Eliminate(Player p, int player)
 	{
 		p.Tap("ELIMINATE");
@@ -86,10 +87,12 @@ public class MatchTests
 		for (int i = 0; i < 6 && p.Shows("Reader" + i); i++)
 		{
 			p.Press("Reader" + i);
-			p.Wait(3.2f);
+			p.Wait(1f);
+			Assert.False(p.Find("Reader" + i).GetComponent<ToggleFingureReader>().ToggleFingure);
+			p.Wait(2.2f);
 			p.Release("Reader" + i);
 		}
-		p.Wait(3.5f);
+		p.Wait(5f);
 	}
 
 	static int Human() { return G.characters.FindIndex(c => !c.isAlien && c.isAlive); }

@@ -236,6 +236,7 @@ namespace UnityEngine
 
 		static void Forget(MonoBehaviour mb)
 		{
+			if (mb.awoken && scripts.Contains(mb)) Safe(() => Call(mb, "OnDestroy"));
 			scripts.Remove(mb);
 			StopCoroutines(mb, c => true);
 			invokes.RemoveAll(e => e.target == mb);
