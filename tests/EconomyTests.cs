@@ -94,10 +94,11 @@ public class EconomyTests
 		TestKit.NoErrors();
 	}
 
+	/// <summary>The refill comes after 25 minutes, or after a day and 2 minutes.</summary>
 	[Theory]
-	[InlineData(true)]
-	[InlineData(false)]
-	public void WaitingCountsDownFromTheSavedTimeAndThenRefillsBothModes(bool notifications)
+	[InlineData(true, 25)]
+	[InlineData(false, 24 * 60 + 2)]
+	public void WaitingCountsDownFromTheSavedTimeAndThenRefillsBothModes(bool notifications, int absence)
 	{
 		var p = WithoutMpLives(TestKit.ToModeChoice());
 		G.lifeManager.getSPLives = 1;
@@ -116,7 +117,7 @@ public class EconomyTests
 		p.Wait(0.1f);
 		Assert.StartsWith("TIME LEFT 00:13:", p.TextOf("TimeLeft"));
 		Assert.Equal(0, G.lifeManager.getMPLives);
-		G.lifeTimer.getTime = DateTime.Now.AddMinutes(-25).ToBinary().ToString();
+		G.lifeTimer.getTime = DateTime.Now.AddMinutes(-absence).ToBinary().ToString();
 		p.Wait(0.1f);
 		Assert.Equal(1, G.lifeManager.getMPLives);
 		Assert.Equal(2, G.lifeManager.getSPLives);
@@ -127,14 +128,15 @@ public class EconomyTests
 	}
 
 	[Theory]
-	[InlineData(1, true)]
-	[InlineData(3, false)]
-	public void ComingBackAfterLongEnoughAddsALifeOfEachModeUnlessBothAreFull(int mpLives, bool rewarded)
+	[InlineData(1, true, 30)]
+	[InlineData(3, false, 30)]
+	[InlineData(1, true, 24 * 60 + 2)]
+	public void ComingBackAfterLongEnoughAddsALifeOfEachModeUnlessBothAreFull(int mpLives, bool rewarded, int absence)
 	{
 		var p = TestKit.ToModeChoice();
 		G.lifeManager.getMPLives = mpLives;
 		p.Quit();
-		PlayerPrefs.SetString("sysStringReward", DateTime.Now.AddMinutes(-30).ToBinary().ToString());
+		PlayerPrefs.SetString("sysStringReward", DateTime.Now.AddMinutes(-absence).ToBinary().ToString());
 		p = TestKit.Start(Application.persistentDataPath);
 		Assert.Equal(rewarded, p.Shows("WELCOME BACK! +1 ENERGY TUBE FOR EACH MODE"));
 		Assert.Equal(rewarded ? mpLives + 1 : mpLives, G.lifeManager.getMPLives);

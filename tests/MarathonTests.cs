@@ -49,6 +49,7 @@ public class MarathonTests
 	public void EachNumbersVariantIsWonInItsOwnOrderAndLostOnAWrongTap()
 	{
 		int[] variants = { 7, 9, 10 };
+		bool lastHolderUsed = false;
 		var p = TestKit.Unlocked();
 		TestKit.NextDraw(variants[0]);
 		TestKit.StartMarathon(p);
@@ -56,6 +57,8 @@ public class MarathonTests
 		{
 			Assert.Equal(variants[i], G.singlePlayerScript.currentGame);
 			TestKit.StartRound(p);
+			var holders = TestKit.ActiveNumbers()._positionHolders;
+			lastHolderUsed |= !holders[holders.Length - 1].isAvailable;
 			TestKit.NextDraw(variants[(i + 1) % variants.Length]);
 			TestKit.WinNumbers(p);
 			Assert.True(p.Shows("WELL DONE!"));
@@ -73,10 +76,13 @@ public class MarathonTests
 			}
 			Assert.Equal(variants[i], G.singlePlayerScript.currentGame);
 			TestKit.StartRound(p);
+			var holders = TestKit.ActiveNumbers()._positionHolders;
+			lastHolderUsed |= !holders[holders.Length - 1].isAvailable;
 			WrongTap(p);
 			Assert.True(p.Shows("RevivalPopup(Clone)"));
 			TestKit.NextDraw(variants[(i + 1) % variants.Length]);
 		}
+		Assert.True(lastHolderUsed);
 		TestKit.NoErrors();
 	}
 
@@ -104,9 +110,15 @@ public class MarathonTests
 		TestKit.StartRound(p);
 		WrongTap(p);
 		Assert.Equal(" = 50", p.TextOf("RevivePrice"));
+		var coin = p.Find("ReviveCoin").transform;
+		var rest = coin.localPosition;
 		p.Tap("YES");
 		Assert.True(p.Shows("RevivalPopup(Clone)"));
-		Assert.True(p.Find("ReviveCoin").GetComponent<shakeScript>().IsInvoking("StopShaking"));
+		Assert.True(coin.GetComponent<shakeScript>().IsInvoking("StopShaking"));
+		p.Wait(0.1f);
+		p.Tap("YES");
+		p.Wait(0.5f);
+		Assert.Equal(rest, coin.localPosition);
 		Assert.Equal(0, G._currencyManager.getCurrentCurrency);
 		G._currencyManager.addToCurrency(70);
 		TestKit.NextDraw(7);

@@ -174,6 +174,47 @@ public class MatchTests
 	}
 
 	[Fact]
+	public void TheAliensDisruptionMakesTheNextLostRoundCostTheWildCardDamage()
+	{
+		var p = ToFirstRound();
+		Round(p, turn => true);
+		p.Tap("NEXT ROUND");
+		p.Wait(1f);
+		if (p.Shows("GOT IT")) { p.Tap("GOT IT"); p.Wait(1f); }
+		bool used = false;
+		Round(p, turn => true, 3, player =>
+		{
+			if (p.Shows("WildCardPanel")) { p.Tap("UseWildCard"); used = true; }
+		});
+		Assert.True(used);
+		p.Tap("NEXT ROUND");
+		p.Wait(1f);
+		if (p.Shows("GOT IT")) { p.Tap("GOT IT"); p.Wait(1f); }
+		Round(p, turn => false);
+		Assert.Equal(G._wildCard.wildCardDamage + G.regularDamage, G.currentScenario.damage);
+		Assert.True(p.Shows("THE ALIEN DISRUPTED THIS ROUND"));
+		TestKit.NoErrors();
+	}
+
+	[Fact]
+	public void SticksTimedOutOneStickShortIsScoredBelowFullMarks()
+	{
+		var p = TestKit.Unlocked();
+		ToNames(p);
+		p.Tap("NEXT");
+		RevealSheets(p, 3);
+		Round(p, turn =>
+		{
+			int sticks = TestKit.Active<SticksGame>().stickContainer.childCount;
+			for (int i = 1; i < sticks; i++) p.Tap("NextStick");
+			p.Wait(3f);
+			return false;
+		}, 12);
+		Assert.InRange(G.currentScenario.scorePercentage, 0.5f, 0.9f);
+		TestKit.NoErrors();
+	}
+
+	[Fact]
 	public void NameSlotsHoldThreeToSixPlayersWithUpperCaseNames()
 	{
 		var p = TestKit.ToModeChoice();

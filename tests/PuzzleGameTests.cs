@@ -104,10 +104,33 @@ public class PuzzleGameTests
 	}
 
 	[Fact]
+	public void CouplingTutorialStoppedMidMoveLeavesItsCircleHome()
+	{
+		var p = TestKit.Unlocked();
+		TestKit.NextDraw(11);
+		TestKit.StartMarathon(p);
+		var demo = TestKit.Active<CouplingTutorial>();
+		var home = demo.RedCircle.anchoredPosition;
+		for (int i = 0; i < 200 && !LeanTween.isTweening(demo.RedCircle.gameObject); i++) p.Frames(1);
+		p.Wait(0.2f);
+		TestKit.StartRound(p);
+		p.Wait(1f);
+		Assert.Equal(home, demo.RedCircle.anchoredPosition);
+		TestKit.NoErrors();
+	}
+
+	[Fact]
 	public void CouplingIsLostWhenTheTimeRunsOut()
 	{
 		var p = TestKit.Round(11);
-		p.Wait(15.5f);
+		var points = TestKit.Active<CouplingGame>().Points;
+		bool lastPointTaken = false;
+		for (int i = 0; i < 155; i++)
+		{
+			p.Wait(0.1f);
+			lastPointTaken |= points[points.Length - 1].isTaken;
+		}
+		Assert.True(lastPointTaken);
 		TestKit.AssertLost(p, "TIME'S UP");
 	}
 

@@ -29,16 +29,24 @@ public class SettingsTests
 		TestKit.NoErrors();
 	}
 
-	[Fact]
-	public void ColourBlindFromTheSettingsShowsThePatternsInTheMarathon()
+	/// <summary>PULSE's tutorial shows its pattern; TRAIN's demo squares each show the pattern of
+	/// their own colour.</summary>
+	[Theory]
+	[InlineData(0)]
+	[InlineData(4)]
+	public void ColourBlindFromTheSettingsShowsThePatternsInTheMarathon(int game)
 	{
 		var p = TestKit.ToModeChoice();
 		p.Tap("SETTINGS");
 		p.Tap("ColourBlindToggle");
 		p.Tap("RESUME");
-		TestKit.NextDraw(0);
+		TestKit.NextDraw(game);
 		TestKit.StartMarathon(p);
-		Assert.True(p.Find("PulseTut_Panel").transform.Find("Pattern").GetComponent<UnityEngine.UI.Image>().enabled);
+		if (game == 0)
+			Assert.True(p.Find("PulseTut_Panel").transform.Find("Pattern").GetComponent<UnityEngine.UI.Image>().enabled);
+		else
+			for (int i = 0; i < 4; i++)
+				Assert.Equal("Pattern " + (i + 1), p.Find("DemoSquare" + i).transform.Find("Pattern").GetComponent<UnityEngine.UI.Image>().sprite?.name);
 		TestKit.NoErrors();
 	}
 
