@@ -168,7 +168,7 @@ public class AlienInvite : MonoBehaviour {
 	if(isPlayerChoosen == false && wildCard.isWaitingActivation == false)
 	{
 	hasChooseInvite = true;
-	Transform popUpTransform = Instantiate(playerChooserTemplate) as Transform;
+	Transform popUpTransform = Instantiate(playerChooserTemplate);
 	Game.instance.SendMessage("DisplayPopup", popUpTransform);
 
 	isPlayerChoosen = true;

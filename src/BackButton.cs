@@ -61,7 +61,7 @@ public class BackButton : MonoBehaviour {
 
     public BackButtonPoup showPopUP()
     {
-        popup = (BackButtonPoup)Instantiate(backButtonPopupTemplate);
+        popup = Instantiate(backButtonPopupTemplate);
         return popup;
     }
 

@@ -59,7 +59,7 @@ public class BoxTrain : MonoBehaviour
 
     private GameObject MakeSquare()
     {
-        GameObject spwnPft = Instantiate(segmentReference, spawnPos, Quaternion.identity) as GameObject;
+        GameObject spwnPft = Instantiate(segmentReference, spawnPos, Quaternion.identity);
         spwnPft.transform.SetParent(gameObject.transform);
         spwnPft.transform.localScale = new Vector3(1f, 1f, 1f);
         spwnPft.transform.localPosition = new Vector3(spawnPos.x, spawnPos.y, spawnPos.z);

@@ -278,7 +278,7 @@ public class CablePlugGame : MonoBehaviour
             temp.text = "[" + Game.instance.currentPlayer.currentTask.GetPoints().ToString("00") + "/" + Game.instance.currentPlayer.currentTask.getMaxPoints().ToString("00") + "] points";
 
             temp.wellDoneText.text = failString;
-            temp.scoreNumber = ((float)currentMoves / (float)targetMoves) * 100;
+            temp.scoreNumber = ((float)currentMoves / targetMoves) * 100;
             temp.UpdateText();
             temp.onDismissed.AddListener(TriggerLoseEvents);
         }
@@ -328,7 +328,7 @@ public class CablePlugGame : MonoBehaviour
             {
                 temp.wellDoneText.text = "SUCCESS";
             }
-            temp.scoreNumber = ((float)currentMoves / (float)targetMoves) * 100;
+            temp.scoreNumber = ((float)currentMoves / targetMoves) * 100;
             temp.UpdateText();
             temp.onDismissed.AddListener(TriggerWinEvents);
         }
@@ -397,7 +397,7 @@ public class CablePlugGame : MonoBehaviour
     /// </summary>
     SimpleTextPopup getPopup()
     {
-        SimpleTextPopup temp = Instantiate(resultPopupTemplate) as SimpleTextPopup;
+        SimpleTextPopup temp = Instantiate(resultPopupTemplate);
         Game.instance.SendMessage("DisplayPopup", temp.transform);
         return temp;
     }

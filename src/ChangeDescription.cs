@@ -38,7 +38,7 @@ public class ChangeDescription : MonoBehaviour {
 		string Desc = scenarios.SS_desc_update ();
 		if (gameObject.activeInHierarchy) {
 						// Description text is always shown upper case.
-						GetComponent<Text> ().text = (Desc.ToUpper ()).ToString ();
+						GetComponent<Text> ().text = Desc.ToUpper ();
 				}
 	}
 
@@ -46,7 +46,7 @@ public class ChangeDescription : MonoBehaviour {
 	{
 		string Desc=scenarios.General_desc_update ();
 		if (gameObject.activeInHierarchy) {
-			GetComponent<Text> ().text = (Desc.ToUpper ()).ToString ();
+			GetComponent<Text> ().text = Desc.ToUpper ();
 				}
 	}
 }

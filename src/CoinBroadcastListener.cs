@@ -64,9 +64,9 @@ public class CoinBroadcastListener : MonoBehaviour
 
             // Zero-duration tweens make an instant jump to 1.17 and back to 1 after 0.11 seconds,
             // giving a pulse.
-            LeanTween.scale(this.gameObject, new Vector3((float)1.17, (float)1.17, (float)1.17), (float)0);
-            yield return new WaitForSeconds((float)0.11);
-            LeanTween.scale(this.gameObject, new Vector3(1, 1, 1), (float)0);
+            LeanTween.scale(this.gameObject, new Vector3(1.17f, 1.17f, 1.17f), 0f);
+            yield return new WaitForSeconds(0.11f);
+            LeanTween.scale(this.gameObject, new Vector3(1, 1, 1), 0f);
             if (Game.instance.GetComponent<AudioResources>().sfx)
             {
                 beepSound();

@@ -66,7 +66,7 @@ public class CoinRotation : MonoBehaviour {
         {
             // Each coin takes this object's world position and is parented beside it; it is
             // destroyed after DestroyTime.
-            GameObject gg = (GameObject)Instantiate(coin, this.transform.parent.localPosition, this.transform.parent.transform.localRotation);
+            GameObject gg = Instantiate(coin, this.transform.parent.localPosition, this.transform.parent.transform.localRotation);
             gg.transform.parent = this.gameObject.transform.parent;
             gg.transform.position = this.gameObject.transform.position;
             gg.transform.localScale = new Vector3(1, 1, 1);
@@ -93,9 +93,9 @@ public class CoinRotation : MonoBehaviour {
     IEnumerator LayCoins()
     {
 
-        LeanTween.scale(this.gameObject, new Vector3((float)0.8, (float)0.8, (float)0.8), (float)0);
-        yield return new WaitForSeconds((float)0.15);
-        LeanTween.scale(this.gameObject, new Vector3(1, 1, 1), (float)0);
+        LeanTween.scale(this.gameObject, new Vector3(0.8f, 0.8f, 0.8f), 0f);
+        yield return new WaitForSeconds(0.15f);
+        LeanTween.scale(this.gameObject, new Vector3(1, 1, 1), 0f);
         
     }
 
@@ -112,9 +112,9 @@ public class CoinRotation : MonoBehaviour {
     IEnumerator EatCoins()
     {
 
-        LeanTween.scale(PopCoin, new Vector3((float)1.2, (float)1.2, (float)1.2), (float)0);
-        yield return new WaitForSeconds((float)0.1);
-        LeanTween.scale(PopCoin, new Vector3(1, 1, 1), (float)0);
+        LeanTween.scale(PopCoin, new Vector3(1.2f, 1.2f, 1.2f), 0f);
+        yield return new WaitForSeconds(0.1f);
+        LeanTween.scale(PopCoin, new Vector3(1, 1, 1), 0f);
         if (UpdateText)
         { currency.updateText(); }
     }

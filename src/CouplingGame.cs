@@ -252,7 +252,7 @@ public class CouplingGame : MonoBehaviour
 
             popup.wellDoneText.text = "TIME'S UP";
             // Percentage of pairs made; e.g. 2 of 4 gives 50.
-            popup.scoreNumber = (float)currentMoves / (float)targetMoves * 100;
+            popup.scoreNumber = (float)currentMoves / targetMoves * 100;
             popup.UpdateText();
             popup.onDismissed.AddListener(TriggerLoseEvents);
         }
@@ -307,7 +307,7 @@ public class CouplingGame : MonoBehaviour
                 popup.wellDoneText.text = "SUCCESS";
 
             }
-            popup.scoreNumber = (float)currentMoves / (float)targetMoves * 100;
+            popup.scoreNumber = (float)currentMoves / targetMoves * 100;
             popup.UpdateText();
             popup.onDismissed.AddListener(TriggerWinEvents);
         }
@@ -328,7 +328,7 @@ public class CouplingGame : MonoBehaviour
 
 
 	SimpleTextPopup getPopup() {
-		SimpleTextPopup temp = Instantiate(resultPopupTemplate) as SimpleTextPopup;
+		SimpleTextPopup temp = Instantiate(resultPopupTemplate);
 		// Game.DisplayPopup receives the new popup's transform and takes care of placing it.
 		Game.instance.SendMessage("DisplayPopup", temp.transform);
 

@@ -55,7 +55,7 @@ public class GameNamesOtherLanguage : MonoBehaviour {
 	}
 
 	void changeLanguage(){
-		data = ui_text.text.ToString ();
+		data = ui_text.text;
 		
 		
 		// Keys must match the shown text exactly, upper case included; any other text is left as
@@ -122,11 +122,11 @@ public class GameNamesOtherLanguage : MonoBehaviour {
 			
 			
 		}
-		ui_text.text = data.ToString ();
+		ui_text.text = data;
 	}
 	
 	void changetoEnglish(){
-		data = ui_text.text.ToString ();
+		data = ui_text.text;
 		
 		
 		switch (data)
@@ -193,7 +193,7 @@ public class GameNamesOtherLanguage : MonoBehaviour {
 			
 			
 		}
-		ui_text.text = data.ToString ();
+		ui_text.text = data;
 		
 	}
 }

@@ -310,7 +310,7 @@ public class GuitarGame : MonoBehaviour {
             popup.text = "[" + Game.instance.currentPlayer.currentTask.GetPoints().ToString("00") + "/" + Game.instance.currentPlayer.currentTask.getMaxPoints().ToString("00") + "] points";
             popup.wellDoneText.text = failString;
             // On a loss the popup shows partial progress, for example 2 of 4 reached gives 50.
-            popup.scoreNumber = ((float)currentMoves / (float)CountToWin) * 100;
+            popup.scoreNumber = ((float)currentMoves / CountToWin) * 100;
             popup.UpdateText();
             popup.onDismissed.AddListener(TriggerLoseEvents);
         }
@@ -346,7 +346,7 @@ public class GuitarGame : MonoBehaviour {
             else {
                 popup.wellDoneText.text = "SUCCESS";
             }
-            popup.scoreNumber = ((float)currentMoves / (float)CountToWin) * 100;
+            popup.scoreNumber = ((float)currentMoves / CountToWin) * 100;
             popup.UpdateText();
             popup.onDismissed.AddListener(TriggerWinEvents);
         }

@@ -51,7 +51,7 @@ public class LanguageChange : MonoBehaviour {
 		if (dialog != null) {
 			// "$" stands for a line break in the Inspector strings.
 			English = English.Replace("$","\n");
-			dialog.text = English.ToString().ToUpper ();
+			dialog.text = English.ToUpper ();
 		}
 	}
 
@@ -60,7 +60,7 @@ public class LanguageChange : MonoBehaviour {
 		dialog = GetComponent<Text> ();
 		if (dialog != null) {
 			Brazil = Brazil.Replace("$","\n");
-			dialog.text = Brazil.ToString().ToUpper ();
+			dialog.text = Brazil.ToUpper ();
 		}
 	}
 }

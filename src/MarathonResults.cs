@@ -121,7 +121,7 @@ public class MarathonResults : MonoBehaviour {
     }
 
 	public void showPopUPMoreGames(){
-		MonatizationUI currentPopup = (MonatizationUI)Instantiate(LockMgTemplate);		
+		MonatizationUI currentPopup = Instantiate(LockMgTemplate);		
 		currentPopup.transform.SetParent(Game.instance.lifeManager.popupContainer,false);
 	}
 

@@ -27,7 +27,7 @@ public class MazeGame : MonoBehaviour {
 	/// DisplayPopup method taking a Transform.
 	/// </summary>
 	SimpleTextPopup getPopup(){
-    SimpleTextPopup popup=Instantiate(resultPopupTemplate) as SimpleTextPopup;
+    SimpleTextPopup popup=Instantiate(resultPopupTemplate);
     Game.instance.SendMessage("DisplayPopup",popup.transform);
     return popup;
   	}

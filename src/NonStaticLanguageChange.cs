@@ -57,7 +57,7 @@ public class NonStaticLanguageChange : MonoBehaviour {
 		{
 			
 			UI_text.text=string.Empty;
-            UI_text.text = brazil[tempPosition].ToString();
+            UI_text.text = brazil[tempPosition];
 		}
 	}
 	void changetoEnglish()
@@ -75,7 +75,7 @@ public class NonStaticLanguageChange : MonoBehaviour {
 		{
 			
 			UI_text.text=string.Empty;
-            UI_text.text = english[tempPosition].ToString();
+            UI_text.text = english[tempPosition];
 		}
 	}
 }

@@ -279,7 +279,7 @@ public class NumbersGame : MonoBehaviour
 				numbers.Add (num);
 
 			}
-			ClickableNumber newNumber = Instantiate(numberTemplate) as ClickableNumber;
+			ClickableNumber newNumber = Instantiate(numberTemplate);
 			newNumber.game = this;
 			newNumber.SendMessage("SetNumber", num);
 			newNumber.GetComponent<RectTransform>().SetParent(numberContainer, false);

@@ -16,7 +16,7 @@ public class PlayTutorialVideo : MonoBehaviour {
         // text.
         if (Game.instance.getFirstTimeVideo == 0)
         {
-            message.text = "\u2026 =  5".ToString();
+            message.text = "\u2026 =  5";
             coin.SetActive(true);
         }
         else
@@ -34,11 +34,11 @@ public class PlayTutorialVideo : MonoBehaviour {
         int temp=Game.instance.LanguagePreferenceUpdate;
         if (temp == 0)
         {
-            message.text = "TELL ME MORE?".ToString();
+            message.text = "TELL ME MORE?";
         }
         else
         {
-            message.text = "SABER MAIS?".ToString();
+            message.text = "SABER MAIS?";
         }
     }
 

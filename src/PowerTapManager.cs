@@ -198,7 +198,7 @@ public class PowerTapManager : MonoBehaviour
 
 	SimpleTextPopup getPopup()
 	{
-		var popup = Object.Instantiate(resultPopupTemplate) as SimpleTextPopup;
+		var popup = Object.Instantiate(resultPopupTemplate);
 		Game.instance.SendMessage("DisplayPopup", popup.transform);
 
 		return popup;
@@ -250,7 +250,7 @@ public class PowerTapManager : MonoBehaviour
 			}
 			// Gives the share of hits as a percentage, for example 4 hits of 6 gives about 66.7.
 			// The ratio is 100 on a win; rangeDifficulty must not be zero.
-			popup.scoreNumber = ((float)(currentMoves) / (float)(rangeDifficulty)) * 100;
+			popup.scoreNumber = ((float)currentMoves / rangeDifficulty) * 100;
 			popup.UpdateText();
 			popup.onDismissed.AddListener(TriggerWinEvents);
 		}
@@ -294,7 +294,7 @@ public class PowerTapManager : MonoBehaviour
 			var popup = getPopup();
 			popup.text = getScoreString();
 			popup.wellDoneText.text = loseText;
-			popup.scoreNumber = ((float)(currentMoves) / (float)(rangeDifficulty)) * 100;
+			popup.scoreNumber = ((float)currentMoves / rangeDifficulty) * 100;
 			popup.UpdateText();
 			popup.onDismissed.AddListener(TriggerLoseEvents);
 		}

@@ -184,7 +184,7 @@ public class RoundResult : MonoBehaviour
 
 	    yield return new WaitForSeconds(delayTime);
 	    Game.instance.alienJoined = false;
-		SimpleTextPopup textPopup = (SimpleTextPopup) Instantiate(simpleTextTemplate);
+		SimpleTextPopup textPopup = Instantiate(simpleTextTemplate);
 		textPopup.text = s;
 		textPopup.UpdateText();
 
@@ -201,7 +201,7 @@ public class RoundResult : MonoBehaviour
 	/// </summary>
 	public void DisplayConfirmation (Character c)
 	{	
-		SimpleTextPopup textPopup = (SimpleTextPopup) Instantiate(simpleTextTemplate);
+		SimpleTextPopup textPopup = Instantiate(simpleTextTemplate);
         textPopup.isElimnatedPopup = true;
         textPopup.findMaster.gameObject.SetActive(false);
 
@@ -261,7 +261,7 @@ public class RoundResult : MonoBehaviour
 	public void ConfirmKill (Character c)
 	{
 		Game.instance.toBeKilled = c;
-		DecisionConfirmation confirmation = (DecisionConfirmation) Instantiate(decisionConfirmationTemplate);
+		DecisionConfirmation confirmation = Instantiate(decisionConfirmationTemplate);
         confirmation.OnConfirmedEvent.AddListener (delegate {DisplayConfirmation (c); });
         confirmation.OnCanceledEvent.AddListener (delegate {enableHudAndResults (); });
 		Game.instance.SendMessage ("DisplayPopup", confirmation.transform);
@@ -274,7 +274,7 @@ public class RoundResult : MonoBehaviour
 
 		yield return new WaitForSeconds(1f);
 		Game.instance.toBeKilled = c;
-		DecisionConfirmation confirmation = (DecisionConfirmation) Instantiate(decisionConfirmationTemplate);
+		DecisionConfirmation confirmation = Instantiate(decisionConfirmationTemplate);
         confirmation.OnConfirmedEvent.AddListener (delegate {DisplayConfirmation (c); });
         confirmation.OnCanceledEvent.AddListener (delegate {enableHudAndResults (); });
 		Game.instance.SendMessage ("DisplayPopup", confirmation.transform);
@@ -290,7 +290,7 @@ public class RoundResult : MonoBehaviour
 			// Do not open two popup decisions at the same time.
 			return;
 
-		PlayerChooser playerChooser = (PlayerChooser) Instantiate(playerChooserTemplate);
+		PlayerChooser playerChooser = Instantiate(playerChooserTemplate);
 		playerChooser.onPlayerChosen.AddListener (ConfirmKill);
 
 		playerChooser.cancelable = true;

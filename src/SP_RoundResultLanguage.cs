@@ -49,7 +49,7 @@ public class SP_RoundResultLanguage : MonoBehaviour {
 	void changeTexttoEnglish()
 	{
 		if(gameObject!=null && gameObject.activeInHierarchy){
-			string temp = GetComponent<Text> ().text.ToString ();
+			string temp = GetComponent<Text> ().text;
 			// Unknown text is left as it is, so a string not in this list stays in its old
 			// language.
 			if (temp.Equals ("TEMPO ESGOTADO")) {
@@ -72,7 +72,7 @@ public class SP_RoundResultLanguage : MonoBehaviour {
 	void changeTexttoBrazil()
 	{
 		if(gameObject!=null && gameObject.activeInHierarchy){
-			string temp = GetComponent<Text> ().text.ToString ();
+			string temp = GetComponent<Text> ().text;
 			if (temp.Equals ("TIME'S UP")) {
 				ui_text.text=string.Empty;
 				ui_text.text="TEMPO ESGOTADO";

@@ -75,7 +75,7 @@ public class ScenarioResources : MonoBehaviour {
 		// chosen.
 		Scenario chosenScenario = scenariosForSkill [Random.Range (0, scenariosForSkill.Count)];
 		// Works on a copy so the trimmed task list does not change the loaded prefab.
-		Scenario instantiatedScenario = (Scenario)Instantiate(chosenScenario);
+		Scenario instantiatedScenario = Instantiate(chosenScenario);
 		Task[] tasks = instantiatedScenario.tasks;
 		List<Task> chosenTasks = new List<Task>();
 

@@ -40,7 +40,7 @@ public class Scoreboard : MonoBehaviour {
 
 		// Setup
 		for (int i = 0; i < maxScore; i++) {
-			ScoreIndicator temp = Instantiate(indicatorTemplate) as ScoreIndicator;
+			ScoreIndicator temp = Instantiate(indicatorTemplate);
 			temp.transform.SetParent(scoreboardContainer, false);
 
             temp.isCablegame = isCableGame;

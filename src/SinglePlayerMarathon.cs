@@ -215,7 +215,7 @@ public class SinglePlayerMarathon : MonoBehaviour {
 	public void OnGameLost(string failure){ 
 		_lostString = failure;
 		//popup survival screen
-		RevivalPopup tempRevivalPopup = (RevivalPopup)Instantiate(revivalScreenPopup);
+		RevivalPopup tempRevivalPopup = Instantiate(revivalScreenPopup);
 		tempRevivalPopup.transform.SetParent(Game.instance.lifeManager.popupContainer,false);
 	}
 	/// <summary>

@@ -306,7 +306,7 @@ public class StackColorGame : MonoBehaviour
 			SimpleTextPopup popup = getPopup();
 			popup.text = "[" + Game.instance.currentPlayer.currentTask.GetPoints().ToString ("00") + "/" + Game.instance.currentPlayer.currentTask.getMaxPoints().ToString ("00") + "] points";
 			popup.wellDoneText.text = failString;
-			popup.scoreNumber = (float)currentMoves / (float)targetMoves * 100f;
+			popup.scoreNumber = (float)currentMoves / targetMoves * 100f;
 			popup.UpdateText ();
 			popup.onDismissed.AddListener(TriggerLoseEvents);
         }
@@ -350,7 +350,7 @@ public class StackColorGame : MonoBehaviour
             } else {
                 popup.wellDoneText.text = winText;
             }
-            popup.scoreNumber = (float)currentMoves / (float)targetMoves * 100f;
+            popup.scoreNumber = (float)currentMoves / targetMoves * 100f;
             popup.UpdateText ();
 			popup.onDismissed.AddListener(TriggerWinEvents);
         }
@@ -367,7 +367,7 @@ public class StackColorGame : MonoBehaviour
     {
         for (int i = 0; i < n; i++)
         {
-            StackPad popup = (StackPad)Instantiate(_stackPadRefrence);
+            StackPad popup = Instantiate(_stackPadRefrence);
             popup.transform.SetParent(StackParent, false);
             // Identity must be set after game is assigned, because setIdentity reads and writes
             // game.lastID.
@@ -394,7 +394,7 @@ public class StackColorGame : MonoBehaviour
 
 	private SimpleTextPopup getPopup() 
 	{
-		SimpleTextPopup popup = (SimpleTextPopup)Instantiate(resultPopupTemplate);
+		SimpleTextPopup popup = Instantiate(resultPopupTemplate);
 		// Game parents and shows the popup. The caller then fills in the text and wires up the
 		// dismiss listener.
 		Game.instance.SendMessage ("DisplayPopup", popup.transform);

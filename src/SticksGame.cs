@@ -182,7 +182,7 @@ public class SticksGame : MonoBehaviour {
                 chosenColorIndex.Add(colorIndex);
                 break;
             }
-            GameObject m2 = Instantiate(stickPrefab,new Vector3(0,0,0),Quaternion.identity) as GameObject;
+            GameObject m2 = Instantiate(stickPrefab,new Vector3(0,0,0),Quaternion.identity);
             m2.GetComponent<RectTransform>().SetParent(stickContainer);
             Stick _s = m2.GetComponent<Stick>();
             if(!Game.instance.characters[Game.instance.currentPlayerIndex].isColorBlind)
@@ -305,7 +305,7 @@ public class SticksGame : MonoBehaviour {
 			popup.wellDoneText.text = loseText;
 			// One is subtracted because setup's SendTarget counted as a move. For example, 3 taps
 			// out of 5 gives (4-1)/5, which is 60%.
-			popup.scoreNumber = ((float)currentMoves-1) / (float)maxScore * 100f;
+			popup.scoreNumber = ((float)currentMoves-1) / maxScore * 100f;
 			popup.UpdateText ();
 			popup.onDismissed.AddListener(TriggerLoseEvents);
         }
@@ -355,7 +355,7 @@ public class SticksGame : MonoBehaviour {
                 popup.wellDoneText.text = winText;
             }
             // After all 5 taps currentMoves is 6, so (6-1)/5 gives 100%.
-            popup.scoreNumber = ((float)currentMoves-1) / (float)maxScore * 100f;
+            popup.scoreNumber = ((float)currentMoves-1) / maxScore * 100f;
             popup.UpdateText ();
 			popup.onDismissed.AddListener(TriggerWinEvents);
         }
@@ -369,7 +369,7 @@ public class SticksGame : MonoBehaviour {
 	/// </summary>
 	private SimpleTextPopup getPopup() 
 	{
-		SimpleTextPopup popup = (SimpleTextPopup)Instantiate(resultPopupTemplate);
+		SimpleTextPopup popup = Instantiate(resultPopupTemplate);
 		Game.instance.SendMessage ("DisplayPopup", popup.transform);
 		return popup;
 	}

@@ -54,7 +54,7 @@ public class TaskIndicator : MonoBehaviour {
     
     public void TriggerCharacterSelection(){
     
-        Transform characterChooser=Instantiate(playerChooserTemplate) as Transform;
+        Transform characterChooser=Instantiate(playerChooserTemplate);
             
             // The chooser reports back to this object as caller; OnPlayerChosen is the receiving
             // method.

@@ -287,7 +287,7 @@ public class TrainGame : MonoBehaviour
             SimpleTextPopupCopy.text = "[" + Game.instance.currentPlayer.currentTask.GetPoints().ToString("00") + "/" + Game.instance.currentPlayer.currentTask.getMaxPoints().ToString("00") + "] points";
 
             SimpleTextPopupCopy.wellDoneText.text = loseText;
-            SimpleTextPopupCopy.scoreNumber = ((float)currentScore / (float)maxScore) * 100;
+            SimpleTextPopupCopy.scoreNumber = ((float)currentScore / maxScore) * 100;
             SimpleTextPopupCopy.UpdateText();
 
             SimpleTextPopupCopy.onDismissed.AddListener(TriggerLoseEvents);
@@ -347,7 +347,7 @@ public class TrainGame : MonoBehaviour
                 SimpleTextPopupCopy.wellDoneText.text = "SUCCESS";
             }
 
-            SimpleTextPopupCopy.scoreNumber = ((float)currentScore / (float)maxScore) * 100;
+            SimpleTextPopupCopy.scoreNumber = ((float)currentScore / maxScore) * 100;
             SimpleTextPopupCopy.UpdateText();
 
             SimpleTextPopupCopy.onDismissed.AddListener(TriggerWinEvents);
