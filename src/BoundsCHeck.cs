@@ -8,8 +8,6 @@ public class BoundsCHeck : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		Bounds s1 = sp1.bounds;
-		Bounds s2 = sp2.bounds;
 	}
 	
 	// Update is called once per frame

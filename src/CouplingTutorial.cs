@@ -239,10 +239,9 @@ public class CouplingTutorial : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Only reads this object's Image and changes nothing.
+	/// Changes nothing.
 	/// </summary>
 	public void SetColour(int num){
-		var color = this.gameObject.GetComponent<Image> ();
 	}
 
 }

@@ -180,20 +180,17 @@ public class DropInCellTutorial : MonoBehaviour
 	}
 
 	public void SetColour(int num){
-		var color = this.gameObject.GetComponent<Image> ();
 		// At count 3 the green circle, dropped at step 2, is greyed with the first inactive colour
 		// and parented into its cell so later cell swaps carry it.
 		if (num == 3) {
-			var color1 = unactiveColours [0];
-			greenCircle.GetComponent<Image> ().color = color1;
+			greenCircle.GetComponent<Image> ().color = unactiveColours [0];
 			greenCircle.SetParent (greenCell.transform);
 		}
 
 		// At count 2 the red circle from step 1 gets the second inactive colour and moves into its
 		// cell.
 		if (num == 2) {
-			var color1 = unactiveColours [1];
-			RedCircle.GetComponent <Image> ().color = color1;
+			RedCircle.GetComponent <Image> ().color = unactiveColours [1];
 			RedCircle.SetParent (RedCell.transform);
 		}
 

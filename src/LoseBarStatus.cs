@@ -81,7 +81,7 @@ public class LoseBarStatus : MonoBehaviour {
 	}
 	public void onMouseUp()
 	{
-		  PlayerName[indexName].gameObject.SetActive(false); ;
+		  PlayerName[indexName].gameObject.SetActive(false);
 	}
 	
 }

@@ -71,8 +71,7 @@ public class MGSwitcherUITweener : MonoBehaviour {
 	/// same unlock and 16-game cap as the results path.
 	/// </summary>
 	void showUnlockedMG(){
-		int bestScore = 0;
-		bestScore = SpMarathon.getGamePlayed ();
+		int bestScore = SpMarathon.getGamePlayed ();
         if(Game.instance.getUnlockedMGCount<16){
 			if(bestScore >= unlockScoreTargets[Game.instance.getUnlockedMGCount- Game.instance.numberOfunlockedGames]){
 			ShowAdManager popup = Game.instance.lifeManager.showPopUP();

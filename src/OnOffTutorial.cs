@@ -53,7 +53,7 @@ public class OnOffTutorial : MonoBehaviour
 		// The prompt starts at zero scale and is popped to full size by setInstruction on each
 		// round.
 		TextHandler.transform.localScale = new Vector3 (0f,0f, 1f);
-		hand.localScale=new Vector3 (1f, 1f, 1f);;
+		hand.localScale=new Vector3 (1f, 1f, 1f);
 	}
 
 	void playMeTween()

@@ -31,8 +31,7 @@ public class PlayTutorialVideo : MonoBehaviour {
     }
     void SetLanguage()
     {
-        int temp=Game.instance.LanguagePreferenceUpdate;
-        if (temp == 0)
+        if (Game.instance.LanguagePreferenceUpdate == 0)
         {
             message.text = "TELL ME MORE?";
         }

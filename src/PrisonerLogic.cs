@@ -273,9 +273,6 @@ public class PrisonerLogic : MonoBehaviour {
         }
         else
         {
-            Vector3 screenPosition = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 10.0f);
-            Vector3 position = Camera.main.ScreenToWorldPoint(screenPosition);
-            destination = destination;
             isPickedUp = false;
             isCenter = false;
             game.CenterPrisoner(this);

@@ -41,14 +41,12 @@ public class ScenarioPanel : MonoBehaviour
     
     Transform getSkillIndicator(int skill)
     {
-    	Transform t = Instantiate(chooseSkillIcon);
-    	return t;
+    	return Instantiate(chooseSkillIcon);
     }
 
 	Transform getGeneralistSkillIndicator()
 	{
-		Transform t = Instantiate(Game.instance.GetComponent<SkillResources>().generalIcon);
-		return t;
+		return Instantiate(Game.instance.GetComponent<SkillResources>().generalIcon);
 	}
 	
     public void OnTaskAssigned()
@@ -90,8 +88,7 @@ public class ScenarioPanel : MonoBehaviour
 
 		if (scenarioDescription!=null)
         {
-        	string temp =  Game.instance.currentScenario.Get_Description ();
-			scenarioDescription.text = temp.ToString();		
+			scenarioDescription.text = Game.instance.currentScenario.Get_Description ();
 		}
 		
 		// Clear task images
@@ -188,29 +185,18 @@ public class ScenarioPanel : MonoBehaviour
      
      public void Updatetitles () {
 		
-		string temp =  Game.instance.currentScenario.Get_Description ();
-		scenarioDescription.text = temp.ToUpper().ToString();
+		scenarioDescription.text = Game.instance.currentScenario.Get_Description ().ToUpper();
     
      }
 
     public string SS_desc_update(){
 	
-		 string scenariotitle = string.Empty;
-		  
-		 scenariotitle = specialistTask_temp.Get_Title();
-		 
-		
-		
-		return scenariotitle;
+		return specialistTask_temp.Get_Title();
 	}
 	
 	public string General_desc_update(){
 		
-		 string scenariotitle = string.Empty;
-		  
-		 scenariotitle = fillerTask_temp.Get_Title(); 
-		 
-		 return scenariotitle;
+		 return fillerTask_temp.Get_Title();
 	}
 	
 }

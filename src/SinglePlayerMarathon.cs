@@ -231,13 +231,12 @@ public class SinglePlayerMarathon : MonoBehaviour {
 	}
 
 	public void onRevivalNo(){
-		string lostString = _lostString;
 		Game.instance.GetComponent<AudioResources> ().SetVloumeMainMusic (1.0f);
 		Camera.main.GetComponent<MiniGameMusicController>().StopMGTrack();
 		marathonTrackSelected = false;
 		isRunning = false;
 		isGameRunning = false;
-		results.failString.text = lostString;
+		results.failString.text = _lostString;
 		// The activation of the lost game is excluded: 5 activations give a score of 5 - 1 = 4.
 		results.updateUI(gamesPlayed-1, FormatTime(elapsedTimeMission));
 		results.gameObject.SetActive(true);
@@ -290,13 +289,11 @@ public class SinglePlayerMarathon : MonoBehaviour {
     public string FormatTime(float time)
     {
      
-        float minutes = time;
-		int minutesInt =(int) minutes /60;
-		float seconds = Mathf.Floor(minutes % 60);
+		int minutesInt =(int) time /60;
+		float seconds = Mathf.Floor(time % 60);
 		float fraction = time * 1000;
 		fraction = (fraction % 1000);
-		string timeText = string.Format("{0:00}:{1:00}:{2:000}", minutesInt, seconds, fraction);
-        return timeText;
+		return string.Format("{0:00}:{1:00}:{2:000}", minutesInt, seconds, fraction);
     }
 	
 	// Update is called once per frame

@@ -71,7 +71,7 @@ public class StackGameTutorial : MonoBehaviour {
 	{
 		
 		LeanTween.move (hand, dummytarget.localPosition, 0.01f).setEase (Tweentype);
-		hand.localScale=new Vector3 (1f, 1f, 1f);;
+		hand.localScale=new Vector3 (1f, 1f, 1f);
 
 	}
 

@@ -162,7 +162,6 @@ public class SticksGame : MonoBehaviour {
     {
         bool shouldRotate = false;
         List<Vector3> spawnPositions = new List<Vector3>();
-        GameObject SpawnedStick = null;
         for(int i=0;i<stickAmount;i++)
         {
             int colorIndex = UnityEngine.Random.Range(0,ColorArray.Length);
@@ -210,7 +209,6 @@ public class SticksGame : MonoBehaviour {
             spawnPositions.Add(_s.Spawn(shouldRotate,spawnPositions));
             // Sticks alternate between upright and rotated by 90 degrees.
             shouldRotate = !shouldRotate;
-            SpawnedStick = m2;
         }
         SendTarget();
     }
@@ -326,8 +324,7 @@ public class SticksGame : MonoBehaviour {
         gameRunning = false;
         if(Game.instance.GetComponent<AudioResources>().sfx)
         {
-            AudioSource _temp = GetComponent<AudioSource>();
-            _temp.PlayOneShot(winSound);
+            GetComponent<AudioSource>().PlayOneShot(winSound);
         }
                     
         if(Game.instance._difficultyManager.isMutated)

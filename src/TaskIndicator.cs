@@ -22,8 +22,6 @@ public class TaskIndicator : MonoBehaviour {
 	/// sprite when none is assigned.
 	/// </summary>
 	private void UpdateTasks() {
-        Color backgroundColor = GetComponent<Image>().color;
-
         Sprite sprite = inactiveSprite ;
        
         if (referencedTask.assignedPlayer){

@@ -82,7 +82,7 @@ public class TrainTutorial : MonoBehaviour
             beginPos.x += trainImages[i].GetComponent<RectTransform>().rect.width;
             Color colorChange = trainImages[i].GetComponent<Image>().color;
             colorChange.a = 1.0f;
-            trainImages[i].GetComponent<Image>().color = colorChange; ;
+            trainImages[i].GetComponent<Image>().color = colorChange;
         }
         target.color = colorArray[colorIndex];
         targetPattern.GetComponent<TrainAccessibility>().Reroll(colorArray[colorIndex].ToString(), Color.white);
@@ -303,7 +303,7 @@ public class TrainTutorial : MonoBehaviour
         trainImages[colorIndex].gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
         Color colorChange = trainImages[colorIndex].gameObject.GetComponent<Image>().color;
         colorChange.a = 0f;
-        trainImages[colorIndex].gameObject.GetComponent<Image>().color = colorChange; ;
+        trainImages[colorIndex].gameObject.GetComponent<Image>().color = colorChange;
     }
     /// <summary>
     /// Pops the square at colorIndex to 1.5x for 0.05 s, then shrinks it to zero in DeathTweenTwo

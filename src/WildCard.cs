@@ -54,7 +54,7 @@ public class WildCard : MonoBehaviour {
 
     public void setCorupttionWildCard(){
         // Unlike useWildCard, this targets the current turn and touches no panels or analytics.
-        roundToEffect = Game.instance.currentTurn+0;
+        roundToEffect = Game.instance.currentTurn;
         _hasUsedWildCard = true;
     }
 
