@@ -59,10 +59,10 @@ public class BoxTrain : MonoBehaviour
 
     private GameObject MakeSquare()
     {
-        GameObject spwnPft = Instantiate(segmentReference, spawnPos, Quaternion.identity);
-        spwnPft.transform.SetParent(gameObject.transform);
-        spwnPft.transform.localScale = new Vector3(1f, 1f, 1f);
-        spwnPft.transform.localPosition = new Vector3(spawnPos.x, spawnPos.y, spawnPos.z);
+        GameObject segment = Instantiate(segmentReference, spawnPos, Quaternion.identity);
+        segment.transform.SetParent(gameObject.transform);
+        segment.transform.localScale = new Vector3(1f, 1f, 1f);
+        segment.transform.localPosition = new Vector3(spawnPos.x, spawnPos.y, spawnPos.z);
 
         Color rColor = lastColor;
 
@@ -77,13 +77,13 @@ public class BoxTrain : MonoBehaviour
         Debug.Log("-----------                      Array Index Used: " + lastInt);
 
         // stringArray is indexed in parallel with colorArray and must be at least as long.
-        spwnPft.GetComponent<TrainSegment>().patternType = stringArray[lastInt];
-        spwnPft.GetComponent<Image>().color = rColor;
+        segment.GetComponent<TrainSegment>().patternType = stringArray[lastInt];
+        segment.GetComponent<Image>().color = rColor;
         lastColor = rColor;
 
-        spwnPft.GetComponentInChildren<TrainAccessibility>().Reroll(spwnPft.GetComponent<TrainSegment>().patternType, lastColor);
+        segment.GetComponentInChildren<TrainAccessibility>().Reroll(segment.GetComponent<TrainSegment>().patternType, lastColor);
 
-        return spwnPft;
+        return segment;
     }
 
     public void MoveSquare(GameObject sq)

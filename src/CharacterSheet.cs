@@ -100,7 +100,7 @@ public class CharacterSheet : MonoBehaviour
 
     private void showHumansAffiliation()
     {
-        // hasStarted guards against replays while an animation runs; hideAffiliation or setOnDOne
+        // hasStarted guards against replays while an animation runs; hideAffiliation or setOnDone
         // clears it.
         if (!hasStarted)
         {
@@ -185,11 +185,11 @@ public class CharacterSheet : MonoBehaviour
             reftelection.SetActive(true);
             alienAvatar.fillAmount = 0;
             canFillAlien = true;
-            LeanTween.moveLocalY(reftelection, -300, timeForAnimation).setOnComplete(setOnDOne).setEase(tweenType);
+            LeanTween.moveLocalY(reftelection, -300, timeForAnimation).setOnComplete(setOnDone).setEase(tweenType);
         }
     }
     
-    private void setOnDOne()
+    private void setOnDone()
     {
         setButtonActive();
         reftelection.SetActive(false);

@@ -66,10 +66,10 @@ public class CoinRotation : MonoBehaviour {
         {
             // Each coin takes this object's world position and is parented beside it; it is
             // destroyed after DestroyTime.
-            GameObject gg = Instantiate(coin, this.transform.parent.localPosition, this.transform.parent.transform.localRotation);
-            gg.transform.parent = this.gameObject.transform.parent;
-            gg.transform.position = this.gameObject.transform.position;
-            gg.transform.localScale = new Vector3(1, 1, 1);
+            GameObject newCoin = Instantiate(coin, this.transform.parent.localPosition, this.transform.parent.transform.localRotation);
+            newCoin.transform.parent = this.gameObject.transform.parent;
+            newCoin.transform.position = this.gameObject.transform.position;
+            newCoin.transform.localScale = new Vector3(1, 1, 1);
             if (Game.instance.GetComponent<AudioResources>().sfx)
             {
 
@@ -78,7 +78,7 @@ public class CoinRotation : MonoBehaviour {
             }
             StartCoroutine(LayCoins());
 
-            Destroy(gg, DestroyTime);
+            Destroy(newCoin, DestroyTime);
             // Each coin schedules a delayed pulse on PopCoin and a text update, so the counter
             // appears to rise as coins land; PlaySound checks the sfx setting for its sound.
             Invoke("PlaySound", delayInSound);

@@ -36,12 +36,12 @@ public class CouplePad : MonoBehaviour {
 
     bool isFirstTime = true;
 
-    Color c;
+    Color originalColor;
 
 
     public void Awake()
     {
-        c = GetComponent<Image>().color;
+        originalColor = GetComponent<Image>().color;
 
         _transform = GetComponent<RectTransform>();
 
@@ -55,7 +55,7 @@ public class CouplePad : MonoBehaviour {
     }
 
     void Reinitialize() {
-        GetComponent<Image>().color = c;
+        GetComponent<Image>().color = originalColor;
         transform.localPosition = orignalPos;
         coupleMade = 0;
 

@@ -81,7 +81,7 @@ public class CouplingGame : MonoBehaviour
         // 1 means a full timer, which also lets RectScaleTimer flash again on the next run.
         countdownMarker.SendMessage("UpdateTime", 1f);
 
-        GameObject[] m = GameObject.FindGameObjectsWithTag("Single_Pads");
+        GameObject[] singlePads = GameObject.FindGameObjectsWithTag("Single_Pads");
         // In mutated mode the setOffList objects are hidden and the third partner pads are shown.
         if (Game.instance._difficultyManager.isMutated)
         {
@@ -95,22 +95,22 @@ public class CouplingGame : MonoBehaviour
         {
             setOffList[i].SetActive(true);
         }
-        for (int i = 0; i < m.Length; i++)
+        for (int i = 0; i < singlePads.Length; i++)
         {
-            CouplePad SinlePad = m[i].GetComponent<CouplePad>();
-            m[i].transform.Find("Pattern").GetComponent<GeneralAccessibility>().Reroll ();
-            SinlePad.isPicked = SinlePad.hasMatched = false;
-            SinlePad.isIn = false;
-            SinlePad.Follower = null;
+            CouplePad singlePad = singlePads[i].GetComponent<CouplePad>();
+            singlePads[i].transform.Find("Pattern").GetComponent<GeneralAccessibility>().Reroll ();
+            singlePad.isPicked = singlePad.hasMatched = false;
+            singlePad.isIn = false;
+            singlePad.Follower = null;
             
            
             {
                 if (!Game.instance._difficultyManager.isMutated)
                 {
-                SinlePad.partners[2].gameObject.SetActive(false);
+                singlePad.partners[2].gameObject.SetActive(false);
                 }
                 else
-                    SinlePad.partners[2].gameObject.SetActive(true);
+                    singlePad.partners[2].gameObject.SetActive(true);
             }
         }
         if (Game.instance._difficultyManager.isMutated)

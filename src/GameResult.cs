@@ -50,13 +50,13 @@ public class GameResult : MonoBehaviour
         }
 
         // This counts characters that are not alive.
-        int humansAlive = 0;
+        int deadCharacters = 0;
 
         foreach(Character character in Game.instance.characters)
         {
             if(!character.isAlive)
             {
-                humansAlive++;
+                deadCharacters++;
             }
         }
 

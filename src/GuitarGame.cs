@@ -119,14 +119,14 @@ public class GuitarGame : MonoBehaviour {
         SetPositionAndNumbering();
     }
 
-    private int[] n;
+    private int[] blankPads;
     private int[] Index;
     private int[] padIndex;
 
     void SetPositionAndNumbering() {
         // This picks the 5 - CountToWin pad slots left blank. It assumes exactly five pads and
         // CountToWin of at most 5; a larger CountToWin gives a negative array size.
-        n = getUniqueRandom(5 - CountToWin, 5);
+        blankPads = getUniqueRandom(5 - CountToWin, 5);
         // This is a random order of 0..CountToWin-1. Active pad number j shows Index[j] + 1, for
         // example Index {2,0,1} labels the pads 3, 1, 2.
         Index = getUniqueRandom(CountToWin, CountToWin);
@@ -137,7 +137,7 @@ public class GuitarGame : MonoBehaviour {
         int j = 0;
         int k = 0;
         for (int i = 0; i < butonPads.Length; i++) {
-            if (n.Contains(i)) {
+            if (blankPads.Contains(i)) {
                 butonPads[i].GetComponent<GuitarPad>()._text.text = string.Empty;
                 butonPads[i].GetComponent<GuitarPad>().MyID = -1;
                 butonPads[i].GetComponent<GuitarPad>().isActive = false;
@@ -241,18 +241,18 @@ public class GuitarGame : MonoBehaviour {
     /// "-1-" does not match 11.
     /// </summary>
     int[] getUniqueRandom(int limit, int difficulty) {
-        int[] inofings = new int[limit];
-        string notinofingS = "-";
+        int[] result = new int[limit];
+        string prevRandomNums = "-";
         int i = 0;
         for (i = 0; i < limit; i++) {
             int val = Random.Range(0, difficulty);
-            while (notinofingS.Contains("-" + val + "-")) {
+            while (prevRandomNums.Contains("-" + val + "-")) {
                 val = Random.Range(0, difficulty);
             }
-            notinofingS += val + "-";
-            inofings[i] = val;
+            prevRandomNums += val + "-";
+            result[i] = val;
         }
-        return inofings;
+        return result;
     }
 
     public void onTurn(bool isWin) {

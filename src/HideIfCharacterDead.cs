@@ -11,7 +11,7 @@ public class HideIfCharacterDead : MonoBehaviour
     /// </summary>
     public void UpdateDeadCharacters()
     {
-        bool isTrue = false;
+        bool hasSkill = false;
         foreach (Character c in Game.instance.characters)
         {
             if (c.skill == characterSkill)
@@ -27,11 +27,11 @@ public class HideIfCharacterDead : MonoBehaviour
                 }
 
 
-                isTrue = true;
+                hasSkill = true;
             }
 
         }
-        if (isTrue == false)
+        if (hasSkill == false)
         {
             gameObject.SetActive(false);
         }

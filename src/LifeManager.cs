@@ -112,29 +112,29 @@ public class LifeManager : MonoBehaviour
         if (Game.instance.currentAdWatchType == 0)
         {
             Game.instance.lifeTimer.shouldAddLife = 0;
-            int rand = calculateReward();
-            Game.instance.lifeManager.AddToMPLife(rand);
+            int reward = calculateReward();
+            Game.instance.lifeManager.AddToMPLife(reward);
             if (Game.instance.LanguagePreferenceUpdate == 1)
             {
-                Game.instance.lifeManager.ShowRefillPopUpAds(rand.ToString() + " Grupo local TUBOS DE ENERGIA".ToUpper(),rand);
+                Game.instance.lifeManager.ShowRefillPopUpAds(reward.ToString() + " Grupo local TUBOS DE ENERGIA".ToUpper(),reward);
             }
             else
             {
-                Game.instance.lifeManager.ShowRefillPopUpAds(rand.ToString() + " LOCAL PARTY ENERGY TUBES",rand);
+                Game.instance.lifeManager.ShowRefillPopUpAds(reward.ToString() + " LOCAL PARTY ENERGY TUBES",reward);
             }
              Game.instance.GetComponent<PlayerMode>().onMultiPlayer();
         }else if (Game.instance.currentAdWatchType == 1)
         {
             Game.instance.lifeTimer.shouldAddLife = 0;
-            int rand = calculateReward();
-            Game.instance.lifeManager.AddToSPLife(rand);
+            int reward = calculateReward();
+            Game.instance.lifeManager.AddToSPLife(reward);
             if (Game.instance.LanguagePreferenceUpdate == 1)
             {
-                Game.instance.lifeManager.ShowRefillPopUpAds(rand.ToString() + " Missão solo TUBOS DE ENERGIA".ToUpper(),rand);
+                Game.instance.lifeManager.ShowRefillPopUpAds(reward.ToString() + " Missão solo TUBOS DE ENERGIA".ToUpper(),reward);
             }
             else
             {
-                Game.instance.lifeManager.ShowRefillPopUpAds(rand.ToString() + " SINGLE PLAYER ENERGY TUBES",rand);
+                Game.instance.lifeManager.ShowRefillPopUpAds(reward.ToString() + " SINGLE PLAYER ENERGY TUBES",reward);
             }
              Game.instance.GetComponent<PlayerMode>().onSinglePlayer();
          }else if (Game.instance.currentAdWatchType == 2)

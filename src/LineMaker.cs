@@ -13,7 +13,7 @@ public class LineMaker : MonoBehaviour
     public LineRenderer lineRenderer;
     public Material lineMaterial;
     public bool canDraw;
-    protected int i;
+    protected int vertexIndex;
 
     public bool Istutorial;
 
@@ -39,7 +39,7 @@ public class LineMaker : MonoBehaviour
     {
         canDraw = false;
         lineRenderer.SetVertexCount(0);
-        i = 0;
+        vertexIndex = 0;
     }
 
     void Update()
@@ -58,22 +58,22 @@ public class LineMaker : MonoBehaviour
                 return;
             }
             // A vertex is added each frame, so the trail keeps growing until removeLines.
-            lineRenderer.SetVertexCount(i + 1);
+            lineRenderer.SetVertexCount(vertexIndex + 1);
             Vector3 p1 = new Vector3(hand.transform.position.x, hand.transform.position.y, 0);
-            lineRenderer.SetPosition(i, p1);
-            i++;
+            lineRenderer.SetPosition(vertexIndex, p1);
+            vertexIndex++;
         }
         else if (Input.touchCount > 0 && canDraw)
         {
             Touch touch = Input.GetTouch(0);
             if (touch.phase == TouchPhase.Moved)
             {
-                lineRenderer.SetVertexCount(i + 1);
+                lineRenderer.SetVertexCount(vertexIndex + 1);
                 // Reads the mouse position instead of touch.position; z of 15 is the depth from
                 // the camera used when projecting to world space.
                 Vector3 p1 = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 15f);
-                lineRenderer.SetPosition(i, Camera.main.ScreenToWorldPoint(p1));
-                i++;
+                lineRenderer.SetPosition(vertexIndex, Camera.main.ScreenToWorldPoint(p1));
+                vertexIndex++;
             }
             // Lifting the finger clears the trail and stops drawing until the next correct plug
             // sets canDraw again.
@@ -81,21 +81,21 @@ public class LineMaker : MonoBehaviour
             {
                 canDraw = false;
                 lineRenderer.SetVertexCount(0);
-                i = 0;
+                vertexIndex = 0;
             }
         }
     }
     /// <summary>
-    /// Draws a single segment, p1 to p2, at indices 0 and 1; the vertex count follows i, so calling
-    /// it again adds vertices past those two.
+    /// Draws a single segment, p1 to p2, at indices 0 and 1; the vertex count follows vertexIndex,
+    /// so calling it again adds vertices past those two.
     /// </summary>
     public void drawPoints(Vector3 p1, Vector3 p2)
     {
-        lineRenderer.SetVertexCount(i + 1);
+        lineRenderer.SetVertexCount(vertexIndex + 1);
         lineRenderer.SetPosition(0, p1);
-        lineRenderer.SetVertexCount(i + 2);
+        lineRenderer.SetVertexCount(vertexIndex + 2);
         lineRenderer.SetPosition(1, p2);
-        i++;
+        vertexIndex++;
     }
 
 }

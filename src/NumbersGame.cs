@@ -319,8 +319,8 @@ public class NumbersGame : MonoBehaviour
 			for (int i = 0; i < addedNumbers.Count; i++) {
 				overlap = false;
 				addedNumbers[i].transform.localPosition = new Vector2(Random.Range(-limits.width / 2 + 90 + 30, limits.width / 2 - 90 - 30), Random.Range(-limits.height / 2 + 90 + 40, limits.height / 2 - 90 - 40));
-				foreach (ClickableNumber _ran in rerolledList) {
-					float _distance = Vector2.Distance(addedNumbers[i].transform.localPosition, _ran.transform.localPosition);
+				foreach (ClickableNumber placed in rerolledList) {
+					float _distance = Vector2.Distance(addedNumbers[i].transform.localPosition, placed.transform.localPosition);
 					if (_distance < minSpacing) {
 						Debug.Log ("OVERLAP");
 						overlap = true;

@@ -102,15 +102,15 @@ public class PlayerActions : MonoBehaviour
     /// </summary>
     void checkIfAllPlayed()
     {
-        bool markReset = false;
+        bool hasUnplayedGame = false;
         for(int i = 0;i < countForUnlockedGames ; i++)
         {
             if(!(playedGames[i]))
             {
-             markReset = true;
+             hasUnplayedGame = true;
             }
         }
-        if(!markReset)
+        if(!hasUnplayedGame)
         {
             for(int i = 0;i < countForUnlockedGames ; i++)
             {

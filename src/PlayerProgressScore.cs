@@ -9,7 +9,7 @@ public class PlayerProgressScore : MonoBehaviour {
     public int MaxAttempts=4;
     public static PlayerProgressScore instance;
     public int[] wrongAttempts;
-    private int currentPlayer;
+    private int currentPlayerIndex;
     public float[] currentScore;
     public float[] maxScore;
 
@@ -26,13 +26,13 @@ public class PlayerProgressScore : MonoBehaviour {
     {
          if(!isWin){
              Game.instance.redFlash.SetActive(true);
-            currentPlayer=Game.instance.currentPlayerIndex;
+            currentPlayerIndex=Game.instance.currentPlayerIndex;
             // The count has no cap here; the bar fill can go past 1 once it exceeds
             // LoseBarStatus.maxFailTurns.
-            wrongAttempts[currentPlayer] = wrongAttempts[currentPlayer] + 1;
+            wrongAttempts[currentPlayerIndex] = wrongAttempts[currentPlayerIndex] + 1;
 
-            maxScore[currentPlayer] = Game.instance.currentPlayer.currentTask.maxScore;
-            currentScore[currentPlayer] = Game.instance.currentPlayer.currentTask.score;
+            maxScore[currentPlayerIndex] = Game.instance.currentPlayer.currentTask.maxScore;
+            currentScore[currentPlayerIndex] = Game.instance.currentPlayer.currentTask.score;
 			
              // The sign of bonusSkill tells apart a general fail (negative) and a special fail
              // (a skill, 0 included).
@@ -51,9 +51,9 @@ public class PlayerProgressScore : MonoBehaviour {
 			GAManager.SendDesignEvent(GAManager.EventString);
     }else{
 			Game.instance.GreenFlash.SetActive(true);
-            currentPlayer=Game.instance.currentPlayerIndex;
-			maxScore[currentPlayer] = Game.instance.currentPlayer.currentTask.maxScore;
-			currentScore[currentPlayer] = Game.instance.currentPlayer.currentTask.score;
+            currentPlayerIndex=Game.instance.currentPlayerIndex;
+			maxScore[currentPlayerIndex] = Game.instance.currentPlayer.currentTask.maxScore;
+			currentScore[currentPlayerIndex] = Game.instance.currentPlayer.currentTask.score;
 			GAManager.EventString += ":Player"+Game.instance.currentPlayerIndex+":Win";
 			Game.instance.GetComponent<AudioResources>().PlayMGWin();
 			GAManager.SendDesignEvent(GAManager.EventString);

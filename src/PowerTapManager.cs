@@ -50,7 +50,7 @@ public class PowerTapManager : MonoBehaviour
 	/// <summary>
 	/// Marks a round as already resolved, so Lose returns early if Win has already run.
 	/// </summary>
-	bool hasWOn = false;
+	bool hasWon = false;
 	public Image endImageEffect;
 
 	// Difficulties
@@ -86,7 +86,7 @@ public class PowerTapManager : MonoBehaviour
 		isMatchOver = false;
 
 		running = false;
-		hasWOn = false;
+		hasWon = false;
 		currentMoves = 0;
 
 		SetDifficulty();
@@ -221,7 +221,7 @@ public class PowerTapManager : MonoBehaviour
         isMatchOver = true;
 		endImageEffect.color = Game.instance.GreenWinColor;
 		endImageEffect.gameObject.SetActive(true);
-		hasWOn = true;
+		hasWon = true;
 		sliderMoverScript.Stop();
 		if (Game.instance.GetComponent<AudioResources>().sfx)
 		{
@@ -269,13 +269,13 @@ public class PowerTapManager : MonoBehaviour
         isMatchOver = true;
 		endImageEffect.color = Game.instance.RedFailColor;
 		endImageEffect.gameObject.SetActive(true);
-		// isMatchOver already returns early above, so this check only matters if hasWOn is set
+		// isMatchOver already returns early above, so this check only matters if hasWon is set
 		// while isMatchOver is still false.
-		if (hasWOn)
+		if (hasWon)
 		{
 			return;
 		}
-		hasWOn = true;
+		hasWon = true;
 		Debug.Log("LOST");
 		sliderMoverScript.Stop();
 		if (Game.instance.GetComponent<AudioResources>().sfx)

@@ -7,7 +7,7 @@ public class SaveMeAnimation : MonoBehaviour {
 	void Start () {
         // Rises to local Y 750 at constant speed over timeForAnimation seconds.
         LeanTween.moveLocalY(gameObject, 750, timeForAnimation)
-                        .setOnComplete(setOnDOne)
+                        .setOnComplete(setOnDone)
                         .setEase(LeanTweenType.linear);
 	}
 	
@@ -24,7 +24,7 @@ public class SaveMeAnimation : MonoBehaviour {
         LeanTween.cancel(gameObject);        
     }
 
-	void setOnDOne() {
+	void setOnDone() {
       
     }
 }

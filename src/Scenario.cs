@@ -132,17 +132,17 @@ public class Scenario : MonoBehaviour
   
 public string Get_Description()
   {
-    int LanguagesId_Task = Game.instance.LanguagePreferenceUpdate;
-	string LanguagesTitle = string.Empty;
-    if(LanguagesId_Task == 0)
+    int languageId = Game.instance.LanguagePreferenceUpdate;
+	string localDescription = string.Empty;
+    if(languageId == 0)
 	{
-	LanguagesTitle = description;
+	localDescription = description;
 	}
-	else if(LanguagesId_Task == 1)
+	else if(languageId == 1)
 	{
-	LanguagesTitle = Brazildescription;	
+	localDescription = Brazildescription;	
 	}
-	return LanguagesTitle;
+	return localDescription;
   }
 
   void setRoundResultWarning()

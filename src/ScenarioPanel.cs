@@ -35,8 +35,8 @@ public class ScenarioPanel : MonoBehaviour
 	public GameObject flash;
 	
 	
-	 Task fillerTask_temp;
-     Task specialistTask_temp;
+	 Task fillerTask;
+     Task specialistTask;
     
     
     Transform getSkillIndicator(int skill)
@@ -131,14 +131,14 @@ public class ScenarioPanel : MonoBehaviour
 				skillIndicator.GetComponent<TaskIndicator>().referencedTask = task;
 				skillIndicator.SetParent(specialTaskContainer, false);
 
-                specialistTask_temp = task;
+                specialistTask = task;
                 specialTaskDescription.text = task.Get_Title();
                 countSpecial++;
                 checkIfMutationValid();
 			}
 		}
 
-        fillerTask_temp = filler;
+        fillerTask = filler;
 
 		// Createw generals
         generalTaskDescription.text = filler.Get_Title();
@@ -191,12 +191,12 @@ public class ScenarioPanel : MonoBehaviour
 
     public string SS_desc_update(){
 	
-		return specialistTask_temp.Get_Title();
+		return specialistTask.Get_Title();
 	}
 	
 	public string General_desc_update(){
 		
-		 return fillerTask_temp.Get_Title();
+		 return fillerTask.Get_Title();
 	}
 	
 }

@@ -67,7 +67,7 @@ public class ShowAlienFaceWins : MonoBehaviour
         yield return new WaitForSeconds(Delay);
 
         // The reflection moves down while filling and up to 400 while emptying.
-        LeanTween.moveLocalY(reftelection, -280f, timeForAnimation).setOnComplete(setOnDOne).setEase(tweenType);
+        LeanTween.moveLocalY(reftelection, -280f, timeForAnimation).setOnComplete(setOnDone).setEase(tweenType);
         // Fill speed is timeForAlienAvatar per second. For example, 0.5 fills in about 2 seconds.
         while (alienAvatar.fillAmount < 1)
         {
@@ -83,7 +83,7 @@ public class ShowAlienFaceWins : MonoBehaviour
        
         yield return new WaitForSeconds(Delay);
 
-        LeanTween.moveLocalY(reftelection, 400, timeForAnimation).setOnComplete(setOnDOne).setEase(tweenType);
+        LeanTween.moveLocalY(reftelection, 400, timeForAnimation).setOnComplete(setOnDone).setEase(tweenType);
         if (Game.instance.hasImprovePerformanceEnabled == 0)
         {
             alienAnimated.SetActive(false);
@@ -100,7 +100,7 @@ public class ShowAlienFaceWins : MonoBehaviour
         StartCoroutine(Fill_In());
     }
 
-    void setOnDOne()
+    void setOnDone()
     {
 
     }

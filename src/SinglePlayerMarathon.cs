@@ -173,13 +173,13 @@ public class SinglePlayerMarathon : MonoBehaviour {
 	/// Once every unlocked game has been played, all flags reset so the cycle starts over.
 	/// </summary>
 	private void checkIfAllPlayed(){
-		bool needToReset = false;
+		bool hasUnplayedGame = false;
 		for(int i=0; i<countForUnlockedGames; i++)			{
 			if(!playedGames[i]){
-				needToReset = true;
+				hasUnplayedGame = true;
 			}
 		}
-		if(!needToReset){
+		if(!hasUnplayedGame){
 			for(int i=0; i<countForUnlockedGames; i++)			{
 				playedGames[i] = false;
 			}	

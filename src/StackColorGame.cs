@@ -367,12 +367,12 @@ public class StackColorGame : MonoBehaviour
     {
         for (int i = 0; i < n; i++)
         {
-            StackPad popup = Instantiate(_stackPadRefrence);
-            popup.transform.SetParent(StackParent, false);
+            StackPad pad = Instantiate(_stackPadRefrence);
+            pad.transform.SetParent(StackParent, false);
             // Identity must be set after game is assigned, because setIdentity reads and writes
             // game.lastID.
-            popup.game = this;
-            popup.setIdentity();
+            pad.game = this;
+            pad.setIdentity();
             currentSpawn++ ;
             yield return new WaitForSeconds(0.3f);
         }

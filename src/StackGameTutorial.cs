@@ -188,10 +188,10 @@ public class StackGameTutorial : MonoBehaviour {
 	{
 		for (int i = 0; i < n; i++) {
 			
-			StackPadTutorial popup = Instantiate (_stackPadRefrence);
-			popup.transform.SetParent (StackParent, false);
-			popup.game = this;
-			popup.setIdentity ();
+			StackPadTutorial pad = Instantiate (_stackPadRefrence);
+			pad.transform.SetParent (StackParent, false);
+			pad.game = this;
+			pad.setIdentity ();
 
 			currentSpawn++;
 			yield return new WaitForSeconds (0.3f);

@@ -80,9 +80,9 @@ public class SticksGame : MonoBehaviour {
     {
         chosenColorIndex.Clear();
         Stick[] sticks = stickContainer.GetComponentsInChildren<Stick>();
-        foreach(Stick m in sticks)
+        foreach(Stick stick in sticks)
         {
-            m.QuickDestroy();
+            stick.QuickDestroy();
         }
 
         //Get difficulty
@@ -181,12 +181,12 @@ public class SticksGame : MonoBehaviour {
                 chosenColorIndex.Add(colorIndex);
                 break;
             }
-            GameObject m2 = Instantiate(stickPrefab,new Vector3(0,0,0),Quaternion.identity);
-            m2.GetComponent<RectTransform>().SetParent(stickContainer);
-            Stick _s = m2.GetComponent<Stick>();
+            GameObject newStick = Instantiate(stickPrefab,new Vector3(0,0,0),Quaternion.identity);
+            newStick.GetComponent<RectTransform>().SetParent(stickContainer);
+            Stick stick = newStick.GetComponent<Stick>();
             if(!Game.instance.characters[Game.instance.currentPlayerIndex].isColorBlind)
             {
-                _s.stickColor = ColorArray[colorIndex];
+                stick.stickColor = ColorArray[colorIndex];
             }
             else //different setup for colour blind players
             {
@@ -194,19 +194,19 @@ public class SticksGame : MonoBehaviour {
                  // depth.
                  if(altColorSwap)
                  {
-                     _s.stickColor = altColorOne;
+                     stick.stickColor = altColorOne;
                      altColorSwap = false;
                  }
                  else
                  {
-                    _s.stickColor = altColorTwo;
+                    stick.stickColor = altColorTwo;
                     altColorSwap = true;
                  }
             }
-            _s.stickDepth = i;
-            _s.gameScript = this;
+            stick.stickDepth = i;
+            stick.gameScript = this;
             
-            spawnPositions.Add(_s.Spawn(shouldRotate,spawnPositions));
+            spawnPositions.Add(stick.Spawn(shouldRotate,spawnPositions));
             // Sticks alternate between upright and rotated by 90 degrees.
             shouldRotate = !shouldRotate;
         }
@@ -261,9 +261,9 @@ public class SticksGame : MonoBehaviour {
         }
 
         Stick[] sticks = stickContainer.GetComponentsInChildren<Stick>();
-        foreach(Stick k in sticks)
+        foreach(Stick stick in sticks)
         {
-            k.UpdateCurrentTarget(stickIndex);
+            stick.UpdateCurrentTarget(stickIndex);
         }
     }
 

@@ -3,7 +3,7 @@ using UnityEngine;
 public class SwipeEffect : MonoBehaviour
 {
     public bool canDraw;
-    protected int i;
+    protected int vertexIndex;
     GameObject lineGO;
     LineRenderer lineRenderer;
 
@@ -37,7 +37,7 @@ public class SwipeEffect : MonoBehaviour
             canDraw = false;
             circle.SetActive(false);
             lineRenderer.SetVertexCount(0);
-            i =0;
+            vertexIndex =0;
         }
     }
 
@@ -53,13 +53,14 @@ public class SwipeEffect : MonoBehaviour
                 {
                     circle.SetActive(true);
 
-                    // i is the next vertex index, so after n moved frames the line holds n points.
-                    lineRenderer.SetVertexCount(i + 1);
+                    // vertexIndex is the next vertex index, so after n moved frames the line holds n
+                    // points.
+                    lineRenderer.SetVertexCount(vertexIndex + 1);
                     // Trail points sit at depth 15 and the circle at 10, so the circle lies nearer
                     // the camera than the trail.
                     Vector3 pos = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 15);
-                    lineRenderer.SetPosition(i, Camera.main.ScreenToWorldPoint(pos));
-                    i++;
+                    lineRenderer.SetPosition(vertexIndex, Camera.main.ScreenToWorldPoint(pos));
+                    vertexIndex++;
                     circle.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 10));
                 }
                 // Lifting the finger clears the trail and stops drawing until canDraw is set
@@ -70,7 +71,7 @@ public class SwipeEffect : MonoBehaviour
                     circle.SetActive(false);
                     lineRenderer.SetVertexCount(0);
 
-                    i = 0;
+                    vertexIndex = 0;
                 }
             }
         }

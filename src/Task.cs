@@ -67,18 +67,18 @@ public class Task : MonoBehaviour
 
 public string Get_Title()
    {
-    int LanguagesId_Task = Game.instance.LanguagePreferenceUpdate;
-	string LanguagesTitle = string.Empty;
+    int languageId = Game.instance.LanguagePreferenceUpdate;
+	string localTitle = string.Empty;
     // 0 picks title, 1 picks Braziltitle, and any other id gives an empty string.
-    if(LanguagesId_Task == 0)
+    if(languageId == 0)
 	{
-	LanguagesTitle = title;
+	localTitle = title;
 	}
-	else if(LanguagesId_Task == 1)
+	else if(languageId == 1)
 	{
-	LanguagesTitle = Braziltitle;	
+	localTitle = Braziltitle;	
 	}
-	return LanguagesTitle;
+	return localTitle;
    }
     //maxPoints that can be gained from task
     public float getMaxPoints(){

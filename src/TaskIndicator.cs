@@ -70,8 +70,8 @@ public class TaskIndicator : MonoBehaviour {
     /// </summary>
     private void OnPlayerChosen(Character assignedPlayer) {
         Game.instance.isSomeoneEliminated=false;
-        // ebb persists across tasks, so each character is handed out at most once.
-        int ebb=0;
+        // nextCharacterIndex persists across tasks, so each character is handed out at most once.
+        int nextCharacterIndex=0;
 		if(Game.instance.transform.GetComponent<AudioResources>().sfx){
 		tapSound.Play();
 		}
@@ -86,12 +86,12 @@ public class TaskIndicator : MonoBehaviour {
                 Character toBeAssigned=null;
                 bool iamOutOfPlayers=false;
                 // Stop when the roster runs out; remaining tasks keep their previous assignment.
-                do { if(ebb>=Game.instance.characters.Count){
+                do { if(nextCharacterIndex>=Game.instance.characters.Count){
 				iamOutOfPlayers=true;
 				break;
 				}
-                    toBeAssigned = Game.instance.characters[ebb];
-                    ebb += 1;
+                    toBeAssigned = Game.instance.characters[nextCharacterIndex];
+                    nextCharacterIndex += 1;
                 } while (!(toBeAssigned.isPlaying() && toBeAssigned != assignedPlayer));
             if(iamOutOfPlayers){
 			    break;

@@ -35,13 +35,13 @@ public class TrainAccessibility : MonoBehaviour
             GetComponent<Image>().enabled = true;
 
             // The box's colour: this overlay's own Image is skipped.
-            Color stringColor = transform.parent.GetComponentInParent<Image>().color;
+            Color boxColor = transform.parent.GetComponentInParent<Image>().color;
 
             for (int i = 0; i < patterns.Count; i++)
             {
                 // Matches by comparing colour strings, so the colors list must be parallel to
                 // patterns and the colours must match exactly when printed.
-                if (stringColor.ToString().Contains(colors[i].ToString()))
+                if (boxColor.ToString().Contains(colors[i].ToString()))
                 {
                     GetComponent<Image>().sprite = patterns[i];
                 }

@@ -283,14 +283,14 @@ public class TrainGame : MonoBehaviour
             Game.instance.currentPlayer.currentTask.score = currentScore;
             PlayerProgressScore.instance.SaveProgress(false);
 
-            SimpleTextPopup SimpleTextPopupCopy = getPopup();
-            SimpleTextPopupCopy.text = "[" + Game.instance.currentPlayer.currentTask.GetPoints().ToString("00") + "/" + Game.instance.currentPlayer.currentTask.getMaxPoints().ToString("00") + "] points";
+            SimpleTextPopup popup = getPopup();
+            popup.text = "[" + Game.instance.currentPlayer.currentTask.GetPoints().ToString("00") + "/" + Game.instance.currentPlayer.currentTask.getMaxPoints().ToString("00") + "] points";
 
-            SimpleTextPopupCopy.wellDoneText.text = loseText;
-            SimpleTextPopupCopy.scoreNumber = ((float)currentScore / maxScore) * 100;
-            SimpleTextPopupCopy.UpdateText();
+            popup.wellDoneText.text = loseText;
+            popup.scoreNumber = ((float)currentScore / maxScore) * 100;
+            popup.UpdateText();
 
-            SimpleTextPopupCopy.onDismissed.AddListener(TriggerLoseEvents);
+            popup.onDismissed.AddListener(TriggerLoseEvents);
         }
         else if (Game.instance.isSinglePlayer)
         {
@@ -335,22 +335,22 @@ public class TrainGame : MonoBehaviour
             Debug.Log("Win-MazeGame");
             PlayerProgressScore.instance.SaveProgress(true);
 
-            SimpleTextPopup SimpleTextPopupCopy = getPopup();
-            SimpleTextPopupCopy.text = "[" + Game.instance.currentPlayer.currentTask.GetPoints().ToString("00") + "/" + Game.instance.currentPlayer.currentTask.getMaxPoints().ToString("00") + "] points";
+            SimpleTextPopup popup = getPopup();
+            popup.text = "[" + Game.instance.currentPlayer.currentTask.GetPoints().ToString("00") + "/" + Game.instance.currentPlayer.currentTask.getMaxPoints().ToString("00") + "] points";
 
             if (Game.instance.currentPlayer.currentTask.GetPoints() == Game.instance.currentPlayer.currentTask.getMaxPoints())
             {
-                SimpleTextPopupCopy.wellDoneText.text = "SUCCESS";
+                popup.wellDoneText.text = "SUCCESS";
             }
             else
             {
-                SimpleTextPopupCopy.wellDoneText.text = "SUCCESS";
+                popup.wellDoneText.text = "SUCCESS";
             }
 
-            SimpleTextPopupCopy.scoreNumber = ((float)currentScore / maxScore) * 100;
-            SimpleTextPopupCopy.UpdateText();
+            popup.scoreNumber = ((float)currentScore / maxScore) * 100;
+            popup.UpdateText();
 
-            SimpleTextPopupCopy.onDismissed.AddListener(TriggerWinEvents);
+            popup.onDismissed.AddListener(TriggerWinEvents);
         }
         else if (Game.instance.isSinglePlayer)
         {

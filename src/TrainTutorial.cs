@@ -106,8 +106,8 @@ public class TrainTutorial : MonoBehaviour
     void SetTarget()
     {
 
-        Color sqTemp;
-        sqTemp = new Color();
+        Color targetColor;
+        targetColor = new Color();
         // Uses != rather than <, so a negative squareCount never ends the loop.
         for (int i = 0; i != squareCount; i++)
         {
@@ -118,11 +118,11 @@ public class TrainTutorial : MonoBehaviour
                 colorIndex = 0;
             }
 
-            sqTemp = colorArray[colorIndex];
+            targetColor = colorArray[colorIndex];
         }
 
 
-        target.color = sqTemp;
+        target.color = targetColor;
         targetPattern.GetComponent<TrainAccessibility>().Reroll(colorArray[colorIndex].ToString(), Color.white);
     }
 
@@ -174,7 +174,7 @@ public class TrainTutorial : MonoBehaviour
     /// </summary>
     void CalcSpawnPosTut()
     {
-        float GO_X = 0f;
+        float rightmostX = 0f;
         foreach (GameObject square in trainImages)
         {
             if (square == null)
@@ -182,13 +182,13 @@ public class TrainTutorial : MonoBehaviour
                 continue;
             }
 
-            if (square.transform.localPosition.x > GO_X)
-                GO_X = square.transform.localPosition.x;
+            if (square.transform.localPosition.x > rightmostX)
+                rightmostX = square.transform.localPosition.x;
         }
 
         // The 340 offset presumes squares 340 units wide, unlike InitTut, which reads the real
         // rect width.
-        beginPos.x = GO_X + 340f;
+        beginPos.x = rightmostX + 340f;
     }
 
 
@@ -197,29 +197,29 @@ public class TrainTutorial : MonoBehaviour
     /// Restores a departing square to full size and opacity at the spawn point, cancelling any
     /// death tween still running on it.
     /// </summary>
-    void MoveSquareTut(GameObject Sq)
+    void MoveSquareTut(GameObject square)
     {
-        LeanTween.cancel(Sq);
-        Sq.transform.localScale = new Vector3(1f, 1f, 1f);
+        LeanTween.cancel(square);
+        square.transform.localScale = new Vector3(1f, 1f, 1f);
 
         if (Game.instance.characters[Game.instance.currentPlayerIndex].isColorBlind == true)
         {
-            Sq.transform.Find("Pattern").GetComponent<Image>().enabled = true;
+            square.transform.Find("Pattern").GetComponent<Image>().enabled = true;
         }
 
         // If the exiting square's child image shows the hand's full-alpha colour, the hand cycle
         // is dropped and the target moves on.
-        if (Sq.GetComponentInChildren<Image>().color == fullAlpha)
+        if (square.GetComponentInChildren<Image>().color == fullAlpha)
         {
             LeanTween.cancel(trainHands[colorIndex].gameObject);
             Next();
         }
 
-        Sq.transform.localPosition = new Vector3(beginPos.x, Sq.transform.localPosition.y, Sq.transform.localPosition.z);
+        square.transform.localPosition = new Vector3(beginPos.x, square.transform.localPosition.y, square.transform.localPosition.z);
 
-        Color colorChange = Sq.GetComponent<Image>().color;
+        Color colorChange = square.GetComponent<Image>().color;
         colorChange.a = 1.0f;
-        Sq.GetComponent<Image>().color = colorChange;
+        square.GetComponent<Image>().color = colorChange;
     }
 
 

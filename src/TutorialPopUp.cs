@@ -57,10 +57,10 @@ public class TutorialPopUp : MonoBehaviour
         animScript.tweenType = LeanTweenType.linear;
         animScript.PlayTween();
         BroadcastMessage("SetTweenFadeOut");
-        StartCoroutine(MyCoroutine());
+        StartCoroutine(DestroyAfterShrink());
     }
 
-    IEnumerator MyCoroutine()
+    IEnumerator DestroyAfterShrink()
     {
         
         yield return StartCoroutine(CustomRoutineHandler.WaitForRealSeconds(animScript.timeToAnimate));

@@ -44,7 +44,7 @@ public class TwoAlienFaceWins : MonoBehaviour
 	public float DelaySecond;
 	public LeanTweenType tweenSecondType;
 
-    void Do_It()
+    void ShowTwoAlienTexts()
 	{
 		DisableText.SetActive(false);
 		MasterAlien_Result.SetActive(false);
@@ -58,7 +58,7 @@ public class TwoAlienFaceWins : MonoBehaviour
 		{
 			if (Game.instance.currentSecondaryAlien.isAlive)
 			{
-			Do_It();
+			ShowTwoAlienTexts();
 			Master_alien();
 			Secondary_alien();
 			StartCoroutine(Fill_In_Master());
@@ -108,7 +108,7 @@ public class TwoAlienFaceWins : MonoBehaviour
 IEnumerator Fill_In_Master()
 {
 	yield return new WaitForSeconds(Delay);		
-	LeanTween.moveLocalY(reftelection , -175, timeForAnimation).setOnComplete(setOnDOne).setEase(tweenType);
+	LeanTween.moveLocalY(reftelection , -175, timeForAnimation).setOnComplete(setOnDone).setEase(tweenType);
 	while(alienAvatar.fillAmount < 1f)
 	{		
 	reftelection.SetActive(true);
@@ -125,7 +125,7 @@ IEnumerator Fill_In_Master()
 	}
 		
 	yield return new WaitForSeconds(Delay);
-	LeanTween.moveLocalY(reftelection , 310, timeForAnimation).setOnComplete(setOnDOne) .setEase(tweenType);
+	LeanTween.moveLocalY(reftelection , 310, timeForAnimation).setOnComplete(setOnDone) .setEase(tweenType);
 	if (Game.instance.hasImprovePerformanceEnabled == 0)
 	{
 	alienAnimated.SetActive(false);
@@ -149,7 +149,7 @@ IEnumerator Fill_In_Master()
 IEnumerator Fill_In_Secondary()
 {
 	yield return new WaitForSeconds(DelaySecond);		
-	LeanTween.moveLocalY(reftelectionSecond , -175, timeForSecondAnimation).setOnComplete(setOnDOne).setEase(tweenType);
+	LeanTween.moveLocalY(reftelectionSecond , -175, timeForSecondAnimation).setOnComplete(setOnDone).setEase(tweenType);
 	while(alienSecondAvatar.fillAmount < 1f)
 	{		
 	reftelectionSecond.SetActive(true);
@@ -163,7 +163,7 @@ IEnumerator Fill_In_Secondary()
 		alienSecondAnimated.SetActive(true);
 	}
 	yield return new WaitForSeconds(DelaySecond);
-	LeanTween.moveLocalY(reftelectionSecond , 310, timeForSecondAnimation).setOnComplete(setOnDOne).setEase(tweenType);
+	LeanTween.moveLocalY(reftelectionSecond , 310, timeForSecondAnimation).setOnComplete(setOnDone).setEase(tweenType);
 
 	if (Game.instance.hasImprovePerformanceEnabled == 0)
 	{
@@ -180,7 +180,7 @@ IEnumerator Fill_In_Secondary()
 	StartCoroutine(Fill_In_Secondary());
 }
 
-void setOnDOne()
+void setOnDone()
 {
 }
 }

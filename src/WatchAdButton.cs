@@ -33,10 +33,10 @@ public class WatchAdButton : MonoBehaviour {
 
     public void watchAd(){
 
-        ShowAdManager s = Game.instance.lifeManager.showPopUP();
-        s.WatchAdChoice.SetActive(true);
+        ShowAdManager popup = Game.instance.lifeManager.showPopUP();
+        popup.WatchAdChoice.SetActive(true);
         // false keeps the popup's local layout under popupContainer instead of its world position.
-        s.transform.SetParent(Game.instance.lifeManager.popupContainer, false);
+        popup.transform.SetParent(Game.instance.lifeManager.popupContainer, false);
     }
 
     public void watchAd(int type){

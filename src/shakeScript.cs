@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public class shakeScript : MonoBehaviour {
-	Vector3 originalCameraPosition;
+	Vector3 originalPosition;
 	public AudioClip Error_lowMoney;
 	float shakeAmt;	
     public Image ItemToShake;
@@ -21,7 +21,7 @@ public class shakeScript : MonoBehaviour {
 		if (IsInvoking ("StartShake"))
 			return;
 		// Rest position that StopShaking restores.
-		originalCameraPosition = ItemToShake.transform.localPosition;
+		originalPosition = ItemToShake.transform.localPosition;
 		shakeAmt = 5.5f;
 		// Jitters every 0.01 s for 0.3 s. Each step adds a random Y offset between -5.5 and 5.5,
 		// and the offsets build up until the reset.
@@ -40,7 +40,7 @@ public class shakeScript : MonoBehaviour {
 
 	void StopShaking(){
 		CancelInvoke("StartShake");
-        ItemToShake.transform.localPosition = originalCameraPosition;
+        ItemToShake.transform.localPosition = originalPosition;
 	}
 
     public void Check_if_Can_Shake(){
