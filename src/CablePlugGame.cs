@@ -78,8 +78,8 @@ public class CablePlugGame : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs through a SendMessage/BroadcastMessage "Reinitialize" (no caller is in this file),
-    /// resetting state and choosing the difficulty and one pad layout.
+    /// Runs through a SendMessage/BroadcastMessage "Reinitialize", resetting state and choosing
+    /// the difficulty and one pad layout.
     /// </summary>
     void Reinitialize()
     {

@@ -50,9 +50,6 @@ public class OnOffGame : MonoBehaviour {
 
 	public SimpleTextPopup resultPopupTemplate;
 	public float turnTime = 3.0f;
-	/// <summary>
-	/// A positive or negative sign that flips after each correct turn.
-	/// </summary>
 	public float expertDiffrence = 2f;
 	private float currentTime;
 	public Transform countdownMarker;

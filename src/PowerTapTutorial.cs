@@ -68,7 +68,7 @@ public class PowerTapTutorial : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Not referenced by the shown code; PopImages does the scale reset after a tap.
+	/// Not referenced; PopImages does the scale reset after a tap.
 	/// </summary>
 	void onHandComplete ()
 	{

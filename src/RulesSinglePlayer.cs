@@ -34,9 +34,8 @@ public class RulesSinglePlayer : MonoBehaviour
 				// Reads characters[0], so a single-player game must be generated before this state
 				// is enabled; PlayerMode does that.
 				Skill_Text.text = Game.instance.characters[0].skillName;
-				// BroadcastMessage reaches every SetPlayer receiver under the panel, including
-				// inactive children? No: only active objects receive it, so the panel is activated
-				// first.
+				// BroadcastMessage reaches only active SetPlayer receivers under the panel, so the
+				// panel is activated first.
 				showRulesPanel.gameObject.BroadcastMessage("SetPlayer",Game.instance.characters[0]);
 				if (getTutorialState == 0) {
 						// The one-second delay lets the panel appear before the rules section

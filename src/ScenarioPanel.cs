@@ -140,7 +140,7 @@ public class ScenarioPanel : MonoBehaviour
 
         fillerTask = filler;
 
-		// Createw generals
+		// Create generals
         generalTaskDescription.text = filler.Get_Title();
                    // Filler count equals players minus special tasks, for example 5 players and 2
                    // special tasks give 3 general tasks.

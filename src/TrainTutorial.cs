@@ -17,8 +17,8 @@ public class TrainTutorial : MonoBehaviour
     public Vector3 beginPos;
     public float xTransSpeed;
     /// <summary>
-    /// Never assigned in the shown code, so it keeps its default of zero and the first square is
-    /// laid out from the local origin.
+    /// Never assigned, so it keeps its default of zero and the first square is laid out from the
+    /// local origin.
     /// </summary>
     private Vector3 firstbeginPos;
 
